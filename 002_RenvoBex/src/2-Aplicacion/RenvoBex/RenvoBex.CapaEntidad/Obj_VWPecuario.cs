@@ -1,0 +1,19 @@
+namespace RenvoBex.CapaEntidad
+{
+    [SQLite.Table("vw_PA_AP_Pecuarias")]
+    public class Obj_VWPecuario
+    {
+        public string vc_Destino { get; set; }
+        public string vc_CanalComercializacion { get; set; }
+        public string vc_Proposito { get; set; }
+        public string vc_TipoUnidadPecuaria { get; set; }
+        public int i_PK_AP_Pecuarias { get; set; }
+        public int i_Fk_DatosFinca { get; set; }
+        public int i_Macho { get; set; }
+        public int i_Hembra { get; set; }
+        public int i_Fk_UnidadPecuaria { get; set; }
+        public int i_FK_Proposito { get; set; }
+        public int i_Fk_Destino { get; set; }
+        public int i_Fk_Canal { get; set; }        
+    }
+}

@@ -1,0 +1,296 @@
+using System;
+using System.Collections.Generic;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using RenvoBex.Views;
+using RenvoBex.Services.Consumo.Errores;
+using Plugin.Connectivity;
+using RenvoBex.MRV;
+using Rg.Plugins.Popup.Services;
+using RenvoBex.CapaEntidad;
+using RenvoBex.CapaNegocios;
+using RenvoBex.CapaDatos;
+
+using RenvoBex.CapaDatosQUARITEC;
+using RenvoBex.CapaNegociosQUARITEC;
+
+
+namespace RenvoBex.RPF
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class RPF_ListadoHojaVisita : ContentPage
+    {
+        public Obj_RPF_FincasProductores Obj_RPF;
+        public RPF_ListadoHojaVisita()
+        {
+            InitializeComponent();            
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            ObtenerLista();
+        }
+
+        private void ObtenerLista()
+        {
+            try
+            {
+                Cls_SE_HojaVisita objSE_HV = new Cls_SE_HojaVisita(App.BD.DatabasePath);
+                List<Obj_SE_HojaVisitaFinca> lstHojaVisita= objSE_HV.SE_HojaVisitaVWSelFinca(Obj_RPF.iPk_Fincas);
+                Dxgv_PlanFincas.ItemsSource = lstHojaVisita;           
+            }
+            catch (Exception ex)
+            {
+
+            }
+        }
+
+        void Dxbtn_Nuevo_Clicked(object sender, EventArgs e)
+        {
+            try
+            {
+                RegistroAT registroAT = new RegistroAT();
+
+                registroAT.obj_SE_HojaVw = new Obj_SE_HojaVisitaVW();
+                registroAT.obj_RPF = this.Obj_RPF;
+                registroAT.strTipo = "FINCA";
+                registroAT.CargarFincaProdcutor();
+                this.Navigation.PushAsync(registroAT);
+            }
+            catch
+            {
+
+            }
+        }
+
+        private void Dxbtn_Modificar_Clicked(object sender, EventArgs e)
+        {
+            RegistroAT registroAT = new RegistroAT();
+
+            Obj_SE_HojaVisitaFinca obj_SE_Hoja_V = (Obj_SE_HojaVisitaFinca)Dxgv_PlanFincas.SelectedItem;
+            Cls_SE_HojaVisita objSE_HV = new Cls_SE_HojaVisita(App.BD.DatabasePath);
+            List<Obj_SE_HojaVisita> lstHojaHojaVisita = objSE_HV.SE_HojaVisitaSeliPK(obj_SE_Hoja_V.iPk_HojaVisita);
+
+            registroAT.obj_SE_Hoja = new Obj_SE_HojaVisita();
+            registroAT.obj_SE_Hoja = lstHojaHojaVisita[0];
+            registroAT.obj_RPF = this.Obj_RPF;
+            registroAT.strTipo = "FINCA";
+            registroAT.__strAccion = "Modificar";
+            this.Navigation.PushAsync(registroAT);
+
+        }
+
+        private void Dxbtn_Eliminar_Clicked(object sender, EventArgs e)
+        {
+
+        }
+
+        private void Dxbtn_Limpiar_Clicked(object sender, EventArgs e)
+        {
+
+        }
+
+        private async void Dxbtn_Enviar_Clicked(object sender, EventArgs e)
+        {
+            try
+            {
+
+                AI_Indicador.IsRunning = true;
+
+                if (!this.ValidarInternetConex())
+                {
+                    AI_Indicador.IsRunning = false;
+                    await DisplayAlert("Conexión", "No tienes conexión al sitio del MAG", "Aceptar");
+                    return;
+                }
+
+                bool resultado = await DisplayAlert("Enviar Datos SisQUARITEC", "¿Desea Enviar los Datos de la Finca del Productor# " + this.Obj_RPF.vc_NombreProductor + ", Al Sistema Información de la QUARITEC?" ,"Aceptar", "Cancelar");
+                if (resultado)
+                {
+                    var popupLogin = new PopupLogin();
+                    await PopupNavigation.Instance.PushAsync(popupLogin);
+                    if (await popupLogin.PopupClosedTask == "Autenticar")
+                    {
+                        popupLogin.strUsuario = popupLogin.strUsuario.Trim();
+                        if (!await App.TodoManager.Loguear(popupLogin.strUsuario, popupLogin.strPassword))
+                        {
+                            AI_Indicador.IsRunning = false;
+                            await DisplayAlert("Autenticación", "Error al verificar su Usuario y Clave", "Aceptar");
+                            return;
+                        }
+                        EnviarDatos();
+                    }
+                    else
+                    {
+                        AI_Indicador.IsRunning = false;
+                        await DisplayAlert("Conexión", "No tienes conexión al sitio del MAG", "Aceptar");
+                    }
+
+                    return;
+
+                }
+                AI_Indicador.IsRunning = false;
+                return;
+            }
+            catch
+            {
+                AI_Indicador.IsRunning = false;
+                return;
+            }
+        }
+
+        private async void Dxbtn_Compartir_Clicked(object sender, EventArgs e)
+        {
+            try
+            {
+                try
+                {
+                    Obj_SE_HojaVisitaFinca  Obj_SE_HojaVF = new Obj_SE_HojaVisitaFinca();
+                    Obj_SE_HojaVF = (Obj_SE_HojaVisitaFinca)Dxgv_PlanFincas.SelectedItem;
+                    Cls_SE_HojaVisita objSE_HV = new Cls_SE_HojaVisita(App.BD.DatabasePath);
+                    List<Obj_SE_HojaVisita> lstTecnca = objSE_HV.SE_HojaVisitaSeliPK(Obj_SE_HojaVF.iPk_HojaVisita);
+
+                    Cls_NivelFuncionario __objNivelFun = new Cls_NivelFuncionario(App.BD.DatabasePath);
+                    obj_NivelFuncionario lstNivelFun = __objNivelFun.ObtenerNivelFuncionarioUsuario(App.Obj_SysP.vc_UsuarioActual);
+
+                    Cls_Agencia __objAgen = new Cls_Agencia(App.BD.DatabasePath);
+                    Obj_Agencia lsAgencia = new Obj_Agencia();
+                    lsAgencia = __objAgen.ObtenerAgenciaID(lstTecnca[0].iFk_Agencia);
+                     
+                    Cls_DireccionRegional __objDireccion = new Cls_DireccionRegional(App.BD.DatabasePath);
+                    Obj_DireccionRegional  lstDireccionRegion = new Obj_DireccionRegional();
+                    lstDireccionRegion = __objDireccion.ObtenerDireccionRegionalID(lsAgencia.iFk_DireccionRegional);
+
+                    string strHojaVisita = "HOJA DE VISITA.  Direccion Regional: " + lstDireccionRegion.vc_NombreDireccion +
+                                                    " Agencia Extension: " + lsAgencia.vc_NombreAgencia +
+                                                    " Fecha-Hora Inicio: " + lstTecnca[0].dt_Inicio.ToString("dd/MM/yyyy hh:mm:ss") +
+                                                    " Fecha-Hora Final: " + lstTecnca[0].dt_Final.ToString("dd/MM/yyyy hh:mm:ss") +
+                                                    " Accion: " + Obj_SE_HojaVF.vc_NombreAccion +
+                                                    " Tecnica: " + Obj_SE_HojaVF.vc_NombreTecnica +
+                                                    " Observaciones: " + lstTecnca[0].vc_Observaciones +
+                                                    " Recomendaciones: " + lstTecnca[0].vc_Recomendaciones +
+                                                    " Funcionario: " + lstNivelFun.NombreCompleto;
+
+                    String CelularProductor = await DisplayPromptAsync("Enviar Datos", "Digitar # Celular del Productor", "Aceptar", "Cancelar", null, 8, Keyboard.Numeric, "");
+
+                    if (!string.IsNullOrEmpty(CelularProductor))
+                    {
+                        CelularProductor = "+506" + CelularProductor;
+                        Xamarin.Forms.OpenWhatsApp.Chat.Open(CelularProductor, strHojaVisita);
+                    }
+                }
+                catch (Exception exc)
+                {
+                    await DisplayAlert("Alerta", exc.Message, "OK");
+                    return;
+                }
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+        }
+
+        private async void EnviarDatos()
+        {
+            try
+            {
+                
+                /*******ENVIAR HOJAS Y VINCULAR ID DE QUARITEC*********************************************/
+                Cls_SE_HojaVisita objSE_HV = new Cls_SE_HojaVisita(App.BD.DatabasePath);
+                //Damos Envio las que estan existe pendientes o nuevas EXISTENTES
+                List<Obj_SE_HojaVisitaFinca> lstHojaVisita = objSE_HV.SE_HojaVisitaVWSelFinca(Obj_RPF.iPk_Fincas);
+
+                for (var i = 0; i < lstHojaVisita.Count; i++)
+                {
+                    List<Obj_SE_HojaVisita> __lstSE_HojaVisita = objSE_HV.SE_HojaVisitaSeliPK(lstHojaVisita[i].iPk_HojaVisita);
+
+                    if (__lstSE_HojaVisita[0].b_Transmitida == false)
+                    {
+                        Cls_SE_HojasVisitas objHojaVisitasCapaDatos = new Cls_SE_HojasVisitas();
+
+                        if (__lstSE_HojaVisita[0].img_Firma == null)
+                        {
+                            __lstSE_HojaVisita[0].img_Firma = new byte[0];
+                        }
+
+                        if (__lstSE_HojaVisita[0].vc_Observaciones == null)
+                        {
+                            __lstSE_HojaVisita[0].vc_Observaciones = " ";
+                        }
+
+                        if (__lstSE_HojaVisita[0].vc_Recomendaciones == null)
+                        {
+                            __lstSE_HojaVisita[0].vc_Recomendaciones = " ";
+                        }
+
+                        Int32 iIdHojaVisitas = objHojaVisitasCapaDatos.SE_HojaVistaFincaInsFirma(__lstSE_HojaVisita[0]);
+                        if (iIdHojaVisitas > 0)
+                        {
+                            __lstSE_HojaVisita[0].iPk_HojaVisitaQuaritec = iIdHojaVisitas;
+                            __lstSE_HojaVisita[0].b_Transmitida = true; //Para que no la siga enviando
+                            //actualizar Hoja Visita
+                            objSE_HV.SE_HojaVisitaUpdEnviarTecnica(__lstSE_HojaVisita[0]);
+                        }
+                    }
+                }
+
+                await DisplayAlert("Envio de Datos", "Datos Asociados a la Finca del Productor # " + this.Obj_RPF.vc_NombreProductor + ", Enviados Correctamente", "Aceptar");
+                AI_Indicador.IsRunning = false;
+                ObtenerLista();
+            }
+            catch (Exception exc)
+            {
+                await DisplayAlert("Envio de Datos", exc.Message, "OK");
+                AI_Indicador.IsRunning = false;
+            }
+        }
+
+        private Boolean ValidarInternetConex()
+        {
+            try
+            {
+                if (CrossConnectivity.Current.IsConnected)
+                    return true;
+                else
+                    return false;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+
+        }
+
+        private void Dxbtn_Firmar_Clicked(object sender, EventArgs e)
+        {
+            try
+            {
+                Obj_SE_HojaVisitaFinca obj_SE_Hoja_V = (Obj_SE_HojaVisitaFinca)Dxgv_PlanFincas.SelectedItem;
+                Firmar pagePrueba = new Firmar();
+                pagePrueba.iPk_Hoja = obj_SE_Hoja_V.iPk_HojaVisita;
+                this.Navigation.PushAsync(pagePrueba);
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+        }
+
+        private void Dxbtn_VerFirmar_Clicked(object sender, EventArgs e)
+        {
+            try
+            {
+                Obj_SE_HojaVisitaFinca obj_SE_Hoja_V = (Obj_SE_HojaVisitaFinca)Dxgv_PlanFincas.SelectedItem;
+                FirmaVer pageVer = new FirmaVer();
+                pageVer.iPk_Hoja = obj_SE_Hoja_V.iPk_HojaVisita;
+                this.Navigation.PushAsync(pageVer);
+            }
+            catch (Exception)
+            {
+                
+            }
+        }
+    }
+}

@@ -1,0 +1,90 @@
+using RenvoBex.CapaEntidad;
+using System;
+using System.Data;
+using System.Data.SqlClient;
+
+namespace RenvoBex.CapaDatosQUARITEC
+{
+    public class Cls_PS_TM_DiagnosticoQUARITEC
+    {
+        public Cls_Conexion clsDB;
+
+        public Cls_PS_TM_DiagnosticoQUARITEC()
+        {
+            clsDB = new Cls_Conexion();
+        }
+
+        public int PS_TM_DatosInicialIns(Obj_PS_TM_Diagnostico obj_NC)
+        {
+            try
+            {
+                using (SqlConnection conn = new SqlConnection(clsDB.str_Cadena))
+                {
+                    using (SqlCommand cmd = new SqlCommand("usp_PS_TM_DiagnosticoIns", conn))
+                    {
+                        cmd.CommandType = CommandType.StoredProcedure;
+                        cmd.Parameters.Add("@i_Fk_Finca", SqlDbType.Int).Value = obj_NC.i_Fk_Finca;
+                        cmd.Parameters.Add("@dt_FechaRegistro", SqlDbType.DateTime).Value = obj_NC.dt_FechaRegistro;
+                        cmd.Parameters.Add("@i_Fk_Agencia", SqlDbType.Int).Value = obj_NC.i_Fk_Agencia;
+                        cmd.Parameters.Add("@i_Fk_Funcionario", SqlDbType.Int).Value = obj_NC.i_Fk_Funcionario;
+                        cmd.Parameters.Add("@vc_Usuario", SqlDbType.VarChar).Value = obj_NC.vc_Usuario;
+                        conn.Open();
+                        SqlDataReader dr = cmd.ExecuteReader();
+                        DataTable dt = new DataTable();
+                        dt.Load(dr);
+                        conn.Close();
+
+                        if (dt.Rows.Count > 0)
+                        {
+                            return int.Parse(dt.Rows[0].ItemArray[0].ToString());
+                        }
+                        else
+                        {
+                            return 0;
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                return 0;
+            }
+        }
+
+        public int PS_TM_RespuestasIns(Obj_ROG_HGE_Respuestas obj_ROG, int i_Fk_HGE_Diagnostico)
+        {
+            try
+            {
+                using (SqlConnection conn = new SqlConnection(clsDB.str_Cadena))
+                {
+                    using (SqlCommand cmd = new SqlCommand("usp_PS_TM_RespuestasIns", conn))
+                    {
+                        cmd.CommandType = CommandType.StoredProcedure;
+                        cmd.Parameters.Add("@i_Fk_HGE_Pregunta", SqlDbType.Int).Value = obj_ROG.i_Fk_HGE_Pregunta;
+                        cmd.Parameters.Add("@i_FK_HGE_TipoRespuesta", SqlDbType.Int).Value = obj_ROG.i_FK_HGE_TipoRespuesta;
+                        cmd.Parameters.Add("@vc_Respuesta", SqlDbType.VarChar).Value = obj_ROG.vc_Respuesta;
+                        cmd.Parameters.Add("@i_Pk_PS_Diagnostico", SqlDbType.Int).Value = i_Fk_HGE_Diagnostico;
+                        conn.Open();
+                        SqlDataReader dr = cmd.ExecuteReader();
+                        DataTable dt = new DataTable();
+                        dt.Load(dr);
+                        conn.Close();
+
+                        if (dt.Rows.Count > 0)
+                        {
+                            return int.Parse(dt.Rows[0].ItemArray[0].ToString());
+                        }
+                        else
+                        {
+                            return 0;
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                return 0;
+            }
+        }
+    }
+}

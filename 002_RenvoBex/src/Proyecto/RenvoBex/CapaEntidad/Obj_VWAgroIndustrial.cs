@@ -1,0 +1,36 @@
+using SQLite;
+
+namespace RenvoBex.CapaEntidad
+{
+    [Table("vw_PA_AP_AgroIndustrial")]
+    public class Obj_VWAgroIndustrial
+    {
+        public string vc_CanalComercializacion { get; set; }
+
+        public string vc_Destino { get; set; }
+
+        public string vc_TipoProduccion { get; set; }
+
+        public string vc_UnidadMedida { get; set; }
+
+
+        public int i_Pk_AP_AgroIndustrial { get; set; }
+
+        public int i_Fk_DatosFinca { get; set; }
+
+        public string vc_Producto { get; set; }
+
+        public double f_Cantidad { get; set; }
+
+        public int i_Fk_UnidadMedida { get; set; }
+
+        public int i_Fk_Periodo { get; set; }
+
+        public int i_Fk_Destino { get; set; }
+
+        public int i_Fk_Canal { get; set; }
+
+        public string TRIAL547 { get; set; }
+    }
+
+}

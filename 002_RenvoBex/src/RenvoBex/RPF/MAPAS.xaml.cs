@@ -1,0 +1,72 @@
+using RenvoBex.CapaEntidad;
+using System;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace RenvoBex.RPF
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class MAPAS : ContentPage
+    {
+        public Obj_NG_DatosInicial _obj_NG;
+        public MAPAS()
+        {
+            InitializeComponent();
+
+
+      }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            UbicarMapa();
+            UbicarMRV();
+        }
+
+        private async void UbicarMapa()
+        {
+            try
+            {
+                var Barcelona = await Geolocation.GetLastKnownLocationAsync();
+
+                var center = new Xamarin.Forms.Maps.Position(Barcelona.Latitude, Barcelona.Longitude);
+                var mapSpan = new Xamarin.Forms.Maps.MapSpan(new Xamarin.Forms.Maps.Position(center.Latitude, center.Longitude), 0.01, 0.01);
+
+                map.Pins.Clear();
+                map.MoveToRegion(mapSpan);
+            }
+            catch
+            {
+
+            }
+        }
+
+        private void UbicarMRV()
+        {
+            try
+            {
+                var pin = new Xamarin.Forms.Maps.Pin
+                {
+                    Position = new Xamarin.Forms.Maps.Position((double)_obj_NG.d_Latitud, (double)_obj_NG.d_Longitud),
+                    Label = "Finca MRV",
+                    Address = "",
+                    Type = Xamarin.Forms.Maps.PinType.Place
+                };
+
+                map.Pins.Add(pin);
+
+
+
+                var center = new Xamarin.Forms.Maps.Position((double)_obj_NG.d_Latitud, (double)_obj_NG.d_Longitud);
+                var mapSpan = new Xamarin.Forms.Maps.MapSpan(new Xamarin.Forms.Maps.Position(center.Latitude, center.Longitude), 0.01, 0.01);
+
+                map.MoveToRegion(mapSpan);
+            }
+            catch (Exception)
+            {
+
+            }
+        }
+    }
+}

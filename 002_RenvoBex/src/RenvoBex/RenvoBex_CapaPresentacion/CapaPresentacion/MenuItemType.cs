@@ -1,0 +1,13 @@
+namespace RenvoBex.Models
+{
+    public enum MenuItemType
+    {
+        Inicio,
+        About,
+        PuenteAgro,
+        MRV,
+        PlanFinca,
+        Diagnostico,
+        Quemas
+    }
+}
