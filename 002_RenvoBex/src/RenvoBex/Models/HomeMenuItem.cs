@@ -1,10 +1,5 @@
 namespace RenvoBex.Models
 {
-    public enum MenuItemType
-    {
-       
-        Mapa
-    }
     public class HomeMenuItem
     {
         public MenuItemType Id { get; set; }

@@ -12,7 +12,6 @@ using Xamarin.Forms.Xaml;
 
 namespace RenvoBex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PAfinca : ContentPage
     {
         private TabView Dxtv_Fincas;
@@ -74,32 +73,6 @@ namespace RenvoBex.Views
         private Entry txt_HombreT;
         private Entry txt_MujerT;
         private Button btn_ActualizarProducir;
-
-        public PAfinca()
-        {
-            InitializeComponent();
-
-            cmb_TipoIndentificacion.Items.Add("Cedula Física Nacional");
-            cmb_TipoIndentificacion.Items.Add("Cedula Física Extranjera");
-            cmb_TipoIndentificacion.Items.Add("Pasaporte");
-
-            cmb_Notificacion.Items.Add("0. Sin notificación");
-            cmb_Notificacion.Items.Add("1. Con notificación");
-            cmb_Notificacion.Items.Add("2. Con proyecto DR");
-
-
-            cmb_ProvinciaJH.ItemsSource = App.DB_SIACAMIS.ObtieneProvincias();
-            cmb_Etnia.ItemsSource = App.DB_SIACAMIS.ObtieneEtnias();
-            cmb_Escolaridad.ItemsSource = App.DB_SIACAMIS.ObtieneEscolaridad();
-            cmb_IngresoBruto.ItemsSource = App.DB_SIACAMIS.ObtieneIngresoBruto();
-            cmb_Tenencia.ItemsSource = App.DB_SIACAMIS.ObtieneTenencia();
-
-            cmb_PlanAT.ItemsSource = App.DB_SIACAMIS.ObtieneGrupoRubro();
-
-            cmb_YearProduccir.ItemsSource = App.DB_SIACAMIS.ObtieneYearProducir();
-            cmb_ValorVentas.ItemsSource = App.DB_SIACAMIS.ObtieneValorVentas();
-            cmb_ValorGastos.ItemsSource = App.DB_SIACAMIS.ObtieneValorGastos();
-        }
 
         private void InitializeComponent()
         {
@@ -430,10 +403,6 @@ namespace RenvoBex.Views
             Content = Dxtv_Fincas;
         }
 
-        private void btn_Georeferencia_Clicked(object sender, EventArgs e)
-        {
-
-        }
 
 
     }

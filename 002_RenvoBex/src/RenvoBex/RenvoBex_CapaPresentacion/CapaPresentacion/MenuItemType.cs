@@ -8,6 +8,7 @@ namespace RenvoBex.Models
         MRV,
         PlanFinca,
         Diagnostico,
-        Quemas
+        Quemas,
+        Mapa
     }
 }

@@ -1,0 +1,9 @@
+// Stand-in for Java.IO.File (Mono.Android): a path on the phone's storage.
+namespace Java.IO
+{
+    public class File
+    {
+        public File(string path) { AbsolutePath = System.IO.Path.GetFullPath(path); }
+        public string AbsolutePath { get; }
+    }
+}

@@ -1,0 +1,4 @@
+-- Stands in for ws_SIsQUARITEC.PA_AP_AcuicolasIns: an aquaculture activity of a Puente Agro farm; returns the new id.
+INSERT INTO PA_AP_Acuicolas (i_Fk_DatosFinca, i_Fk_Especie, f_Cantidad, i_Fk_UnidadMedida, i_Fk_Periodo, i_Fk_Destino, i_Fk_Canal)
+VALUES (@i_Fk_DatosFinca, @i_Fk_Especie, @f_Cantidad, @i_Fk_UnidadMedida, @i_Fk_Periodo, @i_Fk_Destino, @i_Fk_Canal);
+SELECT last_insert_rowid() AS i_Pk_Acuicola;
