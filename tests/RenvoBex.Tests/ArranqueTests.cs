@@ -25,5 +25,17 @@ namespace RenvoBex.Tests
             // primer inicio: nadie ha iniciado sesión, la página de inicio pide usuario y clave
             Assert.IsType<PopupLogin>(Application.CurrentPage);
         }
+
+        [Fact]
+        public void ElMenuAbreCadaPaginaQueNombra()
+        {
+            Telefono.Arrancar();
+            Telefono.IniciarSesion();
+
+            Assert.IsType<RenvoBex.RPF.RPF_ListadoFincaProductor>(Telefono.Menu("Fincas"));
+            Assert.IsType<SE_PlanFincaLista>(Telefono.Menu("Plan de Finca"));
+            Assert.IsType<RenvoBex.RPF.MAPAS>(Telefono.Menu("Mapa"));
+            Assert.IsType<ItemsPage>(Telefono.Menu("Inicio"));
+        }
     }
 }

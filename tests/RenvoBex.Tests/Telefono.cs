@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Android.App;
 using RenvoBex.Droid;
+using RenvoBex.Models;
+using RenvoBex.MRV;
+using RenvoBex.Views;
 using RenvoBex.Stubs.SqlServer;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
@@ -36,6 +40,30 @@ namespace RenvoBex.Tests
             App.Obj_SysP = null;
             Activity.Launch(typeof(MainActivity));
             return (App)Application.Current;
+        }
+
+        /// <summary>El funcionario sembrado en el reemplazo de SIDNEA entra por el PopupLogin que abre ItemsPage.</summary>
+        public static void IniciarSesion(string usuario = "jperez", string clave = "Clave123")
+        {
+            var login = Assert.IsType<PopupLogin>(Application.CurrentPage);
+            login.Control<Entry>("Txt_Usuario").Text = usuario;
+            login.Control<Entry>("Txt_Clave").Text = clave;
+            login.Control<Button>("btn_Ingresar").SendClicked();
+        }
+
+        /// <summary>Elige una entrada del menú principal, como el usuario; devuelve la página que queda a la vista.</summary>
+        public static Page Menu(string titulo)
+        {
+            var lista = ((MainPage)Application.Current.MainPage).Master.Control<ListView>("ListViewMenu");
+            lista.SelectedItem = ((IEnumerable<HomeMenuItem>)lista.ItemsSource).Single(e => e.Title == titulo);
+            return Application.CurrentPage;
+        }
+
+        /// <summary>Las respuestas, en orden, a las próximas alertas y preguntas (luego, la respuesta por defecto).</summary>
+        public static void Responder(params string[] respuestas)
+        {
+            var cola = new Queue<string>(respuestas);
+            Dialogs.Responder = r => cola.Count > 0 ? cola.Dequeue() : Dialogs.DefaultResponder(r);
         }
 
         public static T Control<T>(this Element pagina, string nombre) where T : class =>
