@@ -166,6 +166,7 @@ namespace RenvoBex.Stubs.Device
                 return $"{head}{Caption(e)} selected={Ui.ItemText(e, Ui.P(e, "SelectedItem"))} ({Ui.Items(e).Count} items){off}";
             if (e is ActivityIndicator a) return a.IsRunning ? head + " running" : null;
             if (e is Layout || e is Cell || e is BoxView || e is Image) return null;
+            if (Ui.Has(e, "Pins")) return $"{head} region={Ui.P(e, "VisibleRegion")} pins: {string.Join("; ", ((IEnumerable)Ui.P(e, "Pins")).Cast<object>())}";
 
             var parts = new List<string>();
             if (Ui.Has(e, "Text")) parts.Add("text=" + Ui.Fmt(Ui.P(e, "Text")));

@@ -17,6 +17,10 @@ INSERT INTO SYS_Agencia VALUES (1, 1, 'AEA-GRE', 'Agencia de Grecia');
 INSERT INTO SYS_Funcionario VALUES (1, '2-0456-0789', 'Juan', 'Pérez', 'Rojas', 'jperez@mag.go.cr', 'jperez', 'Clave123');
 INSERT INTO SYS_Nivel VALUES (3, 'AGE', 'Agencia', 'Extensionista de una agencia de extensión agropecuaria');
 INSERT INTO SYS_NivelFuncionario VALUES (1, 3, 1, 1, 1, 1, 'jperez', 1, 'admin', '2024-01-15 08:00:00', NULL, NULL);
+-- A second officer, of another agency (user amora, password Clave456: "Cambiar Usuario")
+INSERT INTO SYS_Agencia VALUES (2, 1, 'AEA-SRA', 'Agencia de San Ramón');
+INSERT INTO SYS_Funcionario VALUES (2, '1-0987-0654', 'Ana', 'Mora', 'Castro', 'amora@mag.go.cr', 'amora', 'Clave456');
+INSERT INTO SYS_NivelFuncionario VALUES (2, 3, 2, 2, 2, 1, 'amora', 1, 'admin', '2024-01-15 08:00:00', NULL, NULL);
 
 -- Producers and their farms (read by RPF_FincasSelStr and SE_ObtenerPlanFinca)
 CREATE TABLE RPF_Productores (i_Pk_Productor INTEGER PRIMARY KEY, vc_Identificacion NVARCHAR(20), vc_TipoIdentificacion NVARCHAR(20),
