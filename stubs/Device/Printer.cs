@@ -174,6 +174,7 @@ namespace RenvoBex.Stubs.Device
             if (Ui.Has(e, "Value") && !(e is RadioButton)) parts.Add("value=" + Ui.Fmt(Ui.P(e, "Value")));
             if (Ui.Has(e, "Date")) parts.Add("date=" + Ui.Fmt(Ui.P(e, "Date")));
             if (Ui.Has(e, "Time")) parts.Add("time=" + Ui.Fmt(Ui.P(e, "Time")));
+            if (Ui.P(e, "IsBlank") is bool blank) parts.Add(blank ? "(blank)" : "(signed)");
             if (Ui.Has(e, "IsChecked")) parts.Add(Ui.P(e, "IsChecked") is bool c && c ? "[x]" : "[ ]");
             if (parts.Count == 0 && e.LogicalChildren.Any()) return null;
             return head + Caption(e) + (parts.Count > 0 ? " " + string.Join(" ", parts) : "") + off;

@@ -116,6 +116,7 @@ namespace RenvoBex.Stubs.Device
                     Set(e, "SelectedIndex", i);
                     return true;
                 case "check":
+                    if (Ui.P(e, "IsBlank") is bool blank) { Set(e, "IsBlank", !blank); return true; }   // a signature pad: sign / clear it
                     Need(Ui.Has(e, "IsChecked"), $"{name} cannot be checked");
                     Set(e, "IsChecked", !(Ui.P(e, "IsChecked") is bool c && c));
                     return true;
@@ -182,6 +183,13 @@ namespace RenvoBex.Stubs.Device
                 if (b is VisualElement v && !v.IsEnabled) throw new PhoneError($"{what} is disabled");
                 b.GetType().GetMethod("SendClicked", Type.EmptyTypes).Invoke(b, null);
                 return;
+            }
+            foreach (var list in screen.Where(Ui.IsList))   // a button on the selected row's card (its item template)
+            {
+                if (!(Ui.P(list, "SelectedItem") is object row) || !(Ui.P(list, "ItemTemplate") is DataTemplate t) || !(t.CreateContent() is View card)) continue;
+                card.BindingContext = row;
+                var cb = Ui.Visible(card).FirstOrDefault(x => Ui.IsButton(x) && (x.StyleId == what || Same(Ui.P(x, "Text") as string, what)));
+                if (cb != null) { cb.GetType().GetMethod("SendClicked", Type.EmptyTypes).Invoke(cb, null); return; }
             }
             foreach (var list in screen.Where(Ui.IsList))
             {

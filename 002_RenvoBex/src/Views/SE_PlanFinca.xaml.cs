@@ -108,6 +108,7 @@ namespace RenvoBex.Views
                 obj = (Obj_SE_PlanFincas)DXcv_ListadoProductores.SelectedItem;
 
                 var Menu = new SE_ListaActividades();
+                Menu.Obj_SE_Plan = obj;
                 Menu.CargarActividades(obj_SAs);
                 await Navigation.PushAsync(Menu);
             }

@@ -241,5 +241,17 @@ namespace RenvoBex.CapaDatos
             }
         }
 
+        public int SE_HojaVisitaDel(int iPk_HojaVisita)
+        {
+            try
+            {
+                return Execute("delete from SE_HojaVisita where iPk_HojaVisita = ? ", iPk_HojaVisita);
+            }
+            catch (Exception ex)
+            {
+                return 0;
+            }
+        }
+
     }
  }

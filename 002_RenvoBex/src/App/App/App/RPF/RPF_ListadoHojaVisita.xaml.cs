@@ -81,14 +81,49 @@ namespace RenvoBex.RPF
 
         }
 
-        private void Dxbtn_Eliminar_Clicked(object sender, EventArgs e)
+        private async void Dxbtn_Eliminar_Clicked(object sender, EventArgs e)
         {
+            try
+            {
+                Obj_SE_HojaVisitaFinca obj_SE_Hoja_V = (Obj_SE_HojaVisitaFinca)Dxgv_PlanFincas.SelectedItem;
+                if (await DisplayAlert("Eliminar Hoja de Visita", "Desea Eliminar la Hoja de Visita Seleccionada #" + obj_SE_Hoja_V.iPk_HojaVisita, "Aceptar", "Cancelar"))
+                {
+                    Cls_SE_HojaVisita objSE_HV = new Cls_SE_HojaVisita(App.BD.DatabasePath);
+                    if (objSE_HV.SE_HojaVisitaDel(obj_SE_Hoja_V.iPk_HojaVisita) > 0)
+                    {
+                        ObtenerLista();
+                        await DisplayAlert("Eliminar Registro", "Registro Eliminado Correctamente", "OK");
+                    }
+                }
+            }
+            catch (Exception)
+            {
 
+            }
         }
 
-        private void Dxbtn_Limpiar_Clicked(object sender, EventArgs e)
+        private async void Dxbtn_Limpiar_Clicked(object sender, EventArgs e)
         {
+            try
+            {
+                if (await DisplayAlert("Limpiar Datos", "¿Desea Limpiar del Móvil las Hojas de Visita de la Finca del Productor " + this.Obj_RPF.vc_NombreProductor + "?", "SI", "NO"))
+                {
+                    Cls_SE_HojaVisita objSE_HV = new Cls_SE_HojaVisita(App.BD.DatabasePath);
+                    List<Obj_SE_HojaVisitaFinca> lstHojaVisita = objSE_HV.SE_HojaVisitaVWSelFinca(Obj_RPF.iPk_Fincas);
 
+                    for (var i = 0; i < lstHojaVisita.Count; i++)
+                    {
+                        objSE_HV.SE_HojaVisitaDel(lstHojaVisita[i].iPk_HojaVisita);
+                    }
+
+                    ObtenerLista();
+                    await DisplayAlert("Limpiar Datos", "Información Local Limpiada Correctamente", "Aceptar");
+                }
+            }
+            catch (Exception)
+            {
+
+            }
         }
 
         private async void Dxbtn_Enviar_Clicked(object sender, EventArgs e)
