@@ -222,13 +222,11 @@ SELECT p.i_Pk_HGE_Pregunta, g.i_Fk_Cat_Gestion AS i_Pk_Cat_Gestion, g.i_Pk_HGE_G
 FROM ROG_HGE_Pregunta p JOIN ROG_HGE_GrupoPregunta g ON g.i_Pk_HGE_GrupoPregunta = p.i_Fk_HGE_GrupoPregunta
 JOIN Cat_Gestion c ON c.i_Pk_Cat_Gestion = g.i_Fk_Cat_Gestion
 WHERE g.b_Activo = 1 ORDER BY g.i_Orden, p.i_Pk_HGE_Pregunta;
--- Nota por grupo de un diagnóstico CaldaNex: puntos del grupo × respuestas Si / preguntas que aplican (las N/A no cuentan; si ninguna aplica, puntaje completo).
+-- Nota por grupo de un diagnóstico CaldaNex: puntos del grupo × respuestas Si / preguntas del grupo.
 CREATE VIEW vw_NC_DiagnosticoResultado AS
-SELECT *, round(CASE WHEN i_Orden <= 3 THEN 20.0 ELSE 5.0 END * CASE WHEN iCantPre = 0 THEN 1 ELSE 1.0 * iResSi / iCantPre END, 2) AS iNota,
- NULL AS strCategoria FROM (
+SELECT *, CASE WHEN i_Orden <= 3 THEN 20.0 ELSE 5.0 END * iResSi / iCantPre AS iNota, NULL AS strCategoria FROM (
 SELECT g.i_Pk_HGE_GrupoPregunta, g.i_Fk_Cat_Gestion, g.vc_HEG_GrupoPregunta, g.b_Activo, n.i_Pk_NC_Diagnostico, g.i_Orden,
  (SELECT count(*) FROM ROG_HGE_Pregunta p JOIN ROG_HGE_Respuestas r ON r.i_Fk_HGE_Pregunta = p.i_Pk_HGE_Pregunta
   WHERE p.i_Fk_HGE_GrupoPregunta = g.i_Pk_HGE_GrupoPregunta AND r.i_Fk_NC_PerfilProductor = n.i_Pk_NC_Diagnostico AND r.i_FK_HGE_TipoRespuesta = 11) AS iResSi,
- (SELECT count(*) FROM ROG_HGE_Pregunta p WHERE p.i_Fk_HGE_GrupoPregunta = g.i_Pk_HGE_GrupoPregunta AND NOT EXISTS (SELECT 1 FROM ROG_HGE_Respuestas r
-  WHERE r.i_Fk_HGE_Pregunta = p.i_Pk_HGE_Pregunta AND r.i_Fk_NC_PerfilProductor = n.i_Pk_NC_Diagnostico AND r.i_FK_HGE_TipoRespuesta = 15)) AS iCantPre
+ (SELECT count(*) FROM ROG_HGE_Pregunta p WHERE p.i_Fk_HGE_GrupoPregunta = g.i_Pk_HGE_GrupoPregunta) AS iCantPre
 FROM NC_Diagnostico n JOIN ROG_HGE_GrupoPregunta g ON g.i_Fk_Cat_Gestion = 8 AND g.b_Activo = 1) ORDER BY i_Orden;
