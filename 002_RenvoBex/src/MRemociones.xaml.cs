@@ -96,6 +96,7 @@ namespace RenvoBex.MRV
                 
                 if(obj_NG.i_Pk_EstimacionRemocion > 0 )
                 {
+                    _obj_ER = obj_NG;
                     DisplayAlert("Registro Remociones", "Remociones Registradas Correctamente", "Aceptar");
                 }
                 else { DisplayAlert("ERROR Remociones", "Error al Registrar las Remociones", "Aceptar"); }

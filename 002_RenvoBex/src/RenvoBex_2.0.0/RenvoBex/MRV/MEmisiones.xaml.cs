@@ -34,6 +34,7 @@ namespace RenvoBex.MRV
                 Dxne_AL_Listros.Value = 0;
                 Dxne_AR_Habitan.Value = 0;
                 Dxne_AR_Trabajan.Value = 0;
+                Dxse_Caballos.Value = 0;
                 Dxne_Cantidad.Value = 0;
                 Dxne_Concentrado.Value = 0;
                 Dxne_Diesel.Value = 0;
