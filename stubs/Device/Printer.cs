@@ -117,9 +117,13 @@ namespace RenvoBex.Stubs.Device
         // What the user sees: the current page, then the open menu.
         public static IEnumerable<Element> Screen() => Visible(Application.CurrentPage).Concat(Visible(OpenMenu()));
 
+        // The x:Name of an element, or for a view built in code the page's field that holds it.
+        public static string Name(Element e) => !string.IsNullOrEmpty(e.StyleId) ? e.StyleId : Application.CurrentPage?.GetType()
+            .GetFields(BindingFlags.NonPublic | BindingFlags.Instance).FirstOrDefault(f => f.GetValue(Application.CurrentPage) == e)?.Name;
+
         public static Element Named(string name)
         {
-            var e = Screen().FirstOrDefault(x => x.StyleId == name);
+            var e = Screen().FirstOrDefault(x => Name(x) == name);
             if (e != null) return e;
             if (Application.CurrentPage?.FindByName(name) != null) throw new PhoneError($"{name} is not visible");
             throw new PhoneError($"no element named {name} on the screen");
@@ -152,7 +156,7 @@ namespace RenvoBex.Stubs.Device
 
         static string Describe(Element e)
         {
-            string head = "[" + e.GetType().Name + (string.IsNullOrEmpty(e.StyleId) ? "" : " " + e.StyleId) + "]";
+            string head = "[" + e.GetType().Name + (Ui.Name(e) is string n ? " " + n : "") + "]";
             string off = e is VisualElement ve && !ve.IsEnabled ? " (disabled)" : "";
             if (e is Label l) return $"{head} {l.Text}";
             if (Ui.IsButton(e)) return $"{head} {Ui.P(e, "Text")}{off}";

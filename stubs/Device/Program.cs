@@ -16,7 +16,7 @@ namespace RenvoBex.Stubs.Device
 {
     static class Program
     {
-        const string Help = "commands: show | tap NAME|TEXT | type NAME TEXT | pick NAME INDEX|TEXT | check NAME | date NAME yyyy-MM-dd | "
+        const string Help = "commands: show | tap NAME|TEXT | type NAME TEXT | pick NAME INDEX|TEXT | check NAME [ROW] | date NAME yyyy-MM-dd | "
             + "select NAME ROW | tab NAME INDEX | menu [TITLE] | answer TEXT | gps LAT LON ALT | back | quit";
         static readonly Queue<string> Answers = new Queue<string>();
         static readonly PhoneContext Loop = new PhoneContext();
@@ -116,6 +116,14 @@ namespace RenvoBex.Stubs.Device
                     Set(e, "SelectedIndex", i);
                     return true;
                 case "check":
+                    if (Ui.IsList(e))   // check LIST ROW: the check box of that row, its template bound to the row's item
+                    {
+                        var items2 = Ui.Items(e);
+                        Need(int.TryParse(value, out var r) && r >= 0 && r < items2.Count, $"{name} has no row {value} ({items2.Count} rows)");
+                        var cell = (Ui.P(e, "ItemTemplate") as DataTemplate)?.CreateContent() as Element;
+                        if (cell != null) cell.BindingContext = items2[r];
+                        e = Ui.Visible(cell).FirstOrDefault(x => Ui.Has(x, "IsChecked")) ?? throw new PhoneError($"{name} rows have no check box");
+                    }
                     Need(Ui.Has(e, "IsChecked"), $"{name} cannot be checked");
                     Set(e, "IsChecked", !(Ui.P(e, "IsChecked") is bool c && c));
                     return true;
@@ -175,7 +183,7 @@ namespace RenvoBex.Stubs.Device
         static void Tap(string what)
         {
             var screen = Ui.Screen().ToList();
-            var b = screen.FirstOrDefault(x => x.StyleId == what && Ui.IsButton(x))
+            var b = screen.FirstOrDefault(x => Ui.Name(x) == what && Ui.IsButton(x))
                 ?? screen.FirstOrDefault(x => Ui.IsButton(x) && Same(Ui.P(x, "Text") as string, what));
             if (b != null)
             {

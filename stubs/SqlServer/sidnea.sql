@@ -14,7 +14,7 @@ CREATE TABLE SYS_NivelFuncionario (i_Pk_NivelFuncionario INTEGER PRIMARY KEY, i_
 
 INSERT INTO SYS_DireccionRegional VALUES (1, 'DRCO', 'Dirección Regional Central Occidental');
 INSERT INTO SYS_Agencia VALUES (1, 1, 'AEA-GRE', 'Agencia de Grecia');
-INSERT INTO SYS_Funcionario VALUES (1, '2-0456-0789', 'Juan', 'Pérez', 'Rojas', 'jperez@mag.go.cr', 'jperez', 'Clave123');
+INSERT INTO SYS_Funcionario VALUES (1, '204560789', 'Juan', 'Pérez', 'Rojas', 'jperez@mag.go.cr', 'jperez', 'Clave123');
 INSERT INTO SYS_Nivel VALUES (3, 'AGE', 'Agencia', 'Extensionista de una agencia de extensión agropecuaria');
 INSERT INTO SYS_NivelFuncionario VALUES (1, 3, 1, 1, 1, 1, 'jperez', 1, 'admin', '2024-01-15 08:00:00', NULL, NULL);
 

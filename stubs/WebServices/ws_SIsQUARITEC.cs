@@ -56,9 +56,9 @@ namespace RenvoBex.Droid.ws_SISDNEA_PRO
         public bool PA_SA_TipoOrganizacionIns(int i_Fk_PuenteAgro, int i_Fk_TipoOrganizacion, string str_Otro)
             => Int([i_Fk_PuenteAgro, i_Fk_TipoOrganizacion, str_Otro]) > 0;
 
-        // SoapService passes (i_Fk_TipoProduccion, i_Fk_PuenteAgro), the order of the local PA_SA_RegActProductiva table
-        public bool PA_SA_RegActProductivaIns(int i_Fk_TipoProduccion, int i_Fk_PuenteAgro)
-            => Int([i_Fk_TipoProduccion, i_Fk_PuenteAgro]) > 0;
+        // TodoItemManager and SoapService each swap the two ids, so the page's order (i_Fk_PuenteAgro, i_Fk_TipoProduccion) arrives here
+        public bool PA_SA_RegActProductivaIns(int i_Fk_PuenteAgro, int i_Fk_TipoProduccion)
+            => Int([i_Fk_PuenteAgro, i_Fk_TipoProduccion]) > 0;
 
         public bool PA_SA_SituacionesIns(int i_Fk_PuenteAgro, int i_Fk_Situacion) => Int([i_Fk_PuenteAgro, i_Fk_Situacion]) > 0;
 

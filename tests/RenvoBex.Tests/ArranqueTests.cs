@@ -18,7 +18,7 @@ namespace RenvoBex.Tests
             var principal = Assert.IsType<MainPage>(app.MainPage);
             var menu = Assert.IsType<MenuPage>(principal.Master);
             var entradas = (List<HomeMenuItem>)menu.Control<ListView>("ListViewMenu").ItemsSource;
-            Assert.Equal(new[] { "Inicio", "Fincas", "Plan de Finca", "Mapa" }, entradas.Select(e => e.Title));
+            Assert.Equal(new[] { "Inicio", "Puente Agro", "Fincas", "Plan de Finca", "Mapa" }, entradas.Select(e => e.Title));
 
             var detalle = Assert.IsType<NavigationPage>(principal.Detail);
             Assert.IsType<ItemsPage>(detalle.CurrentPage);

@@ -66,7 +66,7 @@ namespace RenvoBex.CapaDatos
                                                       obj_F.b_Asalariado, obj_F.b_CuentaPropia, obj_F.b_LimitacionFisica, obj_F.b_FaltaRecusos, obj_F.b_Otro, obj_F.vc_OtroCual,
                                                       obj_F.b_IniciarProyecto, obj_F.vc_Proyecto, obj_F.b_ActividadFortalecer, obj_F.vc_ActividadFortalecer,
                                                       obj_F.b_ActividadAdicional, obj_F.vc_ActividadAdicional,
-                                                      obj_F.i_Fk_PuenteAgro, 
+                                                      obj_F.i_PK_DatosFinca, 
                 });
             }
             catch (Exception ex)

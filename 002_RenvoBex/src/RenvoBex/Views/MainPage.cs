@@ -24,6 +24,9 @@ namespace RenvoBex.Views
             {
                 switch (id)
                 {
+                    case (int)MenuItemType.PuenteAgro:
+                        MenuPages.Add(id, new NavigationPage(new PAListado()));
+                        break;
                     case (int)MenuItemType.MRV:
                         MenuPages.Add(id, new NavigationPage(new RPF_ListadoFincaProductor()));
                         break;

@@ -18,6 +18,7 @@ namespace RenvoBex.Views
             menuItems = new List<HomeMenuItem>
             {
                 new HomeMenuItem { Id = MenuItemType.Inicio, Title = "Inicio" },
+                new HomeMenuItem { Id = MenuItemType.PuenteAgro, Title = "Puente Agro" },
                 new HomeMenuItem { Id = MenuItemType.MRV, Title = "Fincas" },
                 new HomeMenuItem { Id = MenuItemType.PlanFinca, Title = "Plan de Finca" },
                 new HomeMenuItem { Id = MenuItemType.Mapa, Title = "Mapa" }

@@ -19,5 +19,6 @@ namespace RenvoBex.CapaEntidad
         public string vc_Condicion { get; set; }
         public string vc_Parentesco { get; set; }
         public string vc_Identificacion { get; set; }
+        public int i_Fk_EstadoCivil { get; set; }
     }
 }
