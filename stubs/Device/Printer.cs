@@ -47,6 +47,9 @@ namespace RenvoBex.Stubs.Device
         }
 
         public static IList Tabs(object tabView) => P(tabView, "Items") as IList ?? new object[0];
+        // The native tab control the TabView is shown with (made by its registered renderer, TabViewRenderer of 001).
+        public static Com.Devexpress.Navigation.TabControl TabControl(object tabView) =>
+            (Com.Devexpress.Navigation.TabControl)P(Xamarin.Forms.Platform.Android.Platform.Show((VisualElement)tabView), "Control");
         public static int TabIndex(object tabView) => P(tabView, "SelectedItemIndex") is int i ? i : -1;
         public static Element TabContent(object tabView)
         {
@@ -158,8 +161,9 @@ namespace RenvoBex.Stubs.Device
             if (Ui.IsButton(e)) return $"{head} {Ui.P(e, "Text")}{off}";
             if (Ui.Is(e, "TabView"))
             {
-                int sel = Ui.TabIndex(e);
-                return head + " tabs: " + string.Join(" | ", Ui.Tabs(e).Cast<object>().Select((t, i) => i == sel ? $"*{Ui.P(t, "HeaderText")}*" : $"{Ui.P(t, "HeaderText")}"));
+                var tabs = Ui.TabControl(e);
+                int sel = tabs.SelectedItemIndex;
+                return head + " tabs: " + string.Join(" | ", tabs.Adapter.GetHeaderViews(tabs).Select((h, i) => i == sel ? $"*{h.Text}*" : h.Text));
             }
             if (Ui.IsList(e)) return $"{head} {Ui.Items(e).Count} rows{off}";
             if (Ui.IsPicker(e))

@@ -126,7 +126,12 @@ namespace RenvoBex.Stubs.Device
                     Need(int.TryParse(value, out var row) && row >= 0 && row < rows.Count, $"{name} has no row {value} ({rows.Count} rows)");
                     Choose(e, rows[row]);
                     return true;
-                case "tab": Need(Ui.Is(e, "TabView"), $"{name} is not a tab view"); Set(e, "SelectedItemIndex", value); return true;
+                case "tab":   // a tap on the header in the native tab control
+                    Need(Ui.Is(e, "TabView"), $"{name} is not a tab view");
+                    var tabs = Ui.TabControl(e);
+                    Need(int.TryParse(value, out var ti) && ti >= 0 && ti < tabs.Adapter.ItemsCount, $"{name} has no tab {value} ({tabs.Adapter.ItemsCount} tabs)");
+                    tabs.SendTabTapped(ti);
+                    return true;
                 case "menu": Menu(rest); return true;
                 case "answer": Answers.Enqueue(rest); Out.WriteLine($"(next answer: {rest})"); return false;
                 case "gps":

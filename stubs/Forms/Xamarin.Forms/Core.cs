@@ -334,6 +334,17 @@ namespace Xamarin.Forms
         }
     }
 
+    public static class BindableObjectExtensions
+    {
+        public static void SetBinding(this BindableObject self, BindableProperty targetProperty, string path) => self.SetBinding(targetProperty, new Binding(path));
+    }
+
+    public static class Device
+    {
+        /// <summary>Runs the action at once (the stand-in has no separate UI thread to post to).</summary>
+        public static void BeginInvokeOnMainThread(Action action) => action();
+    }
+
     public class FocusEventArgs : EventArgs
     {
         public FocusEventArgs(VisualElement visualElement, bool isFocused) { VisualElement = visualElement; IsFocused = isFocused; }

@@ -44,6 +44,10 @@ namespace Xamarin.Forms
         public static readonly Color SteelBlue = FromRgb(70, 130, 180);
         public static readonly Color Turquoise = FromRgb(64, 224, 208);
         public static readonly Color Yellow = FromRgb(255, 255, 0);
+        public static bool operator ==(Color a, Color b) => a.Equals(b);
+        public static bool operator !=(Color a, Color b) => !a.Equals(b);
+        public override bool Equals(object obj) => base.Equals(obj);
+        public override int GetHashCode() => base.GetHashCode();
     }
 
     public struct Thickness
@@ -57,6 +61,10 @@ namespace Xamarin.Forms
         public double Bottom { get; set; }
         public static implicit operator Thickness(double uniformSize) => new Thickness(uniformSize);
         public override string ToString() => $"{Left},{Top},{Right},{Bottom}";
+        public static bool operator ==(Thickness a, Thickness b) => a.Equals(b);
+        public static bool operator !=(Thickness a, Thickness b) => !a.Equals(b);
+        public override bool Equals(object obj) => base.Equals(obj);
+        public override int GetHashCode() => base.GetHashCode();
     }
 
     public enum GridUnitType { Absolute, Star, Auto }
@@ -148,5 +156,38 @@ namespace Xamarin.Forms
         public static readonly Easing SinOut = new Easing("SinOut");
         public static readonly Easing SinInOut = new Easing("SinInOut");
         public override string ToString() => _name;
+    }
+
+    public struct Size
+    {
+        public Size(double width, double height) { Width = width; Height = height; }
+        public double Width { get; }
+        public double Height { get; }
+    }
+
+    public struct SizeRequest
+    {
+        public SizeRequest(Size request) { Request = request; }
+        public Size Request { get; }
+    }
+
+    public struct Rectangle
+    {
+        public Rectangle(double x, double y, double width, double height) { X = x; Y = y; Width = width; Height = height; }
+        public double X { get; }
+        public double Y { get; }
+        public double Width { get; }
+        public double Height { get; }
+    }
+
+    [Flags] public enum MeasureFlags { None = 0, IncludeMargins = 1 }
+
+    public struct Font
+    {
+        public string FontFamily { get; private set; }
+        public double FontSize { get; private set; }
+        public FontAttributes FontAttributes { get; private set; }
+        public static Font OfSize(string name, double size) => new Font { FontFamily = name, FontSize = size };
+        public Font WithAttributes(FontAttributes attributes) => new Font { FontFamily = FontFamily, FontSize = FontSize, FontAttributes = attributes };
     }
 }

@@ -46,6 +46,10 @@ namespace Xamarin.Forms
             return true;
         }
 
+        /// <summary>The size the element asks for: its WidthRequest/HeightRequest (0 when unset); nothing is measured here.</summary>
+        public SizeRequest Measure(double widthConstraint, double heightConstraint, MeasureFlags flags = MeasureFlags.None)
+            => new SizeRequest(new Size(Math.Max(0, WidthRequest), Math.Max(0, HeightRequest)));
+
         public void Unfocus()
         {
             if (!IsFocused) return;
@@ -369,6 +373,8 @@ namespace Xamarin.Forms
     public abstract class Layout : View
     {
         public Thickness Padding { get; set; }
+        /// <summary>Lays a child out in a region; nothing is laid out here.</summary>
+        public static void LayoutChildIntoBoundingRegion(VisualElement child, Rectangle region) { }
     }
 
     [ContentProperty("Children")]

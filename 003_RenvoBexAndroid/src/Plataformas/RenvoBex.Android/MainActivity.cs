@@ -17,6 +17,7 @@ namespace RenvoBex.Droid
 
             Rg.Plugins.Popup.Popup.Init(this);
             Xamarin.Essentials.Platform.Init(this, savedInstanceState);
+            DevExpress.XamarinForms.Navigation.Droid.Initializer.Init();
             global::Xamarin.Forms.Forms.Init(this, savedInstanceState);
 
             string dbPath = Path.Combine(FilesDir.AbsolutePath, "RenvoBex.db3");

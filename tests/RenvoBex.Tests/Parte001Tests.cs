@@ -1,0 +1,234 @@
+using System.Collections.Generic;
+using System.Linq;
+using Android.Graphics;
+using Android.Views;
+using Com.Devexpress.Navigation;
+using Com.Devexpress.Navigation.Navigationdrawer;
+using Com.Devexpress.Navigation.Tabcontrol;
+using DevExpress.XamarinForms.Navigation;
+using DevExpress.XamarinForms.Navigation.Droid;
+using RenvoBex.CaldaNex;
+using RenvoBex.CapaEntidad;
+using RenvoBex.MRV;
+using RenvoBex.TuModelo;
+using RenvoBex.Views;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+using Xunit;
+using Color = Xamarin.Forms.Color;
+using DrawerView = DevExpress.XamarinForms.Navigation.DrawerView;
+using Position = DevExpress.XamarinForms.Navigation.Position;
+
+namespace RenvoBex.Tests
+{
+    /// <summary>Parte 001: los renderizadores Android de TabView, TabPage y DrawerView, por el registro que hace MainActivity.</summary>
+    public class Parte001Tests
+    {
+        static IVisualElementRenderer Renderizar(VisualElement e) => Platform.CreateRendererWithContext(e, Forms.Context);
+        static TabControl Nativo(TabView tv) => ((TabViewRenderer)Renderizar(tv)).Control;
+        static string[] Encabezados(TabControl c) => c.Adapter.GetHeaderViews(c).Select(h => h.Text).ToArray();
+        static IEnumerable<Element> Elementos(Element e) => new[] { e }.Concat(e.LogicalChildren.SelectMany(Elementos));
+        static int Rojo => (int)Color.Red.ToAndroid();
+
+        static TabView TresPestanas()
+        {
+            var tv = new TabView();
+            foreach (var t in new[] { "A", "B", "C" }) tv.Items.Add(new TabViewItem { HeaderText = t, Content = new Label { Text = t } });
+            return tv;
+        }
+
+        [Fact]
+        public void LasPaginasConPestanasLasMuestranYCambianPorElControlNativo()
+        {
+            Telefono.Arrancar();
+            var rpf = new Obj_RPF_FincasProductores();
+            var paginas = new Page[] { new PAActividades(), new PAServicioApoyo(), new PAfinca(), new MEmisiones(new Obj_NG_DatosInicial()),
+                new MRemociones(new Obj_NG_DatosInicial()), new NC_DiagnosticoPreguntas { _objRPF = rpf }, new TM_DiagnosticoPreguntas { _objRPF = rpf } };
+            foreach (var pagina in paginas)
+            {
+                var tv = Elementos(pagina).OfType<TabView>().Single();
+                var control = Nativo(tv);
+                Assert.Equal(tv.Items.Select(t => t.HeaderText), Encabezados(control));
+                control.SendTabTapped(tv.Items.Count - 1);
+                Assert.Equal(tv.Items.Count - 1, tv.SelectedItemIndex);
+            }
+        }
+
+        [Fact]
+        public void LaSeleccionVaDelNativoAlTabViewYDelCodigoAlNativo()
+        {
+            Telefono.Arrancar();
+            var tv = TresPestanas();
+            var control = Nativo(tv);
+            Assert.Equal(0, control.SelectedItemIndex);
+            control.SendTabTapped(2);
+            Assert.Equal(2, tv.SelectedItemIndex);
+            Assert.Same(tv.Items[2], tv.SelectedItem);
+            tv.SelectedItemIndex = 1;
+            Assert.Equal(1, control.SelectedItemIndex);
+            tv.SelectedItem = tv.Items[0];
+            Assert.Equal(0, control.SelectedItemIndex);
+        }
+
+        [Fact]
+        public void UnToqueCanceladoEnElEncabezadoNoCambiaDePestana()
+        {
+            Telefono.Arrancar();
+            var tv = TresPestanas();
+            var control = Nativo(tv);
+            var tocadas = new List<int>();
+            tv.ItemHeaderTapped += (s, e) => { tocadas.Add(e.Index); e.Cancel = e.Index == 2; };
+            control.SendTabTapped(2);
+            Assert.Equal(0, tv.SelectedItemIndex);
+            control.SendTabTapped(1);
+            Assert.Equal(new[] { 2, 1 }, tocadas);
+            Assert.Equal(1, tv.SelectedItemIndex);
+        }
+
+        [Fact]
+        public void LaAparienciaDelTabViewPasaAlControlNativo()
+        {
+            Telefono.Arrancar();
+            var tv = TresPestanas();
+            tv.HeaderPanelPosition = Position.Bottom;
+            tv.HeaderPanelHeight = new TabHeaderLength(50);
+            tv.ItemHeaderHeight = new TabItemLength(40);
+            tv.ItemHeaderMaxHeight = 60;
+            tv.ItemHeaderTextColor = Color.Red;
+            tv.ItemHeaderFontAttributes = FontAttributes.Bold;
+            tv.ItemHeaderPadding = new Thickness(4);
+            tv.SwipeEnabled = false;
+            var control = Nativo(tv);
+            Assert.Equal(Com.Devexpress.Navigation.Common.Position.Bottom, control.HeaderPanelPosition);
+            Assert.Equal((50f, -1f), (control.HeaderPanelHeight, control.HeaderPanelWidth));
+            var alto = control.HeaderSettings.ItemHeaderHeight;
+            Assert.Equal((40f, -1f, 60f), (alto.Value, alto.MinValue, alto.MaxValue));
+            var encabezado = control.Appearance.HeaderItemAppearance;
+            Assert.Equal(Rojo, encabezado.ItemHeaderColor);
+            Assert.Equal(TypefaceStyle.Bold, encabezado.ItemHeaderFont.Style);
+            Assert.Equal(4f, encabezado.ItemHeaderPadding.Left);
+            Assert.False(control.SwipeEnabled);
+        }
+
+        [Fact]
+        public void ElEncabezadoSigueLosAjustesDeSuPestana()
+        {
+            Telefono.Arrancar();
+            var tv = TresPestanas();
+            var control = Nativo(tv);
+            var h = control.Adapter.GetHeaderView(control, 0);
+            Assert.Null(h.HeaderHeight);
+            var tab = tv.Items[0];
+            tab.HeaderText = "Uno";
+            tab.HeaderTextColor = Color.Red;
+            tab.HeaderHeight = new TabItemLength(30);
+            tab.HeaderVisibleElements = HeaderElements.Icon;
+            Assert.Equal(("Uno", Rojo, 30f), (h.Text, h.HeaderItemAppearance.ItemHeaderColor, h.HeaderHeight.Value));
+            Assert.Equal(Com.Devexpress.Navigation.Common.HeaderElements.Icon, h.HeaderVisibleElements);
+            tab.HeaderTextColor = Color.Default;
+            Assert.Equal(0, h.HeaderItemAppearance.ItemHeaderColor);
+        }
+
+        sealed class Oyente : ITabControlAdapterItemsChangedListener
+        {
+            public readonly List<string> Avisos = new List<string>();
+            public void OnAddItem(int i) => Avisos.Add("agregada " + i);
+            public void OnClearItems() => Avisos.Add("vaciadas");
+            public void OnContentChanged(int i) => Avisos.Add("contenido " + i);
+            public void OnContentTemplateChanged() => Avisos.Add("plantilla");
+            public void OnHeaderContentChanged(int i) => Avisos.Add("encabezado " + i);
+            public void OnHeaderTemplateChanged() => Avisos.Add("plantilla encabezado");
+            public void OnRemoveItem(int i) => Avisos.Add("quitada " + i);
+            public void OnSetItem(int i) => Avisos.Add("cambiada " + i);
+        }
+
+        [Fact]
+        public void ElAdaptadorDaLosContenidosYAvisaSusCambios()
+        {
+            Telefono.Arrancar();
+            var tv = TresPestanas();
+            var control = Nativo(tv);
+            var contenido = tv.Items[1].Content;
+            var vista = control.Adapter.GetView(control, 1);
+            Assert.IsType<RendererContainer>(vista);
+            Assert.Same(vista, Platform.GetRenderer(contenido).View.Parent);
+            Assert.Same(vista, control.Adapter.GetView(control, 1));
+
+            Encabezados(control);
+            var oyente = new Oyente();
+            control.Adapter.AddItemsSetChangedListener(oyente);
+            tv.Items[1].Content = new Label();
+            tv.Items[2].HeaderContent = new Label();
+            Assert.Equal(new[] { "contenido 1", "encabezado 2" }, oyente.Avisos);
+            Assert.NotSame(vista, control.Adapter.GetView(control, 1));
+
+            var conDatos = new TabView { ItemHeaderTextDataMember = "Nombre" };
+            conDatos.Items.Add(new TabViewItem { BindingContext = new { Nombre = "Finca 11" }, Content = new Label() });
+            Assert.Equal(new[] { "Finca 11" }, Encabezados(Nativo(conDatos)));
+        }
+
+        [Fact]
+        public void ElContenedorMideElElementoDeForms()
+        {
+            Telefono.Arrancar();
+            var contenedor = new RendererContainer(Forms.Context, Renderizar(new Label { HeightRequest = 40 }));
+            contenedor.Measure(Android.Views.View.MeasureSpec.MakeMeasureSpec(300, MeasureSpecMode.Exactly),
+                Android.Views.View.MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified));
+            Assert.Equal((300, 40), (contenedor.MeasuredWidth, contenedor.MeasuredHeight));
+        }
+
+        [Fact]
+        public void UnaTabPageDaSusPaginasComoFragmentos()
+        {
+            Telefono.Arrancar();
+            var paginas = new[] { new ContentPage(), new ContentPage() };
+            var tp = new TabPage();
+            tp.Items.Add(new TabPageItem { HeaderText = "Uno", Content = paginas[0] });
+            tp.Items.Add(new TabPageItem { HeaderText = "Dos", Content = paginas[1] });
+            var renderer = Assert.IsType<TabPageRenderer>(Renderizar(tp));
+            var control = (TabControl)renderer.GetChildAt(0);
+            Assert.Equal(new[] { "Uno", "Dos" }, Encabezados(control));
+            Assert.True(control.Adapter.IsFragmentAdapter);
+            var fragmento = (AndroidX.Fragment.App.Fragment)control.Adapter.GetFragment(1);
+            var vista = (ViewGroup)fragmento.OnCreateView(LayoutInflater.From(Forms.Context), control, null);
+            Assert.Same(Platform.GetRenderer(paginas[1]).View, vista.GetChildAt(0));
+            control.SendTabTapped(1);
+            Assert.Equal(1, tp.SelectedItemIndex);
+        }
+
+        [Fact]
+        public void ElDrawerViewLlevaSusContenidosYSuEstadoAlNativo()
+        {
+            Telefono.Arrancar();
+            var menu = new Label();
+            var drawer = new DrawerView { MainContent = new Label(), DrawerContent = menu, DrawerBehavior = DrawerBehavior.Push, DrawerWidth = new TabItemLength(200) };
+            var nativo = ((DrawerViewRenderer)Renderizar(drawer)).Control;
+            Assert.Same(Platform.GetRenderer(menu).View, ((ViewGroup)nativo.Adapter.GetDrawerContent(nativo)).GetChildAt(0));
+            Assert.Equal((Transition.Push, 200f), (nativo.DrawerTransition, nativo.DrawerWidth.Value));
+            nativo.SendDrawerStateChanged(true);
+            Assert.True(drawer.IsDrawerOpened);
+            drawer.IsDrawerOpened = false;
+            Assert.False(nativo.IsOpened);
+            var otro = new Label();
+            drawer.DrawerContent = otro;
+            Assert.Same(Platform.GetRenderer(otro).View, ((ViewGroup)nativo.Adapter.GetDrawerContent(nativo)).GetChildAt(0));
+        }
+
+        [Fact]
+        public void AlDesecharElRenderizadorSeSueltaDelTabView()
+        {
+            Telefono.Arrancar();
+            var tv = TresPestanas();
+            var renderer = (TabViewRenderer)Renderizar(tv);
+            var control = renderer.Control;
+            var h = control.Adapter.GetHeaderView(control, 0);
+            renderer.Dispose();
+            Assert.Null(control.Adapter);
+            control.SendTabTapped(2);
+            Assert.Equal(0, tv.SelectedItemIndex);
+            tv.SelectedItemIndex = 1;
+            tv.Items[0].HeaderText = "Nuevo";
+            Assert.Equal((2, "A"), (control.SelectedItemIndex, h.Text));
+        }
+    }
+}
