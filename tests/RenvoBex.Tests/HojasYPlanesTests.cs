@@ -85,6 +85,7 @@ public class HojasYPlanesTests
         var lista = Hojas();
         Tocar(lista, "Dxbtn_Nuevo");
         var r = (RegistroAT)Application.CurrentPage;
+        Assert.Equal("Nº Plan de Finca Finca # 11", r.Control<Label>("lb_PlanFinca").Text);   // la finca una sola vez
         Llenar(r, 0, "Suelo ácido");
         r.Control<Entry>("d_Latitud").Text = "0";
         Tocar(r, "Dxbtn_Registrar");

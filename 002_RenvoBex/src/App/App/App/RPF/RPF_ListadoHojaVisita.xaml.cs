@@ -55,7 +55,6 @@ namespace RenvoBex.RPF
                 registroAT.obj_SE_HojaVw = new Obj_SE_HojaVisitaVW();
                 registroAT.obj_RPF = this.Obj_RPF;
                 registroAT.strTipo = "FINCA";
-                registroAT.CargarFincaProdcutor();
                 this.Navigation.PushAsync(registroAT);
             }
             catch
