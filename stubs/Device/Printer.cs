@@ -119,10 +119,22 @@ namespace RenvoBex.Stubs.Device
 
         public static Element Named(string name)
         {
+            var m = System.Text.RegularExpressions.Regex.Match(name, @"^(.+)\[(\d+)\]\.(.+)$");
+            if (m.Success) return InRow(m.Groups[1].Value, int.Parse(m.Groups[2].Value), m.Groups[3].Value);
             var e = Screen().FirstOrDefault(x => x.StyleId == name);
             if (e != null) return e;
             if (Application.CurrentPage?.FindByName(name) != null) throw new PhoneError($"{name} is not visible");
             throw new PhoneError($"no element named {name} on the screen");
+        }
+
+        // LIST[ROW].CONTROL: a visible control of a list row's view, by x:Name, text (without spaces) or type name.
+        static Element InRow(string list, int row, string what)
+        {
+            var views = P(Named(list), "RowViews") as IList;
+            if (views == null || row >= views.Count) throw new PhoneError($"{list} has no row view {row}");
+            return Visible((Element)views[row]).FirstOrDefault(x => x.StyleId == what || x.GetType().Name == what
+                || string.Equals(((P(x, "Text") ?? P(x, "Content")) as string)?.Replace(" ", ""), what, StringComparison.OrdinalIgnoreCase))
+                ?? throw new PhoneError($"row {row} of {list} shows nothing named {what}");
         }
     }
 
@@ -190,6 +202,7 @@ namespace RenvoBex.Stubs.Device
             string pad = new string(' ', 2 * depth);
             var items = Ui.Items(e);
             var selected = Ui.P(e, "SelectedItem");
+            var views = Ui.P(e, "RowViews") as IList;
             var cols = (Ui.P(e, "Columns") as IEnumerable)?.Cast<object>()
                 .Where(c => !(Ui.P(c, "IsVisible") is bool b) || b)
                 .Select(c => (Field: Ui.P(c, "FieldName") as string, Caption: Ui.P(c, "Caption") as string))
@@ -197,8 +210,10 @@ namespace RenvoBex.Stubs.Device
             if (cols != null) w.WriteLine(pad + "  | " + string.Join(" | ", cols.Select(c => c.Caption ?? c.Field)));
             for (int i = 0; i < items.Count && i < MaxRows; i++)
             {
-                var text = cols != null ? string.Join(" | ", cols.Select(c => Ui.Fmt(Ui.Field(items[i], c.Field)))) : Ui.ItemText(e, items[i]);
+                bool view = views != null && i < views.Count;
+                var text = cols != null ? string.Join(" | ", cols.Select(c => Ui.Fmt(Ui.Field(items[i], c.Field)))) : view ? "" : Ui.ItemText(e, items[i]);
                 w.WriteLine($"{pad}{(Equals(items[i], selected) ? "*" : " ")}{i}: {text}");
+                if (view) Tree(w, (Element)views[i], depth + 1);
             }
             if (items.Count > MaxRows) w.WriteLine($"{pad} … {items.Count - MaxRows} more");
         }

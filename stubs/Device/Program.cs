@@ -175,9 +175,9 @@ namespace RenvoBex.Stubs.Device
         static void Tap(string what)
         {
             var screen = Ui.Screen().ToList();
-            var b = screen.FirstOrDefault(x => x.StyleId == what && Ui.IsButton(x))
+            var b = what.Contains("].") ? Ui.Named(what) : screen.FirstOrDefault(x => x.StyleId == what && Ui.IsButton(x))
                 ?? screen.FirstOrDefault(x => Ui.IsButton(x) && Same(Ui.P(x, "Text") as string, what));
-            if (b != null)
+            if (Ui.IsButton(b))
             {
                 if (b is VisualElement v && !v.IsEnabled) throw new PhoneError($"{what} is disabled");
                 b.GetType().GetMethod("SendClicked", Type.EmptyTypes).Invoke(b, null);

@@ -74,6 +74,7 @@ namespace RenvoBex.CaldaNex
         private void Dxbtn_MRV_Clicked(object sender, EventArgs e)
         {
             CaldaNex.NC_ListaCaldaNex NavPage = new CaldaNex.NC_ListaCaldaNex();
+            NavPage._objRPF = _objRPF;
             Navigation.PushAsync(NavPage);
         }
 

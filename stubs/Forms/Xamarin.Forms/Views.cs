@@ -250,15 +250,15 @@ namespace Xamarin.Forms
         public double FontSize { get; set; } = 14;
         public event EventHandler<CheckedChangedEventArgs> CheckedChanged;
 
-        /// <summary>Checking one unchecks the others of its group (same GroupName, or same RadioButtonGroup container / parent).</summary>
+        /// <summary>Checking one first unchecks the others of its group (same GroupName, or same RadioButtonGroup container / parent), then raises CheckedChanged, as XF does.</summary>
         public bool IsChecked
         {
             get => _checked;
             set
             {
                 if (!Change(ref _checked, value)) return;
-                CheckedChanged?.Invoke(this, new CheckedChangedEventArgs(value));
                 if (value) foreach (var other in Group()) other.IsChecked = false;
+                CheckedChanged?.Invoke(this, new CheckedChangedEventArgs(value));
             }
         }
 
@@ -346,7 +346,29 @@ namespace Xamarin.Forms
     public class CollectionView : View
     {
         object _selected;
-        public IEnumerable ItemsSource { get; set; }
+        IEnumerable _itemsSource;
+
+        /// <summary>Setting it builds each row's view from ItemTemplate, the row as its BindingContext (see RowViews).</summary>
+        public IEnumerable ItemsSource
+        {
+            get => _itemsSource;
+            set
+            {
+                _itemsSource = value;
+                RowViews = ItemTemplate == null || value == null ? new List<View>() : value.Cast<object>().Select(RowView).ToList();
+            }
+        }
+
+        /// <summary>Stub-only: the views the template made for the rows, in row order.</summary>
+        public IList<View> RowViews { get; private set; } = new List<View>();
+
+        View RowView(object item)
+        {
+            var v = (View)ItemTemplate.CreateContent();
+            v.Parent = this;
+            v.BindingContext = item;
+            return v;
+        }
         public DataTemplate ItemTemplate { get; set; }
         public SelectionMode SelectionMode { get; set; }
         public ScrollBarVisibility VerticalScrollBarVisibility { get; set; }

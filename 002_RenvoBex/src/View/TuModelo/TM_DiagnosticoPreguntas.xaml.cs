@@ -300,6 +300,7 @@ namespace RenvoBex.TuModelo
                 DisplayAlert("Registro Respuestas TuMoDeLo", "Respuestas Ingresadas Correctamente", "OK");
                 Dxbtn_Registrar.IsVisible = false;
                 Dxbtn_ActualizarRes.IsVisible = true;
+                CargarRespuestas();
             }
             catch (Exception)
             {

@@ -1,3 +1,4 @@
+using RenvoBex.CapaDatos;
 using RenvoBex.CapaEntidad;
 using System;
 using Xamarin.Forms;
@@ -14,27 +15,49 @@ namespace RenvoBex.CaldaNex
             InitializeComponent();
         }
 
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            CargarDatos();
+        }
+
+        void CargarDatos()
+        {
+            try
+            {
+                Cls_NC_DatoInicial objCls = new Cls_NC_DatoInicial(App.BD.DatabasePath);
+                Dxgv_CaldaNex.ItemsSource = objCls.NC_DatoInicialSelFinca(_objRPF.iPk_Fincas);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
         private void Dxbtn_Nuevo_Clicked(object sender, EventArgs e)
         {
             Page1 _Nav = new Page1();
+            _Nav._objRPF = _objRPF;
             Navigation.PushAsync(_Nav);
         }
 
         private void Dxbtn_Encalados_Clicked(object sender, EventArgs e)
         {
             NC_Encalados _pEncalados = new NC_Encalados();
+            _pEncalados._objRPF = _objRPF;
             Navigation.PushAsync(_pEncalados);
         }
 
         private void Dxbtn_Ciclos_Clicked(object sender, EventArgs e)
         {
             NC_CicloFertilizacion _pCiclos = new NC_CicloFertilizacion();
+            _pCiclos._objRPF = _objRPF;
             Navigation.PushAsync(_pCiclos);
         }
 
         private void Dxbtn_Arboles_Clicked(object sender, EventArgs e)
         {
             NC_Arboles _pArboles = new NC_Arboles();
+            _pArboles._objRPF = _objRPF;
             Navigation.PushAsync(_pArboles);
         }
 
@@ -46,6 +69,7 @@ namespace RenvoBex.CaldaNex
         private void Dxbtn_BPAs_Clicked(object sender, EventArgs e)
         {
             NC_BPAs _pBPAs = new NC_BPAs();
+            _pBPAs._objRPF = _objRPF;
             Navigation.PushAsync(_pBPAs);
         }
     }

@@ -107,17 +107,17 @@ namespace RenvoBex.CaldaNex
                                 }
                                 listado[x].i_Pk_HGE_Respuestas = lst[ind].i_Pk_HGE_Respuestas;
                             }
-                            if (listado[ind].i_Pk_HGE_Pregunta == 160 || listado[ind].i_Pk_HGE_Pregunta == 161 ||
-                            listado[ind].i_Pk_HGE_Pregunta == 162 || listado[ind].i_Pk_HGE_Pregunta == 163 ||
-                            listado[ind].i_Pk_HGE_Pregunta == 164 || listado[ind].i_Pk_HGE_Pregunta == 165 ||
-                            listado[ind].i_Pk_HGE_Pregunta == 166 || listado[ind].i_Pk_HGE_Pregunta == 167 ||
-                            listado[ind].i_Pk_HGE_Pregunta == 175)
+                            if (listado[x].i_Pk_HGE_Pregunta == 160 || listado[x].i_Pk_HGE_Pregunta == 161 ||
+                            listado[x].i_Pk_HGE_Pregunta == 162 || listado[x].i_Pk_HGE_Pregunta == 163 ||
+                            listado[x].i_Pk_HGE_Pregunta == 164 || listado[x].i_Pk_HGE_Pregunta == 165 ||
+                            listado[x].i_Pk_HGE_Pregunta == 166 || listado[x].i_Pk_HGE_Pregunta == 167 ||
+                            listado[x].i_Pk_HGE_Pregunta == 175)
                             {
-                                listado[ind].b_HabilitadoNoAplica = true;
+                                listado[x].b_HabilitadoNoAplica = true;
                             }
                             else
                             {
-                                    listado[ind].b_HabilitadoNoAplica = false;
+                                    listado[x].b_HabilitadoNoAplica = false;
                             }
                         }
                     }
