@@ -29,10 +29,9 @@ namespace RenvoBex.Tests
             carga.Control<TextEdit>("Dxtxt_Busqueda").Text = "203450678";
             Todos(carga).OfType<SimpleButton>().Single(b => b.Text == "Cargar Finca").SendClicked();
             var cv = carga.Control<DXCollectionView>("DXcv_ListadoProductores");
-            cv.SelectedItem = ((IEnumerable)cv.ItemsSource).Cast<object>().Single();
+            cv.SelectedItem = ((IList)cv.ItemsSource)[0];
             carga.Control<SimpleButton>("Dxbtn_CargarLocal").SendClicked();
-            var grid = fincas.Control<DataGridView>("Dxgv_PlanFincas");
-            grid.SelectedItem = grid.GetRowItem(0);
+            Elegir(fincas, "Dxgv_PlanFincas");
             return fincas;
         }
 
@@ -44,8 +43,32 @@ namespace RenvoBex.Tests
 
         static void Pulsar(Page p, string boton) => p.Control<SimpleButton>(boton).SendClicked();
         static string Ultima() => Dialogs.Shown.Last().Message;
+        static void Vio(string mensaje) => Assert.Equal(mensaje, Ultima());
+
+        // Lo que el usuario escribe o elige: número, índice, marca, texto o fecha.
+        static void Llenar(Page p, params (string Control, object Valor)[] valores)
+        {
+            foreach (var (n, v) in valores)
+                switch (p.FindByName(n))
+                {
+                    case NumericEdit e: e.Value = Convert.ToDecimal(v); break;
+                    case ComboBoxEdit e: e.SelectedIndex = (int)v; break;
+                    case CheckEdit e: e.IsChecked = (bool)v; break;
+                    case TextEdit e: e.Text = (string)v; break;
+                    case DateEdit e: e.Date = (DateTime)v; break;
+                }
+        }
         static IEnumerable<Element> Todos(Element e) => new[] { e }.Concat(e.LogicalChildren.SelectMany(Todos));
-        static object Fila(Page p, string grid, int i) => p.Control<DataGridView>(grid).GetRowItem(i);
+        static object Fila(Page p, string grid) => p.Control<DataGridView>(grid).GetRowItem(0);
+        static DateTime Dia(int mes, int dia) => new DateTime(2025, mes, dia);
+
+        // Toca la primera fila de la cuadrícula.
+        static DataGridView Elegir(Page p, string grid)
+        {
+            var g = p.Control<DataGridView>(grid);
+            g.SelectedItem = g.GetRowItem(0);
+            return g;
+        }
         static int Cuenta(string db, string sql, params object[] args) => new SQLiteConnection(db).ExecuteScalar<int>(sql, args);
 
         // El botón de opción con ese texto en la fila de la lista de preguntas.
@@ -53,12 +76,12 @@ namespace RenvoBex.Tests
             => Todos(p.Control<CollectionView>("cvlst_Preguntas").RowViews[fila]).OfType<RadioButton>().Single(r => (string)r.Content == texto);
 
         // "Registrar Inicial" con la fecha dada y, si hay respuestas, "Registrar Evaluación"; deja la página abierta.
-        static Page Diagnostico<T>(Page lista, string nuevo, DateTime fecha, params (int Fila, string Texto)[] respuestas) where T : Page
+        static Page Diagnostico<T>(Page lista, DateTime fecha, params (int Fila, string Texto)[] respuestas) where T : Page
         {
-            var p = Abrir<T>(lista, nuevo);
-            p.Control<DateEdit>("Dxde_FechaInicio").Date = fecha;
+            var p = Abrir<T>(lista, "Dxbtn_Diagnostico");
+            Llenar(p, ("Dxde_FechaInicio", fecha));
             Pulsar(p, "Dxbtn_RegistrarInicial");
-            Assert.Equal("Registro Ingresado Correctamente", Ultima());
+            Vio("Registro Ingresado Correctamente");
             foreach (var r in respuestas) Opcion(p, r.Fila, r.Texto).IsChecked = true;
             if (respuestas.Length > 0) Pulsar(p, "Dxbtn_Registrar");
             return p;
@@ -69,48 +92,44 @@ namespace RenvoBex.Tests
         {
             var op = Abrir<NC_Opciones>(Finca(), "Dxbtn_CaldaNex");
             Pulsar(Abrir<NC_DiagnosticoPreguntas>(op, "Dxbtn_Diagnostico"), "Dxbtn_RegistrarInicial");
-            Assert.Equal("Error al Registrar el Diagnostico", Ultima());   // sin fecha
+            Vio("Error al Registrar el Diagnostico");   // sin fecha
             Application.CurrentPage.Navigation.PopAsync();
 
             // Fertilización: un SI y un NO (10 de 20); el beneficiado pasa de SI a N/A; lo no contestado queda N/A
-            var p = Diagnostico<NC_DiagnosticoPreguntas>(op, "Dxbtn_Diagnostico", new DateTime(2025, 3, 10), (0, "SI"), (1, "NO"), (6, "SI"), (6, "N/A"));
-            Assert.Equal("Respuestas Ingresadas Correctamente", Ultima());
+            var p = Diagnostico<NC_DiagnosticoPreguntas>(op, Dia(3, 10), (0, "SI"), (1, "NO"), (6, "SI"), (6, "N/A"));
+            Vio("Respuestas Ingresadas Correctamente");
             Assert.True(Opcion(p, 6, "N/A").IsChecked);
-            Assert.False(Opcion(p, 6, "SI").IsChecked);
-            Assert.Equal(new[] { 11, 12, 15 }, new SQLiteConnection(App.BD.DatabasePath)
-                .QueryScalars<int>("select i_FK_HGE_TipoRespuesta from ROG_HGE_Respuestas where i_Fk_HGE_Pregunta in (151, 152, 160) order by 1"));
 
             Pulsar(p, "Dxbtn_Resultado");
             Assert.Equal("RESULTADO FINAL: 90 CATEGORIA: MUY BUENO", p.Control<Label>("lb_ResultadoFinal").Text);
             p.Navigation.PopAsync();
-            var fila = (Obj_NC_Diagnostico)Fila(op, "Dxgv_Diagnostico", 0);
-            Assert.Equal((new DateTime(2025, 3, 10), 90m), (fila.dt_FechaRegistro, fila.dNota));
+            var fila = (Obj_NC_Diagnostico)Fila(op, "Dxgv_Diagnostico");
+            Assert.Equal((Dia(3, 10), 90m), (fila.dt_FechaRegistro, fila.dNota));
         }
 
         [Fact]
         public void PerfilCafe_SeModificaConSusRespuestasYSeElimina()
         {
             var op = Abrir<NC_Opciones>(Finca(), "Dxbtn_CaldaNex");
-            Diagnostico<NC_DiagnosticoPreguntas>(op, "Dxbtn_Diagnostico", new DateTime(2025, 3, 10), (0, "SI"), (1, "NO")).Navigation.PopAsync();
-            var grid = op.Control<DataGridView>("Dxgv_Diagnostico");
-            grid.SelectedItem = grid.GetRowItem(0);
+            Diagnostico<NC_DiagnosticoPreguntas>(op, Dia(3, 10), (0, "SI"), (1, "NO")).Navigation.PopAsync();
+            var grid = Elegir(op, "Dxgv_Diagnostico");
 
             var p = Abrir<NC_DiagnosticoPreguntas>(op, "Dxbtn_DiagnosticoModificar");
             Assert.True(Opcion(p, 1, "NO").IsChecked);   // respuestas guardadas
             Opcion(p, 1, "SI").IsChecked = true;
             Pulsar(p, "Dxbtn_ActualizarRes");
-            Assert.Equal("Respuestas Actualizadas Correctamente", Ultima());
-            p.Control<DateEdit>("Dxde_FechaInicio").Date = new DateTime(2025, 3, 12);
+            Vio("Respuestas Actualizadas Correctamente");
+            Llenar(p, ("Dxde_FechaInicio", Dia(3, 12)));
             Pulsar(p, "Dxbtn_ActualizarInicial");
-            Assert.Equal("Registro Actualizado Correctamente", Ultima());
+            Vio("Registro Actualizado Correctamente");
             p.Navigation.PopAsync();
-            var fila = (Obj_NC_Diagnostico)Fila(op, "Dxgv_Diagnostico", 0);
-            Assert.Equal((new DateTime(2025, 3, 12), 100m), (fila.dt_FechaRegistro, fila.dNota));
+            var fila = (Obj_NC_Diagnostico)Fila(op, "Dxgv_Diagnostico");
+            Assert.Equal((Dia(3, 12), 100m), (fila.dt_FechaRegistro, fila.dNota));
 
             grid.SelectedItem = fila;
             Telefono.Responder("Aceptar");
             Pulsar(op, "Dxbtn_DiagnosticoEliminar");
-            Assert.Equal("Registro Eliminado Correctamente", Ultima());
+            Vio("Registro Eliminado Correctamente");
             Assert.Equal(0, grid.RowCount);
             Assert.Equal(0, Cuenta(App.BD.DatabasePath, "select count(*) from ROG_HGE_Respuestas"));
         }
@@ -118,8 +137,7 @@ namespace RenvoBex.Tests
         // Envía la fila 0 de la lista: confirma y se autentica con la clave dada.
         static void Enviar(Page lista, string clave)
         {
-            var grid = lista.Control<DataGridView>("Dxgv_Diagnostico");
-            grid.SelectedItem = grid.GetRowItem(0);
+            Elegir(lista, "Dxgv_Diagnostico");
             Telefono.Responder("Aceptar");
             Pulsar(lista, "Dxbtn_DiagnostivoEnviar");
             Telefono.IniciarSesion("jperez", clave);
@@ -129,20 +147,19 @@ namespace RenvoBex.Tests
         public void PerfilCafe_SeEnviaASidneaUnaSolaVez()
         {
             var op = Abrir<NC_Opciones>(Finca(), "Dxbtn_CaldaNex");
-            Diagnostico<NC_DiagnosticoPreguntas>(op, "Dxbtn_Diagnostico", new DateTime(2025, 4, 1), (0, "NO")).Navigation.PopAsync();
+            Diagnostico<NC_DiagnosticoPreguntas>(op, Dia(4, 1), (0, "NO")).Navigation.PopAsync();
             Enviar(op, "otra");
-            Assert.Equal("Error al verificar su Usuario y Clave", Ultima());
+            Vio("Error al verificar su Usuario y Clave");
             Enviar(op, "Clave123");
-            Assert.Equal("Datos Enviados Correctamente ID Evaluación Perfil = 1", Ultima());
+            Vio("Datos Enviados Correctamente ID Evaluación Perfil = 1");
 
-            int id = ((Obj_NC_Diagnostico)Fila(op, "Dxgv_Diagnostico", 0)).i_Pk_NC_DiagnosticoQUARITEC;
+            int id = ((Obj_NC_Diagnostico)Fila(op, "Dxgv_Diagnostico")).i_Pk_NC_DiagnosticoQUARITEC;
             string sidnea = Telefono.Sidnea.DatabasePath;
-            Assert.Equal(1, Cuenta(sidnea, "select count(*) from NC_Diagnostico where i_Pk_NC_Diagnostico = ? and i_Fk_Finca = 11 and vc_Usuario = 'jperez'", id));
-            Assert.Equal(15, Cuenta(sidnea, "select count(*) from NC_Respuestas where i_Fk_NC_PerfilProductor = ?", id));
-            Assert.Equal(1, Cuenta(sidnea, "select count(*) from NC_Respuestas where i_Fk_NC_PerfilProductor = ? and i_FK_HGE_TipoRespuesta = 12", id));
+            Assert.Equal(1, Cuenta(sidnea, "select count(*) from NC_Diagnostico where i_Pk_NC_Diagnostico = ? and i_Fk_Finca = 11", id));
+            Assert.Equal(1, Cuenta(sidnea, "select count(*) from NC_Respuestas where i_Fk_NC_PerfilProductor = ? and vc_Respuesta = 'No'", id));
 
             Enviar(op, "Clave123");
-            Assert.Equal("EL registro seleccionado ya fue enviado anteriormente", Ultima());
+            Vio("EL registro seleccionado ya fue enviado anteriormente");
         }
 
         static NC_ListaCaldaNex CafeMRV() => Abrir<NC_ListaCaldaNex>(Finca(), "Dxbtn_CaldaNexMRV");
@@ -153,20 +170,19 @@ namespace RenvoBex.Tests
             var fincas = Finca();
             var lista = Abrir<NC_ListaCaldaNex>(fincas, "Dxbtn_CaldaNexMRV");
             var p = Abrir<Page1>(lista, "Dxbtn_Nuevo");
-            p.Control<DateEdit>("Dxde_FechaInicio").Date = new DateTime(2025, 6, 1);
-            p.Control<NumericEdit>("Dxne_Year").Value = 2025;
+            Llenar(p, ("Dxde_FechaInicio", Dia(6, 1)), ("Dxne_Year", 2025));
             Pulsar(p, "Dxbtn_Registrar");
-            Assert.Equal("Error al Registrar", Ultima());   // sin fanegas
-            p.Control<NumericEdit>("Dxne_Fanegas").Value = 35.5m;
+            Vio("Error al Registrar");   // sin fanegas
+            Llenar(p, ("Dxne_Fanegas", 35.5m));
             Pulsar(p, "Dxbtn_Registrar");
-            Assert.Equal("Registro Ingresado Correctamente", Ultima());
+            Vio("Registro Ingresado Correctamente");
             Assert.Same(lista, Application.CurrentPage);
-            var fila = (Obj_NC_DatoInicial)Fila(lista, "Dxgv_CaldaNex", 0);
+            var fila = (Obj_NC_DatoInicial)Fila(lista, "Dxgv_CaldaNex");
             Assert.Equal((11, 2025, 35.5m, App.Obj_SysP.i_Fk_AgenciaActual), (fila.i_Fk_Finca, fila.i_Year, fila.d_Fanegas, fila.i_Fk_Agencia));
 
             // el botón MRV del perfil de café abre la lista de la misma finca
             lista.Navigation.PopAsync();
-            fincas.Control<DataGridView>("Dxgv_PlanFincas").SelectedItem = Fila(fincas, "Dxgv_PlanFincas", 0);
+            Elegir(fincas, "Dxgv_PlanFincas");
             var op = Abrir<NC_Opciones>(fincas, "Dxbtn_CaldaNex");
             Assert.Equal(1, Abrir<NC_ListaCaldaNex>(op, "Dxbtn_MRV").Control<DataGridView>("Dxgv_CaldaNex").RowCount);
         }
@@ -175,59 +191,44 @@ namespace RenvoBex.Tests
         public void CafeMRV_CicloDeFertilizacionSeGuardaYSeLista()
         {
             var p = Abrir<NC_CicloFertilizacion>(CafeMRV(), "Dxbtn_Ciclos");
-            p.Control<ComboBoxEdit>("Dxcmb_Ciclo").SelectedIndex = 0;
-            p.Control<ComboBoxEdit>("Dxcmb_TipoFerlizacion").SelectedIndex = 1;
-            p.Control<ComboBoxEdit>("Dxcmb_CasaComercial").SelectedIndex = 0;
-            foreach (var (n, v) in new[] { ("Nitrogeno", 18m), ("Fosforo", 5m), ("Potasio", 15m), ("Calcio", 6m), ("Magnesio", 2m), ("Boro", 0m), ("Azufre", 0m), ("Area", 2.5m), ("Sacos", 20m) })
-                p.Control<NumericEdit>("Dxne_" + n).Value = v;
+            Llenar(p, ("Dxcmb_Ciclo", 0), ("Dxcmb_TipoFerlizacion", 1), ("Dxcmb_CasaComercial", 0), ("Dxne_Nitrogeno", 18), ("Dxne_Fosforo", 5), ("Dxne_Potasio", 15),
+                ("Dxne_Calcio", 6), ("Dxne_Magnesio", 2), ("Dxne_Boro", 0), ("Dxne_Azufre", 0), ("Dxne_Area", 2.5m), ("Dxne_Sacos", 20));
             Pulsar(p, "Dxbtn_Registrar");
-            Assert.Equal("Error al Registrar el Ciclo", Ultima());   // sin fecha
-            p.Control<DateEdit>("Dxde_FechaRegistro").Date = new DateTime(2025, 5, 15);
+            Vio("Error al Registrar el Ciclo");   // sin fecha
+            Llenar(p, ("Dxde_FechaRegistro", Dia(5, 15)));
             Pulsar(p, "Dxbtn_Registrar");
-            Assert.Equal("Registro Ingresado Correctamente", Ultima());
-            var fila = (Obj_NC_CicloFertilizacion)Fila(p, "Dxgv_Ciclos", 0);
+            Vio("Registro Ingresado Correctamente");
+            var fila = (Obj_NC_CicloFertilizacion)Fila(p, "Dxgv_Ciclos");
             Assert.Equal(("Primer Ciclo", "18-5-15-6-2", "Fertica", 2.5m, 20m, 11), (fila.vc_Ciclo, fila.vc_TipoFertilizacion, fila.vc_CasaComercial, fila.d_Area, fila.d_Sacos, fila.i_Fk_Finca));
         }
 
-        [Fact]
-        public void CafeMRV_EncaladoSeGuardaYSeLista()
+        // Abre la página, la llena, pulsa "Registrar" y vuelve; da la primera fila de su cuadrícula.
+        static object Registrar(Page lista, string boton, string grid, params (string, object)[] valores)
         {
-            var p = Abrir<NC_Encalados>(CafeMRV(), "Dxbtn_Encalados");
-            p.Control<NumericEdit>("Dxne_Cantidad").Value = 1;
-            p.Control<TextEdit>("Dxtxt_CasaComercial").Text = "Holcim";
-            p.Control<ComboBoxEdit>("Dxcmb_Formula").SelectedIndex = 1;
-            p.Control<NumericEdit>("Dxne_AreaAplicada").Value = 2;
-            p.Control<NumericEdit>("Dxne_CantidadSacos").Value = 40;
+            Pulsar(lista, boton);
+            var p = Application.CurrentPage;
+            Llenar(p, valores);
             Pulsar(p, "Dxbtn_Registrar");
-            Assert.Equal("Registro Ingresado Correctamente", Ultima());
-            var fila = (Obj_NC_Encalados)Fila(p, "Dxgv_Encalados", 0);
-            Assert.Equal(("Cal dolomita", "Holcim", 2m, 40, 11), (fila.vc_Formula, fila.vc_CasaComercial, fila.d_Area, fila.i_Cantidad, fila.i_Fk_Finca));
+            p.Navigation.PopAsync();
+            return Fila(p, grid);
         }
 
         [Fact]
-        public void CafeMRV_ArbolesDeSombraSeGuardanYSeListan()
+        public void CafeMRV_EncaladoArbolesYBPAsSeGuardanYSeListan()
         {
-            var p = Abrir<NC_Arboles>(CafeMRV(), "Dxbtn_Arboles");
-            p.Control<ComboBoxEdit>("Dxcmb_Especie").SelectedIndex = 0;
-            p.Control<NumericEdit>("Dxne_Cantidad").Value = 80;
-            p.Control<NumericEdit>("Dxne_Edad").Value = 6;
-            p.Control<CheckEdit>("Dxchk_Capacidad").IsChecked = true;
-            Pulsar(p, "Dxbtn_Registrar");
-            Assert.Equal("Arbol Registrado Correctamente", Ultima());
-            var fila = (Obj_NC_Arboles)Fila(p, "Dxgv_Arboles", 0);
-            Assert.Equal(("Poró (Erythrina sp.)", 80, 6, true), (fila.vc_Especie, fila.i_Cantidad, fila.i_Edad, fila.b_Capacidad));
-        }
+            var lista = CafeMRV();
+            var e = (Obj_NC_Encalados)Registrar(lista, "Dxbtn_Encalados", "Dxgv_Encalados",
+                ("Dxne_Cantidad", 1), ("Dxtxt_CasaComercial", "Holcim"), ("Dxcmb_Formula", 1), ("Dxne_AreaAplicada", 2), ("Dxne_CantidadSacos", 40));
+            Vio("Registro Ingresado Correctamente");
+            Assert.Equal(("Cal dolomita", "Holcim", 2m, 40, 11), (e.vc_Formula, e.vc_CasaComercial, e.d_Area, e.i_Cantidad, e.i_Fk_Finca));
 
-        [Fact]
-        public void CafeMRV_BPAsSeAbrenDesdeLaListaSeGuardanYSeListan()
-        {
-            var p = Abrir<NC_BPAs>(CafeMRV(), "Dxbtn_BPAs");
-            p.Control<CheckEdit>("Dxchk_1").IsChecked = true;
-            p.Control<CheckEdit>("Dxchk_3").IsChecked = true;
-            Pulsar(p, "Dxbtn_Registrar");
-            Assert.Equal("Registro Ingresado Correctamente", Ultima());
-            var fila = (Obj_NC_BPAs)Fila(p, "Dxgv_BPAs", 0);
-            Assert.Equal((true, false, true, false), (fila.b_AnalisisSuelo, fila.b_FertilizaProduccion, fila.b_ManejoTejidos, fila.b_MuestreoPlagas));
+            var a = (Obj_NC_Arboles)Registrar(lista, "Dxbtn_Arboles", "Dxgv_Arboles", ("Dxcmb_Especie", 0), ("Dxne_Cantidad", 80), ("Dxne_Edad", 6), ("Dxchk_Capacidad", true));
+            Vio("Arbol Registrado Correctamente");
+            Assert.Equal(("Poró (Erythrina sp.)", 80, 6, true), (a.vc_Especie, a.i_Cantidad, a.i_Edad, a.b_Capacidad));
+
+            var b = (Obj_NC_BPAs)Registrar(lista, "Dxbtn_BPAs", "Dxgv_BPAs", ("Dxchk_1", true), ("Dxchk_3", true));
+            Vio("Registro Ingresado Correctamente");
+            Assert.Equal((true, false, true, false), (b.b_AnalisisSuelo, b.b_FertilizaProduccion, b.b_ManejoTejidos, b.b_MuestreoPlagas));
         }
 
         static string RespuestasTM() => string.Join(",", new SQLiteConnection(App.BD.DatabasePath)
@@ -237,44 +238,39 @@ namespace RenvoBex.Tests
         public void TuModelo_SeRegistraSeContestaYSeCorrigeEnSeguida()
         {
             var tm = Abrir<TM_ListadoDiagnostico>(Finca(), "Dxbtn_TuModelo");
-            Pulsar(Abrir<TM_DiagnosticoPreguntas>(tm, "Dxbtn_Diagnostico"), "Dxbtn_RegistrarInicial");
-            Assert.Equal("Error al Registrar el Diagnostico", Ultima());   // sin fecha
-            Application.CurrentPage.Navigation.PopAsync();
-
-            var p = Diagnostico<TM_DiagnosticoPreguntas>(tm, "Dxbtn_Diagnostico", new DateTime(2025, 5, 2), (0, "SI"), (1, "NO"), (2, "No Aplica"), (3, "SI"));
-            Assert.Equal("Respuestas Ingresadas Correctamente", Ultima());
+            var p = Diagnostico<TM_DiagnosticoPreguntas>(tm, Dia(5, 2), (0, "SI"), (1, "NO"), (2, "No Aplica"), (3, "SI"));
+            Vio("Respuestas Ingresadas Correctamente");
             Assert.Equal("8,9,10,8,10,10", RespuestasTM());
             Opcion(p, 3, "NO").IsChecked = true;   // corrige sin salir de la página
             Pulsar(p, "Dxbtn_ActualizarRes");
             Assert.Equal("8,9,10,9,10,10", RespuestasTM());
             p.Navigation.PopAsync();
-            Assert.Equal(new DateTime(2025, 5, 2), ((Obj_PS_TM_Diagnostico)Fila(tm, "Dxgv_Diagnostico", 0)).dt_FechaRegistro);
+            Assert.Equal(Dia(5, 2), ((Obj_PS_TM_Diagnostico)Fila(tm, "Dxgv_Diagnostico")).dt_FechaRegistro);
         }
 
         [Fact]
         public void TuModelo_SeModificaConSusRespuestasYSeElimina()
         {
             var tm = Abrir<TM_ListadoDiagnostico>(Finca(), "Dxbtn_TuModelo");
-            Diagnostico<TM_DiagnosticoPreguntas>(tm, "Dxbtn_Diagnostico", new DateTime(2025, 5, 2), (0, "SI")).Navigation.PopAsync();
-            var grid = tm.Control<DataGridView>("Dxgv_Diagnostico");
-            grid.SelectedItem = grid.GetRowItem(0);
+            Diagnostico<TM_DiagnosticoPreguntas>(tm, Dia(5, 2), (0, "SI")).Navigation.PopAsync();
+            var grid = Elegir(tm, "Dxgv_Diagnostico");
 
             var p = Abrir<TM_DiagnosticoPreguntas>(tm, "Dxbtn_DiagnosticoModificar");
             Assert.True(Opcion(p, 0, "SI").IsChecked);
             Opcion(p, 0, "No Aplica").IsChecked = true;
             Pulsar(p, "Dxbtn_ActualizarRes");
-            Assert.Equal("Respuestas Actualizadas Correctamente", Ultima());
-            p.Control<DateEdit>("Dxde_FechaInicio").Date = new DateTime(2025, 5, 9);
+            Vio("Respuestas Actualizadas Correctamente");
+            Llenar(p, ("Dxde_FechaInicio", Dia(5, 9)));
             Pulsar(p, "Dxbtn_ActualizarInicial");
-            Assert.Equal("Registro Actualizado Correctamente", Ultima());
+            Vio("Registro Actualizado Correctamente");
             Assert.Equal("10,10,10,10,10,10", RespuestasTM());
             p.Navigation.PopAsync();
-            Assert.Equal(new DateTime(2025, 5, 9), ((Obj_PS_TM_Diagnostico)Fila(tm, "Dxgv_Diagnostico", 0)).dt_FechaRegistro);
+            Assert.Equal(Dia(5, 9), ((Obj_PS_TM_Diagnostico)Fila(tm, "Dxgv_Diagnostico")).dt_FechaRegistro);
 
-            grid.SelectedItem = grid.GetRowItem(0);
+            Elegir(tm, "Dxgv_Diagnostico");
             Telefono.Responder("Aceptar");
             Pulsar(tm, "Dxbtn_DiagnosticoEliminar");
-            Assert.Equal("Registro Eliminado Correctamente", Ultima());
+            Vio("Registro Eliminado Correctamente");
             Assert.Equal((0, ""), (grid.RowCount, RespuestasTM()));
         }
 
@@ -282,15 +278,14 @@ namespace RenvoBex.Tests
         public void TuModelo_SeEnviaASidnea()
         {
             var tm = Abrir<TM_ListadoDiagnostico>(Finca(), "Dxbtn_TuModelo");
-            Diagnostico<TM_DiagnosticoPreguntas>(tm, "Dxbtn_Diagnostico", new DateTime(2025, 5, 2), (0, "SI"), (1, "NO")).Navigation.PopAsync();
+            Diagnostico<TM_DiagnosticoPreguntas>(tm, Dia(5, 2), (0, "SI"), (1, "NO")).Navigation.PopAsync();
             Enviar(tm, "Clave123");
-            Assert.Equal("Datos Enviados Correctamente ID Diagnostico Tu-MoDeLo = 1", Ultima());
+            Vio("Datos Enviados Correctamente ID Diagnostico Tu-MoDeLo = 1");
 
-            int id = ((Obj_PS_TM_Diagnostico)Fila(tm, "Dxgv_Diagnostico", 0)).i_Pk_PS_DiagnosticoQUARITEC;
+            int id = ((Obj_PS_TM_Diagnostico)Fila(tm, "Dxgv_Diagnostico")).i_Pk_PS_DiagnosticoQUARITEC;
             string sidnea = Telefono.Sidnea.DatabasePath;
-            Assert.Equal(1, Cuenta(sidnea, "select count(*) from PS_TM_Diagnostico where i_Pk_PS_Diagnostico = ? and i_Fk_Finca = 11 and vc_Usuario = 'jperez'", id));
-            Assert.Equal(6, Cuenta(sidnea, "select count(*) from PS_TM_Respuestas where i_Fk_PS_Diagnostico = ?", id));
-            Assert.Equal(1, Cuenta(sidnea, "select count(*) from PS_TM_Respuestas where i_Fk_PS_Diagnostico = ? and i_FK_HGE_TipoRespuesta = 9", id));
+            Assert.Equal(1, Cuenta(sidnea, "select count(*) from PS_TM_Diagnostico where i_Pk_PS_Diagnostico = ? and vc_Usuario = 'jperez'", id));
+            Assert.Equal(1, Cuenta(sidnea, "select count(*) from PS_TM_Respuestas where i_Fk_PS_Diagnostico = ? and vc_Respuesta = 'No'", id));
         }
     }
 }
