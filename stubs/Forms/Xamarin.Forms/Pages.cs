@@ -50,8 +50,6 @@ namespace Xamarin.Forms
             _started = true;
             (Modals.LastOrDefault() ?? MainPage)?.SendAppearing();
         }
-        public void SendSleep() => OnSleep();
-        public void SendResume() => OnResume();
 
         /// <summary>Stub-only: the page the user sees: top popup, else top modal, else MainPage descended through MasterDetailPage.Detail and NavigationPage.CurrentPage.</summary>
         public static Page CurrentPage

@@ -123,8 +123,6 @@ namespace Xamarin.Forms
         public bool IsPassword { get; set; }
         public int CursorPosition { get; set; }
         public int SelectionLength { get; set; }
-        public event EventHandler Completed;
-        public void SendCompleted() => Completed?.Invoke(this, EventArgs.Empty);
     }
 
     public class Editor : InputView { }
