@@ -102,6 +102,12 @@ namespace RenvoBex.Stubs.Device
                 case "show": return true;
                 case "tap": Tap(rest); return true;
                 case "type":
+                    if (Ui.Prop(e, "Points") is PropertyInfo trazo)   // a signature pad: the stroke drawn, "X,Y X,Y ..."
+                    {
+                        trazo.SetValue(e, value.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(q => q.Split(','))
+                            .Select(q => new Point(double.Parse(q[0], Inv), double.Parse(q[1], Inv))).ToList());
+                        return true;
+                    }
                     var prop = new[] { "Text", "Value", "Time", "Date" }.Select(p => Ui.Prop(e, p)).FirstOrDefault(p => p != null && p.CanWrite);
                     Need(prop != null && !(e is Label) && !Ui.IsButton(e), $"{name} takes no typing");
                     (e as VisualElement)?.Focus();
@@ -116,7 +122,6 @@ namespace RenvoBex.Stubs.Device
                     Set(e, "SelectedIndex", i);
                     return true;
                 case "check":
-                    if (Ui.P(e, "IsBlank") is bool blank) { Set(e, "IsBlank", !blank); return true; }   // a signature pad: sign / clear it
                     if (Ui.IsList(e))   // check LIST ROW: the check box of that row, its template bound to the row's item
                     {
                         var items2 = Ui.Items(e);

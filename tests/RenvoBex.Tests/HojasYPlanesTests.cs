@@ -25,6 +25,8 @@ public class HojasYPlanesTests
 
     static IEnumerable<Element> Todos(Element e) => e.LogicalChildren.SelectMany(Todos).Prepend(e);
 
+    static readonly Point[] Trazo = { new Point(10, 40), new Point(60, 10), new Point(120, 45) };
+
     static string Alerta => Dialogs.Shown.Last().Message;
 
     static object Sidnea(string sql)
@@ -130,7 +132,7 @@ public class HojasYPlanesTests
         var firmar = Assert.IsType<Firmar>(Application.CurrentPage);
         Tocar(firmar, "Dxbtn_Guardar");
         Assert.Equal("Debe Firmar la Hoja de Visita", Alerta);
-        firmar.Control<SignaturePadView>("PadFirma").IsBlank = false;
+        firmar.Control<SignaturePadView>("PadFirma").Points = Trazo;
         Tocar(firmar, "Dxbtn_Guardar");
         Assert.Equal("Firma Guardada Correctamente", Alerta);
 
@@ -150,7 +152,7 @@ public class HojasYPlanesTests
         NuevaHoja(lista, 1, marca);
         Elegir(lista, 0);
         Tocar(lista, "Dxbtn_Firmar");
-        Application.CurrentPage.Control<SignaturePadView>("PadFirma").IsBlank = false;
+        Application.CurrentPage.Control<SignaturePadView>("PadFirma").Points = Trazo;
         Tocar(Application.CurrentPage, "Dxbtn_Guardar");
 
         for (int vez = 0; vez < 2; vez++)
@@ -320,7 +322,7 @@ public class HojasYPlanesTests
         NuevaTecnica(t, 1, marca);
         Elegir(t, "Dxgv_Tecnicas", 0);
         Tocar(t, "Dxbtn_Firmar");
-        Application.CurrentPage.Control<SignaturePadView>("PadFirma").IsBlank = false;
+        Application.CurrentPage.Control<SignaturePadView>("PadFirma").Points = Trazo;
         Tocar(Application.CurrentPage, "Dxbtn_Guardar");
 
         var lista = VolverALista(t);

@@ -158,6 +158,13 @@ namespace Xamarin.Forms
         public override string ToString() => _name;
     }
 
+    public struct Point
+    {
+        public Point(double x, double y) { X = x; Y = y; }
+        public double X { get; }
+        public double Y { get; }
+    }
+
     public struct Size
     {
         public Size(double width, double height) { Width = width; Height = height; }
