@@ -18,22 +18,7 @@ namespace RenvoBex.Tests
     /// <summary>Perfil de café (CaldaNex), MRV de café y TuModelo, desde el listado de fincas.</summary>
     public class CafeTuModeloTests
     {
-        // Del inicio al listado de fincas, con la finca del productor 203450678 descargada y elegida.
-        static RPF_ListadoFincaProductor Finca()
-        {
-            Telefono.Arrancar();
-            Telefono.IniciarSesion();
-            var fincas = (RPF_ListadoFincaProductor)Telefono.Menu("Fincas");
-            var carga = Abrir<RPF_FincaProductor>(fincas, "Dxbtn_CargarFinca");
-            carga.Control<ComboBoxEdit>("Dxcmb_Busqueda").SelectedIndex = 0;
-            carga.Control<TextEdit>("Dxtxt_Busqueda").Text = "203450678";
-            Todos(carga).OfType<SimpleButton>().Single(b => b.Text == "Cargar Finca").SendClicked();
-            var cv = carga.Control<DXCollectionView>("DXcv_ListadoProductores");
-            cv.SelectedItem = ((IList)cv.ItemsSource)[0];
-            carga.Control<SimpleButton>("Dxbtn_CargarLocal").SendClicked();
-            Elegir(fincas, "Dxgv_PlanFincas");
-            return fincas;
-        }
+        static RPF_ListadoFincaProductor Finca() => Telefono.FincaDescargada();
 
         static T Abrir<T>(Page p, string boton) where T : Page
         {
@@ -58,7 +43,6 @@ namespace RenvoBex.Tests
                     case DateEdit e: e.Date = (DateTime)v; break;
                 }
         }
-        static IEnumerable<Element> Todos(Element e) => new[] { e }.Concat(e.LogicalChildren.SelectMany(Todos));
         static object Fila(Page p, string grid) => p.Control<DataGridView>(grid).GetRowItem(0);
         static DateTime Dia(int mes, int dia) => new DateTime(2025, mes, dia);
 
@@ -73,7 +57,7 @@ namespace RenvoBex.Tests
 
         // El botón de opción con ese texto en la fila de la lista de preguntas.
         static RadioButton Opcion(Page p, int fila, string texto)
-            => Todos(p.Control<CollectionView>("cvlst_Preguntas").RowViews[fila]).OfType<RadioButton>().Single(r => (string)r.Content == texto);
+            => Telefono.Todos(p.Control<CollectionView>("cvlst_Preguntas").RowViews[fila]).OfType<RadioButton>().Single(r => (string)r.Content == texto);
 
         // "Registrar Inicial" con la fecha dada y, si hay respuestas, "Registrar Evaluación"; deja la página abierta.
         static Page Diagnostico<T>(Page lista, DateTime fecha, params (int Fila, string Texto)[] respuestas) where T : Page

@@ -21,9 +21,8 @@ public class HojasYPlanesTests
 {
     // Un botón por su x:Name o, si no tiene, por su texto.
     static void Tocar(Element e, string boton) =>
-        ((dynamic)(e.FindByName(boton) ?? Todos(e).First(x => (x as SimpleButton)?.Text == boton))).SendClicked();
+        ((dynamic)(e.FindByName(boton) ?? Telefono.Todos(e).First(x => (x as SimpleButton)?.Text == boton))).SendClicked();
 
-    static IEnumerable<Element> Todos(Element e) => e.LogicalChildren.SelectMany(Todos).Prepend(e);
 
     static readonly Point[] Trazo = { new Point(10, 40), new Point(60, 10), new Point(120, 45) };
 
@@ -36,23 +35,10 @@ public class HojasYPlanesTests
         return new SqliteCommand(sql, c).ExecuteScalar();
     }
 
-    // Fincas → Cargar → Identificación 203450678 → Descargar al Movil → la finca → "Visita".
+    // La finca descargada → "Visita".
     static RPF_ListadoHojaVisita Hojas()
     {
-        Telefono.Arrancar();
-        Telefono.IniciarSesion();
-        var fincas = Telefono.Menu("Fincas");
-        Tocar(fincas, "Dxbtn_CargarFinca");
-        var buscar = Application.CurrentPage;
-        buscar.Control<ComboBoxEdit>("Dxcmb_Busqueda").SelectedIndex = 0;
-        buscar.Control<TextEdit>("Dxtxt_Busqueda").Text = "203450678";
-        Tocar(buscar, "Cargar Finca");
-        var tarjetas = buscar.Control<DXCollectionView>("DXcv_ListadoProductores");
-        tarjetas.SelectedItem = ((IEnumerable<object>)tarjetas.ItemsSource).First();
-        Tocar(buscar, "Dxbtn_CargarLocal");
-        var grid = fincas.Control<DataGridView>("Dxgv_PlanFincas");
-        grid.SelectedItem = ((IEnumerable<object>)grid.ItemsSource).First();
-        Tocar(fincas, "Dxbtn_HojaVisita");
+        Tocar(Telefono.FincaDescargada(), "Dxbtn_HojaVisita");
         return Assert.IsType<RPF_ListadoHojaVisita>(Application.CurrentPage);
     }
 

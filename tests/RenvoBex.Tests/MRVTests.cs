@@ -17,29 +17,16 @@ namespace RenvoBex.Tests
     /// <summary>MRV ganadero (trabajos 24-31 y 33): la finca descargada → "Ganaderia" → evaluaciones, emisiones, remociones, envío.</summary>
     public class MRVTests
     {
-        static IEnumerable<Element> Todos(Element e) => new[] { e }.Concat(e.LogicalChildren.SelectMany(Todos));
         static void Tocar(Page p, string nombre) => p.Control<SimpleButton>(nombre).SendClicked();
         static void Num(Page p, string nombre, decimal v) => p.Control<NumericEdit>(nombre).Value = v;
         static void Elegir(Page p, string grilla, int i) { var g = p.Control<DataGridView>(grilla); g.SelectedItem = g.GetRowItem(i); }
         static List<T> Filas<T>(Page p, string grilla) => ((IEnumerable)p.Control<DataGridView>(grilla).ItemsSource).Cast<T>().ToList();
         static string Ultima() => Dialogs.Shown.Last().Message;
 
-        /// <summary>Inicio de sesión, Fincas → Cargar la finca de la cédula 203450678 → Descargar al Movil → elegirla → "Ganaderia".</summary>
+        /// <summary>La finca descargada → "Ganaderia".</summary>
         static MRVListadoInicial Ganaderia()
         {
-            Telefono.Arrancar();
-            Telefono.IniciarSesion();
-            var fincas = Telefono.Menu("Fincas");
-            Tocar(fincas, "Dxbtn_CargarFinca");
-            var carga = Application.CurrentPage;
-            carga.Control<ComboBoxEdit>("Dxcmb_Busqueda").SelectedIndex = 0;
-            carga.Control<TextEdit>("Dxtxt_Busqueda").Text = "203450678";
-            Todos(carga).OfType<SimpleButton>().Single(b => b.Text == "Cargar Finca").SendClicked();
-            var lista = carga.Control<DXCollectionView>("DXcv_ListadoProductores");
-            lista.SelectedItem = ((IEnumerable)lista.ItemsSource).Cast<object>().First();
-            Tocar(carga, "Dxbtn_CargarLocal");
-            Elegir(fincas, "Dxgv_PlanFincas", 0);
-            Tocar(fincas, "Dxbtn_NamaGanaderia");
+            Tocar(Telefono.FincaDescargada(), "Dxbtn_NamaGanaderia");
             return Assert.IsType<MRVListadoInicial>(Application.CurrentPage);
         }
 

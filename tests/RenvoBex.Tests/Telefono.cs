@@ -1,11 +1,16 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Android.App;
+using DevExpress.XamarinForms.CollectionView;
+using DevExpress.XamarinForms.DataGrid;
+using DevExpress.XamarinForms.Editors;
 using RenvoBex.Droid;
 using RenvoBex.Models;
 using RenvoBex.MRV;
+using RenvoBex.RPF;
 using RenvoBex.Views;
 using RenvoBex.Stubs.SqlServer;
 using Rg.Plugins.Popup.Services;
@@ -59,12 +64,33 @@ namespace RenvoBex.Tests
             return Application.CurrentPage;
         }
 
+        /// <summary>Sesión iniciada; Fincas → Cargar → Identificación 203450678 → Descargar al Movil; la finca queda elegida en la lista.</summary>
+        public static RPF_ListadoFincaProductor FincaDescargada()
+        {
+            Arrancar();
+            IniciarSesion();
+            var fincas = (RPF_ListadoFincaProductor)Menu("Fincas");
+            fincas.Control<SimpleButton>("Dxbtn_CargarFinca").SendClicked();
+            var carga = Assert.IsType<RPF_FincaProductor>(Application.CurrentPage);
+            carga.Control<ComboBoxEdit>("Dxcmb_Busqueda").SelectedIndex = 0;
+            carga.Control<TextEdit>("Dxtxt_Busqueda").Text = "203450678";
+            Todos(carga).OfType<SimpleButton>().Single(b => b.Text == "Cargar Finca").SendClicked();
+            var tarjetas = carga.Control<DXCollectionView>("DXcv_ListadoProductores");
+            tarjetas.SelectedItem = ((IList)tarjetas.ItemsSource)[0];
+            carga.Control<SimpleButton>("Dxbtn_CargarLocal").SendClicked();
+            var grid = fincas.Control<DataGridView>("Dxgv_PlanFincas");
+            grid.SelectedItem = grid.GetRowItem(0);
+            return fincas;
+        }
+
         /// <summary>Las respuestas, en orden, a las próximas alertas y preguntas (luego, la respuesta por defecto).</summary>
         public static void Responder(params string[] respuestas)
         {
             var cola = new Queue<string>(respuestas);
             Dialogs.Responder = r => cola.Count > 0 ? cola.Dequeue() : Dialogs.DefaultResponder(r);
         }
+
+        public static IEnumerable<Element> Todos(Element e) => e.LogicalChildren.SelectMany(Todos).Prepend(e);
 
         public static T Control<T>(this Element pagina, string nombre) where T : class =>
             pagina.FindByName<T>(nombre) ?? throw new InvalidOperationException(nombre + " no está en " + pagina.GetType().Name);
