@@ -46,15 +46,15 @@ namespace RenvoBex.Stubs.Device
             return (src as IEnumerable)?.Cast<object>().ToList() ?? new List<object>();
         }
 
-        public static IList Tabs(object tabView) => P(tabView, "Items") as IList ?? new object[0];
         // The native tab control the TabView is shown with (made by its registered renderer, TabViewRenderer of 001).
         public static Com.Devexpress.Navigation.TabControl TabControl(object tabView) =>
             (Com.Devexpress.Navigation.TabControl)P(Xamarin.Forms.Platform.Android.Platform.Show((VisualElement)tabView), "Control");
-        public static int TabIndex(object tabView) => P(tabView, "SelectedItemIndex") is int i ? i : -1;
+        // The selected tab's content as the native adapter hands it out: the element of the renderer in the tab's container.
         public static Element TabContent(object tabView)
         {
-            var tabs = Tabs(tabView); int i = TabIndex(tabView);
-            return i >= 0 && i < tabs.Count ? P(tabs[i], "Content") as Element : null;
+            var tabs = TabControl(tabView); int i = tabs.SelectedItemIndex;
+            return i >= 0 && i < tabs.Adapter.ItemsCount && tabs.Adapter.GetView(tabs, i) is Android.Views.ViewGroup v
+                ? ((Xamarin.Forms.Platform.Android.IVisualElementRenderer)v.GetChildAt(0)).Element : null;
         }
 
         // A field of a row: DataRowView/DataRow column, dictionary key or (dotted) property.

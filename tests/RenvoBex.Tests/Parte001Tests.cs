@@ -51,23 +51,20 @@ namespace RenvoBex.Tests
                 Assert.Equal(tv.Items.Select(t => t.HeaderText), Encabezados(control));
                 control.SendTabTapped(tv.Items.Count - 1);
                 Assert.Equal(tv.Items.Count - 1, tv.SelectedItemIndex);
+                Assert.IsType<RendererContainer>(control.Adapter.GetView(control, tv.Items.Count - 1));
             }
         }
 
         [Fact]
-        public void LaSeleccionVaDelNativoAlTabViewYDelCodigoAlNativo()
+        public void LaSeleccionHechaEnElCodigoMueveElControlNativo()
         {
             Telefono.Arrancar();
             var tv = TresPestanas();
             var control = Nativo(tv);
-            Assert.Equal(0, control.SelectedItemIndex);
-            control.SendTabTapped(2);
-            Assert.Equal(2, tv.SelectedItemIndex);
-            Assert.Same(tv.Items[2], tv.SelectedItem);
             tv.SelectedItemIndex = 1;
             Assert.Equal(1, control.SelectedItemIndex);
-            tv.SelectedItem = tv.Items[0];
-            Assert.Equal(0, control.SelectedItemIndex);
+            tv.SelectedItem = tv.Items[2];
+            Assert.Equal((2, 2), (control.SelectedItemIndex, tv.SelectedItemIndex));
         }
 
         [Fact]
@@ -90,15 +87,15 @@ namespace RenvoBex.Tests
         {
             Telefono.Arrancar();
             var tv = TresPestanas();
-            tv.HeaderPanelPosition = Position.Bottom;
             tv.HeaderPanelHeight = new TabHeaderLength(50);
             tv.ItemHeaderHeight = new TabItemLength(40);
             tv.ItemHeaderMaxHeight = 60;
             tv.ItemHeaderTextColor = Color.Red;
             tv.ItemHeaderFontAttributes = FontAttributes.Bold;
             tv.ItemHeaderPadding = new Thickness(4);
-            tv.SwipeEnabled = false;
             var control = Nativo(tv);
+            tv.HeaderPanelPosition = Position.Bottom;
+            tv.SwipeEnabled = false;
             Assert.Equal(Com.Devexpress.Navigation.Common.Position.Bottom, control.HeaderPanelPosition);
             Assert.Equal((50f, -1f), (control.HeaderPanelHeight, control.HeaderPanelWidth));
             var alto = control.HeaderSettings.ItemHeaderHeight;
@@ -162,6 +159,13 @@ namespace RenvoBex.Tests
             Assert.Equal(new[] { "contenido 1", "encabezado 2" }, oyente.Avisos);
             Assert.NotSame(vista, control.Adapter.GetView(control, 1));
 
+            oyente.Avisos.Clear();
+            tv.Items.Add(new TabViewItem { HeaderText = "D", Content = new Label() });
+            tv.Items.RemoveAt(0);
+            tv.Items[0] = new TabViewItem { HeaderText = "E", Content = new Label() };
+            tv.Items.Clear();
+            Assert.Equal(new[] { "agregada 3", "quitada 0", "cambiada 0", "vaciadas" }, oyente.Avisos);
+
             var conDatos = new TabView { ItemHeaderTextDataMember = "Nombre" };
             conDatos.Items.Add(new TabViewItem { BindingContext = new { Nombre = "Finca 11" }, Content = new Label() });
             Assert.Equal(new[] { "Finca 11" }, Encabezados(Nativo(conDatos)));
@@ -189,10 +193,13 @@ namespace RenvoBex.Tests
             var control = (TabControl)renderer.GetChildAt(0);
             Assert.Equal(new[] { "Uno", "Dos" }, Encabezados(control));
             Assert.True(control.Adapter.IsFragmentAdapter);
+            Assert.Same(((AndroidX.Fragment.App.FragmentActivity)Forms.Context).SupportFragmentManager, control.Adapter.FragmentManager);
             var fragmento = (AndroidX.Fragment.App.Fragment)control.Adapter.GetFragment(1);
             var vista = (ViewGroup)fragmento.OnCreateView(LayoutInflater.From(Forms.Context), control, null);
             Assert.Same(Platform.GetRenderer(paginas[1]).View, vista.GetChildAt(0));
+            tp.ItemHeaderTapped += (s, e) => e.Cancel = e.Index == 0;
             control.SendTabTapped(1);
+            control.SendTabTapped(0);
             Assert.Equal(1, tp.SelectedItemIndex);
         }
 
@@ -200,11 +207,17 @@ namespace RenvoBex.Tests
         public void ElDrawerViewLlevaSusContenidosYSuEstadoAlNativo()
         {
             Telefono.Arrancar();
-            var menu = new Label();
-            var drawer = new DrawerView { MainContent = new Label(), DrawerContent = menu, DrawerBehavior = DrawerBehavior.Push, DrawerWidth = new TabItemLength(200) };
+            var vistas = new[] { new Label(), new Label(), new Label(), new Label() };
+            var drawer = new DrawerView { MainContent = vistas[0], DrawerContent = vistas[1], DrawerHeaderContent = vistas[2], DrawerFooterContent = vistas[3],
+                DrawerBehavior = DrawerBehavior.Push, DrawerWidth = new TabItemLength(200), DrawerBackgroundColor = Color.Red };
             var nativo = ((DrawerViewRenderer)Renderizar(drawer)).Control;
-            Assert.Same(Platform.GetRenderer(menu).View, ((ViewGroup)nativo.Adapter.GetDrawerContent(nativo)).GetChildAt(0));
-            Assert.Equal((Transition.Push, 200f), (nativo.DrawerTransition, nativo.DrawerWidth.Value));
+            var a = nativo.Adapter;
+            Assert.Equal(vistas.Select(v => Platform.GetRenderer(v).View), new[] { a.GetContent(nativo), a.GetDrawerContent(nativo), a.GetDrawerHeaderContent(nativo),
+                a.GetDrawerFooterContent(nativo) }.Select(c => ((ViewGroup)c).GetChildAt(0)));
+            Assert.Equal((Transition.Push, 200f, Rojo), (nativo.DrawerTransition, nativo.DrawerWidth.Value, nativo.DrawerBackgroundColor));
+            drawer.DrawerBehavior = DrawerBehavior.Reveal;
+            drawer.ScrimColor = Color.Red;
+            Assert.Equal((Transition.Reveal, Rojo), (nativo.DrawerTransition, nativo.ScrimColor));
             nativo.SendDrawerStateChanged(true);
             Assert.True(drawer.IsDrawerOpened);
             drawer.IsDrawerOpened = false;

@@ -226,23 +226,12 @@ namespace Com.Devexpress.Navigation.Navigationdrawer
 {
     public enum Transition { SlideOnTop, Push, Reveal, Split }
 
+    /// <summary>What the drawer shows, handed out by its adapter (001's DrawerDataProvider): the main content and the drawer's content, header and footer.</summary>
     public interface IDrawerViewAdapter
     {
-        View GetDrawerContent(ViewGroup viewGroup);
-        View GetDrawerHeaderContent(ViewGroup viewGroup);
-        View GetDrawerFooterContent(ViewGroup viewGroup);
-    }
-
-    /// <summary>The drawer's views as set: the main content, the drawer content, header and footer.</summary>
-    public class DrawerViewAdapter : Java.Lang.Object, IDrawerViewAdapter
-    {
-        View _main, _drawer, _header, _footer;
-        public void SetMainContent(View view) => _main = view;
-        public void SetDrawerContent(View view) => _drawer = view;
-        public void SetDrawerHeaderContent(View view) => _header = view;
-        public void SetDrawerFooterContent(View view) => _footer = view;
-        public View GetDrawerContent(ViewGroup viewGroup) => _drawer;
-        public View GetDrawerHeaderContent(ViewGroup viewGroup) => _header;
-        public View GetDrawerFooterContent(ViewGroup viewGroup) => _footer;
+        View GetContent(ViewGroup container);
+        View GetDrawerContent(ViewGroup container);
+        View GetDrawerHeaderContent(ViewGroup container);
+        View GetDrawerFooterContent(ViewGroup container);
     }
 }

@@ -3,7 +3,9 @@
 // controller, the templated view provider, the font builder; and DevExpress.XamarinForms.Core.Android's ImageConverter.
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.ComponentModel;
+using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 
@@ -28,12 +30,29 @@ namespace DevExpress.XamarinForms.Navigation.Internal
         readonly Dictionary<TabItem, TabItemController<THeader, TView>> controllers = new Dictionary<TabItem, TabItemController<THeader, TView>>();
         protected readonly Element parent;
         protected readonly List<TListener> listeners = new List<TListener>();
+        readonly INotifyCollectionChanged items;
 
         protected TabViewDataProviderBase(Element tabElement, ITabControl tabControl)
         {
             parent = tabElement;
             TabControl = tabControl;
             tabElement.PropertyChanged += TabControlChanged;
+            items = (INotifyCollectionChanged)((tabElement as TabView)?.Items ?? (object)(tabElement as TabPage)?.Items);
+            if (items != null) items.CollectionChanged += ItemsChanged;
+        }
+
+        /// <summary>Tabs added, removed, replaced or cleared: the listeners hear it; a tab that left drops its controller.</summary>
+        void ItemsChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            var gone = e.Action == NotifyCollectionChangedAction.Reset ? controllers.Keys.ToList() : e.OldItems?.Cast<TabItem>().ToList();
+            foreach (var tab in gone ?? new List<TabItem>()) if (controllers.Remove(tab, out var c)) c.Dispose();
+            switch (e.Action)
+            {
+                case NotifyCollectionChangedAction.Add: RaiseAddItem(e.NewStartingIndex); break;
+                case NotifyCollectionChangedAction.Remove: RaiseRemoveItem(e.OldStartingIndex); break;
+                case NotifyCollectionChangedAction.Replace: RaiseReplaceItem(e.NewStartingIndex); break;
+                case NotifyCollectionChangedAction.Reset: RaiseClearItems(); break;
+            }
         }
 
         public ITabControl TabControl { get; }
@@ -102,6 +121,7 @@ namespace DevExpress.XamarinForms.Navigation.Internal
         public virtual void Dispose()
         {
             parent.PropertyChanged -= TabControlChanged;
+            if (items != null) items.CollectionChanged -= ItemsChanged;
             foreach (var c in controllers.Values) c.Dispose();
             controllers.Clear();
         }

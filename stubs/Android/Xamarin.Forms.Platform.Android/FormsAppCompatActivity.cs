@@ -1,9 +1,9 @@
-// Stand-in for Xamarin.Forms.Platform.Android.FormsAppCompatActivity (Xamarin.Forms.Platform.Android): hosts the Forms app.
+// Stand-in for Xamarin.Forms.Platform.Android.FormsAppCompatActivity (Xamarin.Forms.Platform.Android): hosts the Forms app; an AppCompat (fragment) activity.
 using Android.OS;
 
 namespace Xamarin.Forms.Platform.Android
 {
-    public class FormsAppCompatActivity : global::Android.App.Activity
+    public class FormsAppCompatActivity : global::AndroidX.Fragment.App.FragmentActivity
     {
         protected override void OnCreate(Bundle savedInstanceState) => base.OnCreate(savedInstanceState);
 

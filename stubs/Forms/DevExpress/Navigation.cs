@@ -104,7 +104,6 @@ namespace DevExpress.XamarinForms.Navigation
     {
         readonly ElementList<TabViewItem> _items;
         int _selected;
-        object _selectedItem;
         public TabView() { _items = new ElementList<TabViewItem>(this); }
 
         public IList<TabViewItem> Items => _items;
@@ -112,56 +111,56 @@ namespace DevExpress.XamarinForms.Navigation
         public event EventHandler SelectedItemIndexChanged;
         public event EventHandler<ItemHeaderTappedEventArgs> ItemHeaderTapped;
 
-        /// <summary>The shown tab; changing it raises SelectedItemIndexChanged.</summary>
+        /// <summary>The shown tab; changing it changes SelectedItem too and raises SelectedItemIndexChanged.</summary>
         public int SelectedItemIndex
         {
             get => _selected;
-            set { if (Change(ref _selected, value)) SelectedItemIndexChanged?.Invoke(this, EventArgs.Empty); }
+            set { if (Change(ref _selected, value)) { OnPropertyChanged(nameof(SelectedItem)); SelectedItemIndexChanged?.Invoke(this, EventArgs.Empty); } }
         }
-        public object SelectedItem { get => _selectedItem; set => Change(ref _selectedItem, value); }
-        public IEnumerable ItemsSource { get; set; }
-        public string ItemHeaderTextDataMember { get; set; }
-        public string ItemHeaderIconDataMember { get; set; }
+        public object SelectedItem { get => Selection.ItemAt(this, _selected); set => SelectedItemIndex = Selection.IndexOf(this, value); }
+        public IEnumerable ItemsSource { get => Get<IEnumerable>(); set => Set(value); }
+        public string ItemHeaderTextDataMember { get => Get<string>(); set => Set(value); }
+        public string ItemHeaderIconDataMember { get => Get<string>(); set => Set(value); }
 
-        public TabItemLength ItemHeaderHeight { get; set; }
-        public double ItemHeaderMinHeight { get; set; } = double.NaN;
-        public double ItemHeaderMaxHeight { get; set; } = double.NaN;
-        public TabItemLength ItemHeaderWidth { get; set; }
-        public double ItemHeaderMinWidth { get; set; } = double.NaN;
-        public double ItemHeaderMaxWidth { get; set; } = double.NaN;
-        public TabHeaderLength HeaderPanelHeight { get; set; }
-        public double HeaderPanelMinHeight { get; set; }
-        public double HeaderPanelMaxHeight { get; set; }
-        public TabHeaderLength HeaderPanelWidth { get; set; }
-        public double HeaderPanelMinWidth { get; set; }
-        public double HeaderPanelMaxWidth { get; set; }
-        public double HeaderPanelShadowHeight { get; set; }
-        public Color HeaderPanelShadowColor { get; set; }
-        public double HeaderPanelShadowRadius { get; set; }
-        public bool IsHeaderPanelShadowVisible { get; set; }
-        public Color SelectedItemHeaderIconColor { get; set; }
-        public Color SelectedItemHeaderTextColor { get; set; }
-        public Color SelectedItemHeaderBackgroundColor { get; set; }
-        public Color SelectedItemIndicatorColor { get; set; }
-        public double SelectedItemIndicatorHeight { get; set; }
-        public bool IsSelectedItemIndicatorVisible { get; set; } = true;
-        public HeaderElements ItemHeaderVisibleElements { get; set; }
-        public Position ItemHeaderIconPosition { get; set; }
-        public ItemHeaderPlacement ItemHeaderPlacementOnSelection { get; set; }
-        public Color ItemHeaderTextColor { get; set; }
-        public Color ItemHeaderIconColor { get; set; }
-        public FontAttributes ItemHeaderFontAttributes { get; set; }
-        public string ItemHeaderFontFamily { get; set; }
-        public double ItemHeaderFontSize { get; set; } = double.NaN;
-        public Thickness ItemHeaderPadding { get; set; }
-        public double ItemHeaderIconSpacing { get; set; }
-        public Position HeaderPanelPosition { get; set; }
-        public ContentAlignment HeaderPanelContentAlignment { get; set; }
-        public double HeaderPanelItemSpacing { get; set; }
-        public double HeaderPanelIndent { get; set; }
-        public Color HeaderPanelBackgroundColor { get; set; }
-        public bool ScrollAnimationEnabled { get; set; } = true;
-        public bool SwipeEnabled { get; set; } = true;
+        public TabItemLength ItemHeaderHeight { get => Get<TabItemLength>(); set => Set(value); }
+        public double ItemHeaderMinHeight { get => Get(double.NaN); set => Set(value); }
+        public double ItemHeaderMaxHeight { get => Get(double.NaN); set => Set(value); }
+        public TabItemLength ItemHeaderWidth { get => Get<TabItemLength>(); set => Set(value); }
+        public double ItemHeaderMinWidth { get => Get(double.NaN); set => Set(value); }
+        public double ItemHeaderMaxWidth { get => Get(double.NaN); set => Set(value); }
+        public TabHeaderLength HeaderPanelHeight { get => Get<TabHeaderLength>(); set => Set(value); }
+        public double HeaderPanelMinHeight { get => Get<double>(); set => Set(value); }
+        public double HeaderPanelMaxHeight { get => Get<double>(); set => Set(value); }
+        public TabHeaderLength HeaderPanelWidth { get => Get<TabHeaderLength>(); set => Set(value); }
+        public double HeaderPanelMinWidth { get => Get<double>(); set => Set(value); }
+        public double HeaderPanelMaxWidth { get => Get<double>(); set => Set(value); }
+        public double HeaderPanelShadowHeight { get => Get<double>(); set => Set(value); }
+        public Color HeaderPanelShadowColor { get => Get<Color>(); set => Set(value); }
+        public double HeaderPanelShadowRadius { get => Get<double>(); set => Set(value); }
+        public bool IsHeaderPanelShadowVisible { get => Get<bool>(); set => Set(value); }
+        public Color SelectedItemHeaderIconColor { get => Get<Color>(); set => Set(value); }
+        public Color SelectedItemHeaderTextColor { get => Get<Color>(); set => Set(value); }
+        public Color SelectedItemHeaderBackgroundColor { get => Get<Color>(); set => Set(value); }
+        public Color SelectedItemIndicatorColor { get => Get<Color>(); set => Set(value); }
+        public double SelectedItemIndicatorHeight { get => Get<double>(); set => Set(value); }
+        public bool IsSelectedItemIndicatorVisible { get => Get(true); set => Set(value); }
+        public HeaderElements ItemHeaderVisibleElements { get => Get<HeaderElements>(); set => Set(value); }
+        public Position ItemHeaderIconPosition { get => Get<Position>(); set => Set(value); }
+        public ItemHeaderPlacement ItemHeaderPlacementOnSelection { get => Get<ItemHeaderPlacement>(); set => Set(value); }
+        public Color ItemHeaderTextColor { get => Get<Color>(); set => Set(value); }
+        public Color ItemHeaderIconColor { get => Get<Color>(); set => Set(value); }
+        public FontAttributes ItemHeaderFontAttributes { get => Get<FontAttributes>(); set => Set(value); }
+        public string ItemHeaderFontFamily { get => Get<string>(); set => Set(value); }
+        public double ItemHeaderFontSize { get => Get(double.NaN); set => Set(value); }
+        public Thickness ItemHeaderPadding { get => Get<Thickness>(); set => Set(value); }
+        public double ItemHeaderIconSpacing { get => Get<double>(); set => Set(value); }
+        public Position HeaderPanelPosition { get => Get<Position>(); set => Set(value); }
+        public ContentAlignment HeaderPanelContentAlignment { get => Get<ContentAlignment>(); set => Set(value); }
+        public double HeaderPanelItemSpacing { get => Get<double>(); set => Set(value); }
+        public double HeaderPanelIndent { get => Get<double>(); set => Set(value); }
+        public Color HeaderPanelBackgroundColor { get => Get<Color>(); set => Set(value); }
+        public bool ScrollAnimationEnabled { get => Get(true); set => Set(value); }
+        public bool SwipeEnabled { get => Get(true); set => Set(value); }
         public ITabControl ActualStyle => this;
 
         public int ItemsCount => _items.Count;
@@ -185,60 +184,77 @@ namespace DevExpress.XamarinForms.Navigation
     {
         readonly ElementList<TabPageItem> _items;
         int _selected;
-        object _selectedItem;
         public TabPage() { _items = new ElementList<TabPageItem>(this); }
 
         public IList<TabPageItem> Items => _items;
         public override IEnumerable<Element> LogicalChildren => _items;
-        public int SelectedItemIndex { get => _selected; set => Change(ref _selected, value); }
-        public object SelectedItem { get => _selectedItem; set => Change(ref _selectedItem, value); }
-        public IEnumerable ItemsSource { get; set; }
+        public event EventHandler<ItemHeaderTappedEventArgs> ItemHeaderTapped;
+        public int SelectedItemIndex { get => _selected; set { if (Change(ref _selected, value)) OnPropertyChanged(nameof(SelectedItem)); } }
+        public object SelectedItem { get => Selection.ItemAt(this, _selected); set => SelectedItemIndex = Selection.IndexOf(this, value); }
+        public IEnumerable ItemsSource { get => Get<IEnumerable>(); set => Set(value); }
 
-        public TabItemLength ItemHeaderHeight { get; set; }
-        public double ItemHeaderMinHeight { get; set; } = double.NaN;
-        public double ItemHeaderMaxHeight { get; set; } = double.NaN;
-        public TabItemLength ItemHeaderWidth { get; set; }
-        public double ItemHeaderMinWidth { get; set; } = double.NaN;
-        public double ItemHeaderMaxWidth { get; set; } = double.NaN;
-        public TabHeaderLength HeaderPanelHeight { get; set; }
-        public double HeaderPanelMinHeight { get; set; }
-        public double HeaderPanelMaxHeight { get; set; }
-        public TabHeaderLength HeaderPanelWidth { get; set; }
-        public double HeaderPanelMinWidth { get; set; }
-        public double HeaderPanelMaxWidth { get; set; }
-        public double HeaderPanelShadowHeight { get; set; }
-        public Color HeaderPanelShadowColor { get; set; }
-        public double HeaderPanelShadowRadius { get; set; }
-        public bool IsHeaderPanelShadowVisible { get; set; }
-        public Color SelectedItemHeaderIconColor { get; set; }
-        public Color SelectedItemHeaderTextColor { get; set; }
-        public Color SelectedItemHeaderBackgroundColor { get; set; }
-        public Color SelectedItemIndicatorColor { get; set; }
-        public double SelectedItemIndicatorHeight { get; set; }
-        public bool IsSelectedItemIndicatorVisible { get; set; } = true;
-        public HeaderElements ItemHeaderVisibleElements { get; set; }
-        public Position ItemHeaderIconPosition { get; set; }
-        public ItemHeaderPlacement ItemHeaderPlacementOnSelection { get; set; }
-        public Color ItemHeaderTextColor { get; set; }
-        public Color ItemHeaderIconColor { get; set; }
-        public FontAttributes ItemHeaderFontAttributes { get; set; }
-        public string ItemHeaderFontFamily { get; set; }
-        public double ItemHeaderFontSize { get; set; } = double.NaN;
-        public Thickness ItemHeaderPadding { get; set; }
-        public double ItemHeaderIconSpacing { get; set; }
-        public Position HeaderPanelPosition { get; set; }
-        public ContentAlignment HeaderPanelContentAlignment { get; set; }
-        public double HeaderPanelItemSpacing { get; set; }
-        public double HeaderPanelIndent { get; set; }
-        public Color HeaderPanelBackgroundColor { get; set; }
-        public bool ScrollAnimationEnabled { get; set; } = true;
-        public bool SwipeEnabled { get; set; } = true;
+        public TabItemLength ItemHeaderHeight { get => Get<TabItemLength>(); set => Set(value); }
+        public double ItemHeaderMinHeight { get => Get(double.NaN); set => Set(value); }
+        public double ItemHeaderMaxHeight { get => Get(double.NaN); set => Set(value); }
+        public TabItemLength ItemHeaderWidth { get => Get<TabItemLength>(); set => Set(value); }
+        public double ItemHeaderMinWidth { get => Get(double.NaN); set => Set(value); }
+        public double ItemHeaderMaxWidth { get => Get(double.NaN); set => Set(value); }
+        public TabHeaderLength HeaderPanelHeight { get => Get<TabHeaderLength>(); set => Set(value); }
+        public double HeaderPanelMinHeight { get => Get<double>(); set => Set(value); }
+        public double HeaderPanelMaxHeight { get => Get<double>(); set => Set(value); }
+        public TabHeaderLength HeaderPanelWidth { get => Get<TabHeaderLength>(); set => Set(value); }
+        public double HeaderPanelMinWidth { get => Get<double>(); set => Set(value); }
+        public double HeaderPanelMaxWidth { get => Get<double>(); set => Set(value); }
+        public double HeaderPanelShadowHeight { get => Get<double>(); set => Set(value); }
+        public Color HeaderPanelShadowColor { get => Get<Color>(); set => Set(value); }
+        public double HeaderPanelShadowRadius { get => Get<double>(); set => Set(value); }
+        public bool IsHeaderPanelShadowVisible { get => Get<bool>(); set => Set(value); }
+        public Color SelectedItemHeaderIconColor { get => Get<Color>(); set => Set(value); }
+        public Color SelectedItemHeaderTextColor { get => Get<Color>(); set => Set(value); }
+        public Color SelectedItemHeaderBackgroundColor { get => Get<Color>(); set => Set(value); }
+        public Color SelectedItemIndicatorColor { get => Get<Color>(); set => Set(value); }
+        public double SelectedItemIndicatorHeight { get => Get<double>(); set => Set(value); }
+        public bool IsSelectedItemIndicatorVisible { get => Get(true); set => Set(value); }
+        public HeaderElements ItemHeaderVisibleElements { get => Get<HeaderElements>(); set => Set(value); }
+        public Position ItemHeaderIconPosition { get => Get<Position>(); set => Set(value); }
+        public ItemHeaderPlacement ItemHeaderPlacementOnSelection { get => Get<ItemHeaderPlacement>(); set => Set(value); }
+        public Color ItemHeaderTextColor { get => Get<Color>(); set => Set(value); }
+        public Color ItemHeaderIconColor { get => Get<Color>(); set => Set(value); }
+        public FontAttributes ItemHeaderFontAttributes { get => Get<FontAttributes>(); set => Set(value); }
+        public string ItemHeaderFontFamily { get => Get<string>(); set => Set(value); }
+        public double ItemHeaderFontSize { get => Get(double.NaN); set => Set(value); }
+        public Thickness ItemHeaderPadding { get => Get<Thickness>(); set => Set(value); }
+        public double ItemHeaderIconSpacing { get => Get<double>(); set => Set(value); }
+        public Position HeaderPanelPosition { get => Get<Position>(); set => Set(value); }
+        public ContentAlignment HeaderPanelContentAlignment { get => Get<ContentAlignment>(); set => Set(value); }
+        public double HeaderPanelItemSpacing { get => Get<double>(); set => Set(value); }
+        public double HeaderPanelIndent { get => Get<double>(); set => Set(value); }
+        public Color HeaderPanelBackgroundColor { get => Get<Color>(); set => Set(value); }
+        public bool ScrollAnimationEnabled { get => Get(true); set => Set(value); }
+        public bool SwipeEnabled { get => Get(true); set => Set(value); }
         public ITabControl ActualStyle => this;
 
         public int ItemsCount => _items.Count;
         public TabItem GetTab(int index) => _items[index];
         public int GetIndex(TabItem item) => _items.IndexOf(item as TabPageItem);
-        public bool RaiseItemHeaderTapped(int index) => false;
+
+        public bool RaiseItemHeaderTapped(int index)
+        {
+            var e = new ItemHeaderTappedEventArgs(index);
+            ItemHeaderTapped?.Invoke(this, e);
+            return e.Cancel;
+        }
+    }
+
+    /// <summary>A tab control's selected item: the tab at the selected index, or its data item when the control has an ItemsSource.</summary>
+    static class Selection
+    {
+        internal static object ItemAt(ITabControl c, int index) => index < 0 || index >= c.ItemsCount ? null : c.ItemsSource != null ? c.GetTab(index).BindingContext : c.GetTab(index);
+        internal static int IndexOf(ITabControl c, object item)
+        {
+            for (int i = 0; i < c.ItemsCount; i++) if (Equals(ItemAt(c, i), item)) return i;
+            return -1;
+        }
     }
 
     /// <summary>What a drawer (DrawerView) gives its Android renderer; the renderer reads these properties by name.</summary>
@@ -269,6 +285,12 @@ namespace DevExpress.XamarinForms.Navigation
         TabItemLength DrawerFooterHeight { get; }
         double DrawerFooterMinHeight { get; }
         double DrawerFooterMaxHeight { get; }
+        Color DrawerBackgroundColor { get; }
+        Color ScrimColor { get; }
+        Color BackgroundColor { get; }
+        Color DrawerShadowColor { get; }
+        double DrawerShadowRadius { get; }
+        double DrawerShadowHeight { get; }
         DrawerView ActualStyle { get; }
     }
 
@@ -285,31 +307,31 @@ namespace DevExpress.XamarinForms.Navigation
         public View DrawerHeaderContent { get => _header; set => Own(ref _header, value, nameof(DrawerHeaderContent)); }
         public View DrawerFooterContent { get => _footer; set => Own(ref _footer, value, nameof(DrawerFooterContent)); }
         public bool IsDrawerOpened { get => _opened; set => Change(ref _opened, value); }
-        public DrawerBehavior DrawerBehavior { get; set; }
-        public Position DrawerPosition { get; set; }
-        public bool IsScrimEnabled { get; set; } = true;
-        public bool AreGesturesEnabled { get; set; } = true;
-        public bool IsDrawerShadowVisible { get; set; }
-        public TabItemLength DrawerHeight { get; set; }
-        public double DrawerMinHeight { get; set; } = double.NaN;
-        public double DrawerMaxHeight { get; set; } = double.NaN;
-        public TabItemLength DrawerWidth { get; set; }
-        public double DrawerMinWidth { get; set; } = double.NaN;
-        public double DrawerMaxWidth { get; set; } = double.NaN;
-        public TabItemLength DrawerHeaderHeight { get; set; }
-        public double DrawerHeaderMinHeight { get; set; } = double.NaN;
-        public double DrawerHeaderMaxHeight { get; set; } = double.NaN;
-        public TabItemLength DrawerContentHeight { get; set; }
-        public double DrawerContentMinHeight { get; set; } = double.NaN;
-        public double DrawerContentMaxHeight { get; set; } = double.NaN;
-        public TabItemLength DrawerFooterHeight { get; set; }
-        public double DrawerFooterMinHeight { get; set; } = double.NaN;
-        public double DrawerFooterMaxHeight { get; set; } = double.NaN;
-        public Color DrawerBackgroundColor { get; set; }
-        public Color ScrimColor { get; set; }
-        public Color DrawerShadowColor { get; set; }
-        public double DrawerShadowRadius { get; set; }
-        public double DrawerShadowHeight { get; set; }
+        public DrawerBehavior DrawerBehavior { get => Get<DrawerBehavior>(); set => Set(value); }
+        public Position DrawerPosition { get => Get<Position>(); set => Set(value); }
+        public bool IsScrimEnabled { get => Get(true); set => Set(value); }
+        public bool AreGesturesEnabled { get => Get(true); set => Set(value); }
+        public bool IsDrawerShadowVisible { get => Get<bool>(); set => Set(value); }
+        public TabItemLength DrawerHeight { get => Get<TabItemLength>(); set => Set(value); }
+        public double DrawerMinHeight { get => Get(double.NaN); set => Set(value); }
+        public double DrawerMaxHeight { get => Get(double.NaN); set => Set(value); }
+        public TabItemLength DrawerWidth { get => Get<TabItemLength>(); set => Set(value); }
+        public double DrawerMinWidth { get => Get(double.NaN); set => Set(value); }
+        public double DrawerMaxWidth { get => Get(double.NaN); set => Set(value); }
+        public TabItemLength DrawerHeaderHeight { get => Get<TabItemLength>(); set => Set(value); }
+        public double DrawerHeaderMinHeight { get => Get(double.NaN); set => Set(value); }
+        public double DrawerHeaderMaxHeight { get => Get(double.NaN); set => Set(value); }
+        public TabItemLength DrawerContentHeight { get => Get<TabItemLength>(); set => Set(value); }
+        public double DrawerContentMinHeight { get => Get(double.NaN); set => Set(value); }
+        public double DrawerContentMaxHeight { get => Get(double.NaN); set => Set(value); }
+        public TabItemLength DrawerFooterHeight { get => Get<TabItemLength>(); set => Set(value); }
+        public double DrawerFooterMinHeight { get => Get(double.NaN); set => Set(value); }
+        public double DrawerFooterMaxHeight { get => Get(double.NaN); set => Set(value); }
+        public Color DrawerBackgroundColor { get => Get<Color>(); set => Set(value); }
+        public Color ScrimColor { get => Get<Color>(); set => Set(value); }
+        public Color DrawerShadowColor { get => Get<Color>(); set => Set(value); }
+        public double DrawerShadowRadius { get => Get<double>(); set => Set(value); }
+        public double DrawerShadowHeight { get => Get<double>(); set => Set(value); }
         public DrawerView ActualStyle => this;
         public override IEnumerable<Element> LogicalChildren { get { foreach (var v in new[] { _main, _drawer, _header, _footer }) if (v != null) yield return v; } }
     }

@@ -153,6 +153,10 @@ namespace Xamarin.Forms
             return true;
         }
 
+        /// <summary>Stub-only: a property kept by name that raises PropertyChanged when set to another value, as a BindableProperty does.</summary>
+        internal T Get<T>(T fallback = default, [CallerMemberName] string name = null) => (T)GetAttached(name, fallback);
+        internal void Set<T>(T value, [CallerMemberName] string name = null) { if (!Equals(GetAttached(name, null), value)) { SetAttached(name, value); OnPropertyChanged(name); } }
+
         internal virtual bool TwoWayByDefault(string property)
             => property == "IsChecked" || property == "SelectedItem" || property == "SelectedIndex" || property == "Date" || property == "Time" || property == "Value";
 
@@ -254,8 +258,8 @@ namespace Xamarin.Forms
         internal static IEnumerable<Element> One(Element e) => e == null ? Enumerable.Empty<Element>() : new[] { e };
     }
 
-    /// <summary>A child list that sets each child's Parent.</summary>
-    public class ElementList<T> : Collection<T> where T : Element
+    /// <summary>A child list that sets each child's Parent and announces its changes.</summary>
+    public class ElementList<T> : ObservableCollection<T> where T : Element
     {
         readonly Element _owner;
         internal ElementList(Element owner) { _owner = owner; }

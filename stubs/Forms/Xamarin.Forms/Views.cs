@@ -22,7 +22,7 @@ namespace Xamarin.Forms
 
         public bool IsVisible { get => _isVisible; set => Change(ref _isVisible, value); }
         public bool IsEnabled { get => _isEnabled; set => Change(ref _isEnabled, value); }
-        public Color BackgroundColor { get; set; }
+        public Color BackgroundColor { get => Get<Color>(); set => Set(value); }
         public double WidthRequest { get; set; } = -1;
         public double HeightRequest { get; set; } = -1;
         public double Opacity { get; set; } = 1;
