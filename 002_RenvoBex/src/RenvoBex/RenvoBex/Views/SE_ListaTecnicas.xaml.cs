@@ -123,8 +123,8 @@ namespace RenvoBex.Views
                 var strHojaVisita = "HOJA DE VISITA." +
                     "  Direccion Regional: " + plan[0].vc_NombreDireccion +
                     " Agencia Extension: " + plan[0].vc_NombreAgencia +                    
-                    " Fecha-Hora Inicio: " + hoja[0].dt_Inicio.ToString("dd/MM/yyyy hh:mm:ss") +
-                    " Fecha-Hora Final: " + hoja[0].dt_Final.ToString("dd/MM/yyyy hh:mm:ss") +
+                    " Fecha-Hora Inicio: " + hoja[0].dt_Inicio.ToString("dd/MM/yyyy HH:mm:ss") +
+                    " Fecha-Hora Final: " + hoja[0].dt_Final.ToString("dd/MM/yyyy HH:mm:ss") +
                     " Rubro: " + Obj_SE_PlanAct.vc_Rubro +
                     " Actividad: " + Obj_SE_PlanAct.vc_Actividad +
                     " Accion: " + obj.vc_NombreAccion +

@@ -198,8 +198,8 @@ namespace RenvoBex.RPF
 
                     string strHojaVisita = "HOJA DE VISITA.  Direccion Regional: " + lstDireccionRegion.vc_NombreDireccion +
                                                     " Agencia Extension: " + lsAgencia.vc_NombreAgencia +
-                                                    " Fecha-Hora Inicio: " + lstTecnca[0].dt_Inicio.ToString("dd/MM/yyyy hh:mm:ss") +
-                                                    " Fecha-Hora Final: " + lstTecnca[0].dt_Final.ToString("dd/MM/yyyy hh:mm:ss") +
+                                                    " Fecha-Hora Inicio: " + lstTecnca[0].dt_Inicio.ToString("dd/MM/yyyy HH:mm:ss") +
+                                                    " Fecha-Hora Final: " + lstTecnca[0].dt_Final.ToString("dd/MM/yyyy HH:mm:ss") +
                                                     " Accion: " + Obj_SE_HojaVF.vc_NombreAccion +
                                                     " Tecnica: " + Obj_SE_HojaVF.vc_NombreTecnica +
                                                     " Observaciones: " + lstTecnca[0].vc_Observaciones +
