@@ -51,7 +51,6 @@ namespace Android.Views
         public ViewGroup(Context context) : base(context) { }
         protected ViewGroup(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        public int ChildCount => _children.Count;
         public View GetChildAt(int index) => _children[index];
         public void AddView(View child) { _children.Add(child); child.Parent = this; }
         public void RemoveView(View view) { if (_children.Remove(view)) view.Parent = null; }

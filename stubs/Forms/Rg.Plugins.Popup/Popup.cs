@@ -40,8 +40,6 @@ namespace Rg.Plugins.Popup.Pages
     public class PopupPage : ContentPage
     {
         public IPopupAnimation Animation { get; set; }
-        public bool CloseWhenBackgroundIsClicked { get; set; } = true;
-        public bool HasSystemPadding { get; set; } = true;
     }
 }
 
@@ -97,10 +95,6 @@ namespace Rg.Plugins.Popup.Services
 
 namespace Rg.Plugins.Popup.Extensions
 {
-    public static class NavigationExtension
-    {
-        public static Task PushPopupAsync(this INavigation navigation, PopupPage page, bool animate = true) => Services.PopupNavigation.Instance.PushAsync(page, animate);
-        public static Task PopPopupAsync(this INavigation navigation, bool animate = true) => Services.PopupNavigation.Instance.PopAsync(animate);
-        public static Task PopAllPopupAsync(this INavigation navigation, bool animate = true) => Services.PopupNavigation.Instance.PopAllAsync(animate);
-    }
+    /// <summary>Placeholder so the imported namespace exists.</summary>
+    public static class NavigationExtension { }
 }

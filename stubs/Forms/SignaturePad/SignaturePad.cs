@@ -14,10 +14,7 @@ namespace SignaturePad.Forms
     public class SignaturePadView : View
     {
         public Color StrokeColor { get; set; }
-        public float StrokeWidth { get; set; } = 2;
         public string CaptionText { get; set; }
-        public string ClearText { get; set; }
-        public string PromptText { get; set; }
 
         /// <summary>The stroke the user drew, point after point.</summary>
         public IEnumerable<Point> Points { get; set; } = new Point[0];
@@ -55,8 +52,6 @@ namespace SignaturePad.Forms
             png.Position = 0;
             return Task.FromResult<Stream>(png);
         }
-
-        public void Clear() => Points = new Point[0];
 
         static byte[] Be(int v) => new[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v };
 

@@ -23,8 +23,6 @@ namespace Xamarin.Essentials
         public double Latitude { get; set; }
         public double Longitude { get; set; }
         public double? Altitude { get; set; }
-        public double? Accuracy { get; set; }
-        public DateTimeOffset Timestamp { get; set; } = DateTimeOffset.UtcNow;
         public override string ToString() => $"Latitude: {Latitude}, Longitude: {Longitude}, Altitude: {Altitude}";
     }
 
@@ -40,7 +38,6 @@ namespace Xamarin.Essentials
     public static class VersionTracking
     {
         public static string CurrentVersion => "1.0";
-        public static string CurrentBuild => "1";
     }
 
     public class FeatureNotSupportedException : NotSupportedException

@@ -16,22 +16,12 @@ namespace Xamarin.Forms.Maps
         public override string ToString() => $"{Latitude}, {Longitude}";
     }
 
-    public struct Distance
-    {
-        public Distance(double meters) { Meters = meters; }
-        public double Meters { get; }
-        public double Kilometers => Meters / 1000;
-        public static Distance FromMeters(double meters) => new Distance(meters);
-        public static Distance FromKilometers(double kilometers) => new Distance(kilometers * 1000);
-    }
-
     public sealed class MapSpan
     {
         public MapSpan(Position center, double latitudeDegrees, double longitudeDegrees) { Center = center; LatitudeDegrees = latitudeDegrees; LongitudeDegrees = longitudeDegrees; }
         public Position Center { get; }
         public double LatitudeDegrees { get; }
         public double LongitudeDegrees { get; }
-        public static MapSpan FromCenterAndRadius(Position center, Distance radius) { var d = radius.Kilometers / 111.0 * 2; return new MapSpan(center, d, d); }
         public override string ToString() => $"{Center} ±{LatitudeDegrees}/{LongitudeDegrees}";
     }
 
@@ -51,7 +41,6 @@ namespace Xamarin.Forms.Maps
         public MapType MapType { get; set; }
         public bool IsShowingUser { get; set; }
         public bool HasScrollEnabled { get; set; } = true;
-        public bool HasZoomEnabled { get; set; } = true;
         public IList<Pin> Pins { get; } = new ObservableCollection<Pin>();
         public MapSpan VisibleRegion { get; private set; }
         public void MoveToRegion(MapSpan mapSpan) => VisibleRegion = mapSpan;

@@ -313,10 +313,9 @@ namespace Xamarin.Forms
         public Command(Action<object> execute) { _execute = execute; }
         public Command(Action execute, Func<bool> canExecute) : this(_ => execute(), _ => canExecute()) { }
         public Command(Action<object> execute, Func<object, bool> canExecute) { _execute = execute; _canExecute = canExecute; }
-        public event EventHandler CanExecuteChanged;
+        public event EventHandler CanExecuteChanged { add { } remove { } }   // nothing raises it: no command here changes whether it can run
         public bool CanExecute(object parameter) => _canExecute?.Invoke(parameter) ?? true;
         public void Execute(object parameter) => _execute(parameter);
-        public void ChangeCanExecute() => CanExecuteChanged?.Invoke(this, EventArgs.Empty);
     }
 
     public static class DependencyService

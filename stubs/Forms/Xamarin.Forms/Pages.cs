@@ -182,7 +182,6 @@ namespace Xamarin.Forms
         internal bool HasAppeared;
 
         public string Title { get; set; }
-        public ImageSource IconImageSource { get; set; }
         public Thickness Padding { get; set; }
         public bool IsBusy { get; set; }
         public INavigation Navigation => _navigation ?? (_navigation = new PageNavigation(this));
@@ -245,8 +244,6 @@ namespace Xamarin.Forms
     public class NavigationPage : Page
     {
         internal readonly List<Page> Stack = new List<Page>();
-        public static readonly BindableProperty BarBackgroundColorProperty = BindableProperty.Create(nameof(BarBackgroundColor), typeof(Color), typeof(NavigationPage));
-        public static readonly BindableProperty BarTextColorProperty = BindableProperty.Create(nameof(BarTextColor), typeof(Color), typeof(NavigationPage));
 
         public NavigationPage() { }
         public NavigationPage(Page root) { Push(root); }
@@ -319,7 +316,6 @@ namespace Xamarin.Forms
         }
 
         public bool IsPresented { get => _presented; set { if (Change(ref _presented, value)) IsPresentedChanged?.Invoke(this, EventArgs.Empty); } }
-        public bool IsGestureEnabled { get; set; } = true;
         public event EventHandler IsPresentedChanged;
         public override IEnumerable<Element> LogicalChildren => new[] { Master, Detail }.Where(p => p != null);
         internal override IEnumerable<Page> Shown() => LogicalChildren.Cast<Page>();

@@ -29,13 +29,11 @@ namespace Xamarin.Forms
         public override string ToString() => ToHex();
 
         public static readonly Color Default = default(Color);
-        public static readonly Color Transparent = new Color(1, 1, 1, 0);
         public static readonly Color White = FromRgb(255, 255, 255);
         public static readonly Color Black = FromRgb(0, 0, 0);
         public static readonly Color Blue = FromRgb(0, 0, 255);
         public static readonly Color Red = FromRgb(255, 0, 0);
         public static readonly Color Green = FromRgb(0, 128, 0);
-        public static readonly Color Gray = FromRgb(128, 128, 128);
         public static readonly Color LightGray = FromRgb(211, 211, 211);
         public static readonly Color Orange = FromRgb(255, 165, 0);
         public static readonly Color WhiteSmoke = FromRgb(245, 245, 245);
@@ -43,7 +41,6 @@ namespace Xamarin.Forms
         public static readonly Color Purple = FromRgb(128, 0, 128);
         public static readonly Color SteelBlue = FromRgb(70, 130, 180);
         public static readonly Color Turquoise = FromRgb(64, 224, 208);
-        public static readonly Color Yellow = FromRgb(255, 255, 0);
         public static bool operator ==(Color a, Color b) => a.Equals(b);
         public static bool operator !=(Color a, Color b) => !a.Equals(b);
         public override bool Equals(object obj) => base.Equals(obj);
@@ -77,7 +74,6 @@ namespace Xamarin.Forms
         public GridUnitType GridUnitType { get; }
         public bool IsAuto => GridUnitType == GridUnitType.Auto;
         public bool IsStar => GridUnitType == GridUnitType.Star;
-        public bool IsAbsolute => GridUnitType == GridUnitType.Absolute;
         public static readonly GridLength Auto = new GridLength(1, GridUnitType.Auto);
         public static readonly GridLength Star = new GridLength(1, GridUnitType.Star);
         public static implicit operator GridLength(double absoluteValue) => new GridLength(absoluteValue);
@@ -95,14 +91,10 @@ namespace Xamarin.Forms
         public static readonly LayoutOptions Center = new LayoutOptions(LayoutAlignment.Center, false);
         public static readonly LayoutOptions End = new LayoutOptions(LayoutAlignment.End, false);
         public static readonly LayoutOptions Fill = new LayoutOptions(LayoutAlignment.Fill, false);
-        public static readonly LayoutOptions StartAndExpand = new LayoutOptions(LayoutAlignment.Start, true);
         public static readonly LayoutOptions CenterAndExpand = new LayoutOptions(LayoutAlignment.Center, true);
-        public static readonly LayoutOptions EndAndExpand = new LayoutOptions(LayoutAlignment.End, true);
         public static readonly LayoutOptions FillAndExpand = new LayoutOptions(LayoutAlignment.Fill, true);
         public override string ToString() => Alignment + (Expands ? "AndExpand" : "");
     }
-
-    public enum NamedSize { Default, Micro, Small, Medium, Large, Body, Header, Title, Subtitle, Caption }
 
     [Flags] public enum FontAttributes { None = 0, Bold = 1, Italic = 2 }
     public enum LineBreakMode { NoWrap, WordWrap, CharacterWrap, HeadTruncation, TailTruncation, MiddleTruncation }
@@ -111,7 +103,6 @@ namespace Xamarin.Forms
     public enum SelectionMode { None, Single, Multiple }
     public enum StackOrientation { Vertical, Horizontal }
     public enum ListViewCachingStrategy { RetainElement = 0, RecycleElement = 1, RecycleElementAndDataTemplate = 3 }
-    public enum TextAlignment { Start, Center, End }
 
     public sealed class Keyboard
     {

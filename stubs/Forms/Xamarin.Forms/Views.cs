@@ -25,7 +25,6 @@ namespace Xamarin.Forms
         public Color BackgroundColor { get; set; }
         public double WidthRequest { get; set; } = -1;
         public double HeightRequest { get; set; } = -1;
-        public double Opacity { get; set; } = 1;
         public bool IsFocused { get; private set; }
         public ResourceDictionary Resources { get => _resources ?? (_resources = new ResourceDictionary()); set => _resources = value; }
         internal bool HasResources => _resources != null;
@@ -75,8 +74,6 @@ namespace Xamarin.Forms
         public double FontSize { get; set; } = 14;
         public FontAttributes FontAttributes { get; set; }
         public LineBreakMode LineBreakMode { get; set; } = LineBreakMode.WordWrap;
-        public TextAlignment HorizontalTextAlignment { get; set; }
-        public TextAlignment VerticalTextAlignment { get; set; }
     }
 
     public class Button : View
@@ -112,7 +109,6 @@ namespace Xamarin.Forms
         public string Placeholder { get; set; }
         public Color TextColor { get; set; }
         public double FontSize { get; set; } = 14;
-        public int MaxLength { get; set; } = int.MaxValue;
         public bool IsReadOnly { get; set; }
         public event EventHandler<TextChangedEventArgs> TextChanged;
         internal override bool TwoWayByDefault(string property) => property == "Text" || base.TwoWayByDefault(property);
@@ -150,7 +146,6 @@ namespace Xamarin.Forms
 
         public string Title { get; set; }
         public Color TextColor { get; set; }
-        public Color TitleColor { get; set; }
         public double FontSize { get; set; } = 14;
         /// <summary>The strings shown; built from ItemsSource (through ItemDisplayBinding) when that is set.</summary>
         public IList<string> Items => _items;
@@ -216,8 +211,6 @@ namespace Xamarin.Forms
             set { var old = _date; if (Change(ref _date, value.Date)) DateSelected?.Invoke(this, new DateChangedEventArgs(old, _date)); }
         }
         public string Format { get; set; } = "d";
-        public DateTime MinimumDate { get; set; } = new DateTime(1900, 1, 1);
-        public DateTime MaximumDate { get; set; } = new DateTime(2100, 12, 31);
         public Color TextColor { get; set; }
         public event EventHandler<DateChangedEventArgs> DateSelected;
     }
@@ -325,7 +318,6 @@ namespace Xamarin.Forms
         public IEnumerable ItemsSource { get; set; }
         public DataTemplate ItemTemplate { get; set; }
         public bool HasUnevenRows { get; set; }
-        public int RowHeight { get; set; } = -1;
         public bool IsPullToRefreshEnabled { get; set; }
         public bool IsRefreshing { get; set; }
         public ICommand RefreshCommand { get; set; }
@@ -375,7 +367,6 @@ namespace Xamarin.Forms
         public SelectionMode SelectionMode { get; set; }
         public ScrollBarVisibility VerticalScrollBarVisibility { get; set; }
         public ScrollBarVisibility HorizontalScrollBarVisibility { get; set; }
-        public IList<object> SelectedItems { get; set; } = new List<object>();
         public event EventHandler<SelectionChangedEventArgs> SelectionChanged;
 
         public object SelectedItem
@@ -438,8 +429,6 @@ namespace Xamarin.Forms
         public new IGridList<View> Children => (GridList)ChildList;
         public ColumnDefinitionCollection ColumnDefinitions { get; set; } = new ColumnDefinitionCollection();
         public RowDefinitionCollection RowDefinitions { get; set; } = new RowDefinitionCollection();
-        public double RowSpacing { get; set; } = 6;
-        public double ColumnSpacing { get; set; } = 6;
 
         public static int GetRow(BindableObject b) => (int)b.GetAttached("Grid.Row", 0);
         public static int GetColumn(BindableObject b) => (int)b.GetAttached("Grid.Column", 0);

@@ -43,9 +43,6 @@ namespace Xamarin.Forms.Xaml
             DX = "http://schemas.devexpress.com/xamarin/2014/forms/";
         static readonly Dictionary<string, Type> TypeCache = new Dictionary<string, Type>();
 
-        /// <summary>Set by checks that load a XAML file into a bare base-type root: unknown handlers are then skipped.</summary>
-        internal static bool IgnoreMissingHandlers;
-
         readonly object _root;
         readonly Dictionary<string, object> _names;
         readonly List<object> _stack;
@@ -304,11 +301,7 @@ namespace Xamarin.Forms.Xaml
             for (var t = _root.GetType(); t != null && m == null; t = t.BaseType)
                 m = t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                     .FirstOrDefault(x => x.Name == handler && x.GetParameters().Length == 2);
-            if (m == null)
-            {
-                if (IgnoreMissingHandlers) return;
-                throw Fail(el, $"{_root.GetType().Name} has no handler {handler} for {ev.Name}");
-            }
+            if (m == null) throw Fail(el, $"{_root.GetType().Name} has no handler {handler} for {ev.Name}");
             var d = Delegate.CreateDelegate(ev.EventHandlerType, m.IsStatic ? null : _root, m, false) ?? throw Fail(el, $"handler {handler} does not match {ev.EventHandlerType}");
             ev.AddEventHandler(o, d);
         }
