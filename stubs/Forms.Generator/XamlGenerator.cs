@@ -7,13 +7,14 @@ using System.Text;
 using System.Xml.Linq;
 using Microsoft.CodeAnalysis;
 using Microsoft.CodeAnalysis.Text;
+using Xamarin.Forms.Xaml;
 
 namespace Forms.Generator
 {
     [Generator(LanguageNames.CSharp)]
     public sealed class XamlGenerator : IIncrementalGenerator
     {
-        const string X = "http://schemas.microsoft.com/winfx/2009/xaml", DX = "http://schemas.devexpress.com/xamarin/2014/forms/";
+        const string X = "http://schemas.microsoft.com/winfx/2009/xaml";
 
         static readonly DiagnosticDescriptor Bad = new DiagnosticDescriptor("XAMLG001", "XAML not usable", "{0}: {1}", "XAML", DiagnosticSeverity.Error, true);
 
@@ -37,22 +38,6 @@ namespace Forms.Generator
             });
         }
 
-        internal static string ClrNamespace(string uri)
-        {
-            if (uri == "http://xamarin.com/schemas/2014/forms") return "Xamarin.Forms";
-            if (uri.StartsWith(DX))
-                switch (uri.Substring(DX.Length))
-                {
-                    case "editors": return "DevExpress.XamarinForms.Editors";
-                    case "datagrid": return "DevExpress.XamarinForms.DataGrid";
-                    case "navigation": return "DevExpress.XamarinForms.Navigation";
-                    case "collectionview": return "DevExpress.XamarinForms.CollectionView";
-                }
-            if (uri.StartsWith("clr-namespace:")) return uri.Substring(14).Split(';')[0].Trim();
-            if (uri.StartsWith("using:")) return uri.Substring(6).Trim();
-            throw new InvalidOperationException("unknown xmlns " + uri);
-        }
-
         static (string name, string code) Generate(string xaml)
         {
             var root = XDocument.Parse(xaml).Root;
@@ -68,7 +53,7 @@ namespace Forms.Generator
                 if (e.Name.LocalName == "DataTemplate") return;
                 var n = e.Attribute(XName.Get("Name", X))?.Value;
                 if (n != null && e != root && !e.Name.LocalName.Contains("."))
-                    fields.Add(("global::" + ClrNamespace(e.Name.NamespaceName) + "." + e.Name.LocalName, n));
+                    fields.Add(("global::" + (Xmlns.ClrNamespace(e.Name.NamespaceName) ?? throw new InvalidOperationException("unknown xmlns " + e.Name.NamespaceName)) + "." + e.Name.LocalName, n));
                 foreach (var c in e.Elements()) Walk(c);
             }
             Walk(root);

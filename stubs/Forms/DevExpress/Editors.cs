@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows.Input;
 using Xamarin.Forms;
 
 namespace DevExpress.XamarinForms.Editors
@@ -51,22 +50,10 @@ namespace DevExpress.XamarinForms.Editors
         public event EventHandler CheckedChanged;
     }
 
-    public class SimpleButton : View
+    /// <summary>A button: Text, Clicked, Command and SendClicked() as Xamarin.Forms' Button.</summary>
+    public class SimpleButton : Button
     {
-        public string Text { get; set; }
-        public Color TextColor { get; set; }
-        public double FontSize { get; set; } = 14;
         public bool ShowShadow { get; set; }
-        public ICommand Command { get; set; }
-        public object CommandParameter { get; set; }
-        public event EventHandler Clicked;
-
-        /// <summary>A tap: raises Clicked, then runs Command if it can execute.</summary>
-        public void SendClicked()
-        {
-            Clicked?.Invoke(this, EventArgs.Empty);
-            if (Command?.CanExecute(CommandParameter) == true) Command.Execute(CommandParameter);
-        }
     }
 
     public class ComboBoxEdit : EditBase

@@ -39,8 +39,7 @@ namespace Xamarin.Forms.Xaml
     sealed class XamlLoader
     {
         const string XF = "http://xamarin.com/schemas/2014/forms", X = "http://schemas.microsoft.com/winfx/2009/xaml",
-            X6 = "http://schemas.microsoft.com/winfx/2006/xaml", MC = "http://schemas.openxmlformats.org/markup-compatibility/2006",
-            DX = "http://schemas.devexpress.com/xamarin/2014/forms/";
+            X6 = "http://schemas.microsoft.com/winfx/2006/xaml", MC = "http://schemas.openxmlformats.org/markup-compatibility/2006";
         static readonly Dictionary<string, Type> TypeCache = new Dictionary<string, Type>();
 
         readonly object _root;
@@ -64,22 +63,6 @@ namespace Xamarin.Forms.Xaml
         }
 
         // ---------- types ----------
-        static string ClrNamespace(string uri)
-        {
-            if (uri == XF) return "Xamarin.Forms";
-            if (uri.StartsWith(DX))
-                switch (uri.Substring(DX.Length))
-                {
-                    case "editors": return "DevExpress.XamarinForms.Editors";
-                    case "datagrid": return "DevExpress.XamarinForms.DataGrid";
-                    case "navigation": return "DevExpress.XamarinForms.Navigation";
-                    case "collectionview": return "DevExpress.XamarinForms.CollectionView";
-                }
-            if (uri.StartsWith("clr-namespace:")) return uri.Substring(14).Split(';')[0].Trim();
-            if (uri.StartsWith("using:")) return uri.Substring(6).Trim();
-            return null;
-        }
-
         static Type FindType(string fullName)
         {
             lock (TypeCache)
@@ -98,7 +81,7 @@ namespace Xamarin.Forms.Xaml
         {
             if (name.NamespaceName == X || name.NamespaceName == X6)
                 switch (name.LocalName) { case "String": return typeof(string); case "Int32": return typeof(int); case "Double": return typeof(double); case "Boolean": return typeof(bool); case "Object": return typeof(object); }
-            var ns = ClrNamespace(name.NamespaceName) ?? throw Fail(at, $"unknown xmlns '{name.NamespaceName}'");
+            var ns = Xmlns.ClrNamespace(name.NamespaceName) ?? throw Fail(at, $"unknown xmlns '{name.NamespaceName}'");
             return FindType(ns + "." + name.LocalName) ?? throw Fail(at, $"unknown type {ns}.{name.LocalName}");
         }
 
