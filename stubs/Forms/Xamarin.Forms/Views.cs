@@ -186,8 +186,8 @@ namespace Xamarin.Forms
 
         void Rebuild()
         {
-            _rebuilding = true;
             _items.Clear();
+            _rebuilding = true;
             if (_itemsSource != null) foreach (var o in _itemsSource) _items.Add(Display(o));
             _rebuilding = false;
             ItemsChanged(false);
@@ -198,7 +198,7 @@ namespace Xamarin.Forms
             if (_rebuilding) return;
             if (reset && _items.Count == 0) _pending = -1;
             if (_pending >= 0 && _pending < _items.Count) SelectedIndex = _pending;
-            else SelectedIndex = _index;
+            else SelectedIndex = reset ? -1 : _index;   // cleared items: nothing selected, as XF
         }
     }
 
