@@ -12,6 +12,7 @@ using RenvoBex.TuModelo;
 using SQLite;
 using Xamarin.Forms;
 using Xunit;
+using static RenvoBex.Tests.Telefono;
 
 namespace RenvoBex.Tests
 {
@@ -22,13 +23,11 @@ namespace RenvoBex.Tests
 
         static T Abrir<T>(Page p, string boton) where T : Page
         {
-            Pulsar(p, boton);
+            Tocar(p, boton);
             return Assert.IsType<T>(Application.CurrentPage);
         }
 
-        static void Pulsar(Page p, string boton) => p.Control<SimpleButton>(boton).SendClicked();
-        static string Ultima() => Dialogs.Shown.Last().Message;
-        static void Vio(string mensaje) => Assert.Equal(mensaje, Ultima());
+        static void Vio(string mensaje) => Assert.Equal(mensaje, Ultima);
 
         // Lo que el usuario escribe o elige: número, índice, marca, texto o fecha.
         static void Llenar(Page p, params (string Control, object Valor)[] valores)
@@ -43,31 +42,21 @@ namespace RenvoBex.Tests
                     case DateEdit e: e.Date = (DateTime)v; break;
                 }
         }
-        static object Fila(Page p, string grid) => p.Control<DataGridView>(grid).GetRowItem(0);
         static DateTime Dia(int mes, int dia) => new DateTime(2025, mes, dia);
-
-        // Toca la primera fila de la cuadrícula.
-        static DataGridView Elegir(Page p, string grid)
-        {
-            var g = p.Control<DataGridView>(grid);
-            g.SelectedItem = g.GetRowItem(0);
-            return g;
-        }
-        static int Cuenta(string db, string sql, params object[] args) => new SQLiteConnection(db).ExecuteScalar<int>(sql, args);
 
         // El botón de opción con ese texto en la fila de la lista de preguntas.
         static RadioButton Opcion(Page p, int fila, string texto)
-            => Telefono.Todos(p.Control<CollectionView>("cvlst_Preguntas").RowViews[fila]).OfType<RadioButton>().Single(r => (string)r.Content == texto);
+            => Elementos(p.Control<CollectionView>("cvlst_Preguntas").RowViews[fila]).OfType<RadioButton>().Single(r => (string)r.Content == texto);
 
         // "Registrar Inicial" con la fecha dada y, si hay respuestas, "Registrar Evaluación"; deja la página abierta.
         static Page Diagnostico<T>(Page lista, DateTime fecha, params (int Fila, string Texto)[] respuestas) where T : Page
         {
             var p = Abrir<T>(lista, "Dxbtn_Diagnostico");
             Llenar(p, ("Dxde_FechaInicio", fecha));
-            Pulsar(p, "Dxbtn_RegistrarInicial");
+            Tocar(p, "Dxbtn_RegistrarInicial");
             Vio("Registro Ingresado Correctamente");
             foreach (var r in respuestas) Opcion(p, r.Fila, r.Texto).IsChecked = true;
-            if (respuestas.Length > 0) Pulsar(p, "Dxbtn_Registrar");
+            if (respuestas.Length > 0) Tocar(p, "Dxbtn_Registrar");
             return p;
         }
 
@@ -75,7 +64,7 @@ namespace RenvoBex.Tests
         public void PerfilCafe_SeRegistraSeContestaYMuestraNotaYCategoria()
         {
             var op = Abrir<NC_Opciones>(Finca(), "Dxbtn_CaldaNex");
-            Pulsar(Abrir<NC_DiagnosticoPreguntas>(op, "Dxbtn_Diagnostico"), "Dxbtn_RegistrarInicial");
+            Tocar(Abrir<NC_DiagnosticoPreguntas>(op, "Dxbtn_Diagnostico"), "Dxbtn_RegistrarInicial");
             Vio("Error al Registrar el Diagnostico");   // sin fecha
             Application.CurrentPage.Navigation.PopAsync();
 
@@ -84,10 +73,10 @@ namespace RenvoBex.Tests
             Vio("Respuestas Ingresadas Correctamente");
             Assert.True(Opcion(p, 6, "N/A").IsChecked);
 
-            Pulsar(p, "Dxbtn_Resultado");
+            Tocar(p, "Dxbtn_Resultado");
             Assert.Equal("RESULTADO FINAL: 90 CATEGORIA: MUY BUENO", p.Control<Label>("lb_ResultadoFinal").Text);
             p.Navigation.PopAsync();
-            var fila = (Obj_NC_Diagnostico)Fila(op, "Dxgv_Diagnostico");
+            var fila = Filas<Obj_NC_Diagnostico>(op, "Dxgv_Diagnostico")[0];
             Assert.Equal((Dia(3, 10), 90m), (fila.dt_FechaRegistro, fila.dNota));
         }
 
@@ -101,21 +90,21 @@ namespace RenvoBex.Tests
             var p = Abrir<NC_DiagnosticoPreguntas>(op, "Dxbtn_DiagnosticoModificar");
             Assert.True(Opcion(p, 1, "NO").IsChecked);   // respuestas guardadas
             Opcion(p, 1, "SI").IsChecked = true;
-            Pulsar(p, "Dxbtn_ActualizarRes");
+            Tocar(p, "Dxbtn_ActualizarRes");
             Vio("Respuestas Actualizadas Correctamente");
             Llenar(p, ("Dxde_FechaInicio", Dia(3, 12)));
-            Pulsar(p, "Dxbtn_ActualizarInicial");
+            Tocar(p, "Dxbtn_ActualizarInicial");
             Vio("Registro Actualizado Correctamente");
             p.Navigation.PopAsync();
-            var fila = (Obj_NC_Diagnostico)Fila(op, "Dxgv_Diagnostico");
+            var fila = Filas<Obj_NC_Diagnostico>(op, "Dxgv_Diagnostico")[0];
             Assert.Equal((Dia(3, 12), 100m), (fila.dt_FechaRegistro, fila.dNota));
 
             grid.SelectedItem = fila;
             Telefono.Responder("Aceptar");
-            Pulsar(op, "Dxbtn_DiagnosticoEliminar");
+            Tocar(op, "Dxbtn_DiagnosticoEliminar");
             Vio("Registro Eliminado Correctamente");
             Assert.Equal(0, grid.RowCount);
-            Assert.Equal(0, Cuenta(App.BD.DatabasePath, "select count(*) from ROG_HGE_Respuestas"));
+            Assert.Equal(0, Cuenta<int>(App.BD.DatabasePath, "select count(*) from ROG_HGE_Respuestas"));
         }
 
         // Envía la fila 0 de la lista: confirma y se autentica con la clave dada.
@@ -123,7 +112,7 @@ namespace RenvoBex.Tests
         {
             Elegir(lista, "Dxgv_Diagnostico");
             Telefono.Responder("Aceptar");
-            Pulsar(lista, "Dxbtn_DiagnostivoEnviar");
+            Tocar(lista, "Dxbtn_DiagnostivoEnviar");
             Telefono.IniciarSesion("jperez", clave);
         }
 
@@ -137,10 +126,10 @@ namespace RenvoBex.Tests
             Enviar(op, "Clave123");
             Vio("Datos Enviados Correctamente ID Evaluación Perfil = 1");
 
-            int id = ((Obj_NC_Diagnostico)Fila(op, "Dxgv_Diagnostico")).i_Pk_NC_DiagnosticoQUARITEC;
+            int id = Filas<Obj_NC_Diagnostico>(op, "Dxgv_Diagnostico")[0].i_Pk_NC_DiagnosticoQUARITEC;
             string sidnea = Telefono.Sidnea.DatabasePath;
-            Assert.Equal(1, Cuenta(sidnea, "select count(*) from NC_Diagnostico where i_Pk_NC_Diagnostico = ? and i_Fk_Finca = 11", id));
-            Assert.Equal(1, Cuenta(sidnea, "select count(*) from NC_Respuestas where i_Fk_NC_PerfilProductor = ? and vc_Respuesta = 'No'", id));
+            Assert.Equal(1, Cuenta<int>(sidnea, "select count(*) from NC_Diagnostico where i_Pk_NC_Diagnostico = ? and i_Fk_Finca = 11", id));
+            Assert.Equal(1, Cuenta<int>(sidnea, "select count(*) from NC_Respuestas where i_Fk_NC_PerfilProductor = ? and vc_Respuesta = 'No'", id));
 
             Enviar(op, "Clave123");
             Vio("EL registro seleccionado ya fue enviado anteriormente");
@@ -155,13 +144,13 @@ namespace RenvoBex.Tests
             var lista = Abrir<NC_ListaCaldaNex>(fincas, "Dxbtn_CaldaNexMRV");
             var p = Abrir<Page1>(lista, "Dxbtn_Nuevo");
             Llenar(p, ("Dxde_FechaInicio", Dia(6, 1)), ("Dxne_Year", 2025));
-            Pulsar(p, "Dxbtn_Registrar");
+            Tocar(p, "Dxbtn_Registrar");
             Vio("Error al Registrar");   // sin fanegas
             Llenar(p, ("Dxne_Fanegas", 35.5m));
-            Pulsar(p, "Dxbtn_Registrar");
+            Tocar(p, "Dxbtn_Registrar");
             Vio("Registro Ingresado Correctamente");
             Assert.Same(lista, Application.CurrentPage);
-            var fila = (Obj_NC_DatoInicial)Fila(lista, "Dxgv_CaldaNex");
+            var fila = Filas<Obj_NC_DatoInicial>(lista, "Dxgv_CaldaNex")[0];
             Assert.Equal((11, 2025, 35.5m, App.Obj_SysP.i_Fk_AgenciaActual), (fila.i_Fk_Finca, fila.i_Year, fila.d_Fanegas, fila.i_Fk_Agencia));
 
             // el botón MRV del perfil de café abre la lista de la misma finca
@@ -177,24 +166,24 @@ namespace RenvoBex.Tests
             var p = Abrir<NC_CicloFertilizacion>(CafeMRV(), "Dxbtn_Ciclos");
             Llenar(p, ("Dxcmb_Ciclo", 0), ("Dxcmb_TipoFerlizacion", 1), ("Dxcmb_CasaComercial", 0), ("Dxne_Nitrogeno", 18), ("Dxne_Fosforo", 5), ("Dxne_Potasio", 15),
                 ("Dxne_Calcio", 6), ("Dxne_Magnesio", 2), ("Dxne_Boro", 0), ("Dxne_Azufre", 0), ("Dxne_Area", 2.5m), ("Dxne_Sacos", 20));
-            Pulsar(p, "Dxbtn_Registrar");
+            Tocar(p, "Dxbtn_Registrar");
             Vio("Error al Registrar el Ciclo");   // sin fecha
             Llenar(p, ("Dxde_FechaRegistro", Dia(5, 15)));
-            Pulsar(p, "Dxbtn_Registrar");
+            Tocar(p, "Dxbtn_Registrar");
             Vio("Registro Ingresado Correctamente");
-            var fila = (Obj_NC_CicloFertilizacion)Fila(p, "Dxgv_Ciclos");
+            var fila = Filas<Obj_NC_CicloFertilizacion>(p, "Dxgv_Ciclos")[0];
             Assert.Equal(("Primer Ciclo", "18-5-15-6-2", "Fertica", 2.5m, 20m, 11), (fila.vc_Ciclo, fila.vc_TipoFertilizacion, fila.vc_CasaComercial, fila.d_Area, fila.d_Sacos, fila.i_Fk_Finca));
         }
 
         // Abre la página, la llena, pulsa "Registrar" y vuelve; da la primera fila de su cuadrícula.
         static object Registrar(Page lista, string boton, string grid, params (string, object)[] valores)
         {
-            Pulsar(lista, boton);
+            Tocar(lista, boton);
             var p = Application.CurrentPage;
             Llenar(p, valores);
-            Pulsar(p, "Dxbtn_Registrar");
+            Tocar(p, "Dxbtn_Registrar");
             p.Navigation.PopAsync();
-            return Fila(p, grid);
+            return Filas<object>(p, grid)[0];
         }
 
         [Fact]
@@ -226,10 +215,10 @@ namespace RenvoBex.Tests
             Vio("Respuestas Ingresadas Correctamente");
             Assert.Equal("8,9,10,8,10,10", RespuestasTM());
             Opcion(p, 3, "NO").IsChecked = true;   // corrige sin salir de la página
-            Pulsar(p, "Dxbtn_ActualizarRes");
+            Tocar(p, "Dxbtn_ActualizarRes");
             Assert.Equal("8,9,10,9,10,10", RespuestasTM());
             p.Navigation.PopAsync();
-            Assert.Equal(Dia(5, 2), ((Obj_PS_TM_Diagnostico)Fila(tm, "Dxgv_Diagnostico")).dt_FechaRegistro);
+            Assert.Equal(Dia(5, 2), Filas<Obj_PS_TM_Diagnostico>(tm, "Dxgv_Diagnostico")[0].dt_FechaRegistro);
         }
 
         [Fact]
@@ -242,18 +231,18 @@ namespace RenvoBex.Tests
             var p = Abrir<TM_DiagnosticoPreguntas>(tm, "Dxbtn_DiagnosticoModificar");
             Assert.True(Opcion(p, 0, "SI").IsChecked);
             Opcion(p, 0, "No Aplica").IsChecked = true;
-            Pulsar(p, "Dxbtn_ActualizarRes");
+            Tocar(p, "Dxbtn_ActualizarRes");
             Vio("Respuestas Actualizadas Correctamente");
             Llenar(p, ("Dxde_FechaInicio", Dia(5, 9)));
-            Pulsar(p, "Dxbtn_ActualizarInicial");
+            Tocar(p, "Dxbtn_ActualizarInicial");
             Vio("Registro Actualizado Correctamente");
             Assert.Equal("10,10,10,10,10,10", RespuestasTM());
             p.Navigation.PopAsync();
-            Assert.Equal(Dia(5, 9), ((Obj_PS_TM_Diagnostico)Fila(tm, "Dxgv_Diagnostico")).dt_FechaRegistro);
+            Assert.Equal(Dia(5, 9), Filas<Obj_PS_TM_Diagnostico>(tm, "Dxgv_Diagnostico")[0].dt_FechaRegistro);
 
             Elegir(tm, "Dxgv_Diagnostico");
             Telefono.Responder("Aceptar");
-            Pulsar(tm, "Dxbtn_DiagnosticoEliminar");
+            Tocar(tm, "Dxbtn_DiagnosticoEliminar");
             Vio("Registro Eliminado Correctamente");
             Assert.Equal((0, ""), (grid.RowCount, RespuestasTM()));
         }
@@ -266,10 +255,10 @@ namespace RenvoBex.Tests
             Enviar(tm, "Clave123");
             Vio("Datos Enviados Correctamente ID Diagnostico Tu-MoDeLo = 1");
 
-            int id = ((Obj_PS_TM_Diagnostico)Fila(tm, "Dxgv_Diagnostico")).i_Pk_PS_DiagnosticoQUARITEC;
+            int id = Filas<Obj_PS_TM_Diagnostico>(tm, "Dxgv_Diagnostico")[0].i_Pk_PS_DiagnosticoQUARITEC;
             string sidnea = Telefono.Sidnea.DatabasePath;
-            Assert.Equal(1, Cuenta(sidnea, "select count(*) from PS_TM_Diagnostico where i_Pk_PS_Diagnostico = ? and vc_Usuario = 'jperez'", id));
-            Assert.Equal(1, Cuenta(sidnea, "select count(*) from PS_TM_Respuestas where i_Fk_PS_Diagnostico = ? and vc_Respuesta = 'No'", id));
+            Assert.Equal(1, Cuenta<int>(sidnea, "select count(*) from PS_TM_Diagnostico where i_Pk_PS_Diagnostico = ? and vc_Usuario = 'jperez'", id));
+            Assert.Equal(1, Cuenta<int>(sidnea, "select count(*) from PS_TM_Respuestas where i_Fk_PS_Diagnostico = ? and vc_Respuesta = 'No'", id));
         }
     }
 }

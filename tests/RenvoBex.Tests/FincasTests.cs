@@ -16,6 +16,7 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Maps;
 using Xunit;
+using static RenvoBex.Tests.Telefono;
 
 namespace RenvoBex.Tests
 {
@@ -24,14 +25,7 @@ namespace RenvoBex.Tests
     {
         static string Usuario() => ((ItemsPage)Application.CurrentPage).Control<Label>("lb_Usuario").Text;
         static List<Obj_SysParametros> Parametros() => App.BD.Query<Obj_SysParametros>("select * from SYS_Parametros");
-        static int Filas(string tabla) => App.BD.ExecuteScalar<int>("select count(*) from " + tabla);
-        static List<Obj_RPF_FincasProductores> Fincas() => (List<Obj_RPF_FincasProductores>)Application.CurrentPage.Control<DataGridView>("Dxgv_PlanFincas").ItemsSource;
-
-        static void Pulsar(string texto)
-        {
-            IEnumerable<Element> Todo(Element e) => new[] { e }.Concat(e.LogicalChildren.SelectMany(Todo));
-            Todo(Application.CurrentPage).OfType<SimpleButton>().Single(b => b.Text == texto).SendClicked();
-        }
+        static List<Obj_RPF_FincasProductores> Fincas() => Filas<Obj_RPF_FincasProductores>(Application.CurrentPage, "Dxgv_PlanFincas");
 
         static void Buscar(string por, string dato)
         {
@@ -39,7 +33,7 @@ namespace RenvoBex.Tests
             var combo = p.Control<ComboBoxEdit>("Dxcmb_Busqueda");
             combo.SelectedIndex = ((IList)combo.ItemsSource).IndexOf(por);
             p.Control<TextEdit>("Dxtxt_Busqueda").Text = dato;
-            Pulsar("Cargar Finca");
+            Tocar(Application.CurrentPage, "Cargar Finca");
         }
 
         static Obj_RPF_FincasProductores FincaEnElMovil(int finca)
@@ -81,18 +75,18 @@ namespace RenvoBex.Tests
             Telefono.IniciarSesion();
             var inicio = Application.CurrentPage;
 
-            inicio.Control<Button>("btn_Cambiarusuario").SendClicked();
+            Tocar(inicio, "btn_Cambiarusuario");
             Telefono.IniciarSesion("amora", "Clave123");
-            Assert.Equal("Error al verificar su Usuario y Clave", Dialogs.Shown.Last().Message);
+            Assert.Equal("Error al verificar su Usuario y Clave", Ultima);
             Assert.Equal("jperez", Parametros().Single().vc_UsuarioActual);
 
-            inicio.Control<Button>("btn_Cambiarusuario").SendClicked();
+            Tocar(inicio, "btn_Cambiarusuario");
             Telefono.IniciarSesion("amora", "Clave456");
             Assert.Equal("Usuario: Ana Mora Castro", Usuario());
             var sys = Parametros().Single();
             Assert.Equal((2, 2, "amora"), (sys.i_Fk_UsuarioActual, sys.i_Fk_AgenciaActual, sys.vc_UsuarioActual));
             Assert.Equal(2, App.Obj_SysP.i_Fk_AgenciaActual);
-            Assert.Equal(2, Filas("vw_NivelFuncionario"));
+            Assert.Equal(2, Cuenta<int>(App.BD.DatabasePath, "select count(*) from vw_NivelFuncionario"));
         }
 
         [Fact]
@@ -103,7 +97,7 @@ namespace RenvoBex.Tests
             Telefono.Menu("Fincas");
             Assert.Empty(Fincas());
 
-            Application.CurrentPage.Control<SimpleButton>("Dxbtn_CargarFinca").SendClicked();
+            Tocar(Application.CurrentPage, "Dxbtn_CargarFinca");
             var busqueda = Assert.IsType<RPF_FincaProductor>(Application.CurrentPage);
             var tarjetas = busqueda.Control<DXCollectionView>("DXcv_ListadoProductores");
             Buscar("ID Finca", "");
@@ -114,15 +108,15 @@ namespace RenvoBex.Tests
             var finca = ((List<Obj_RPF_FincasProductores>)tarjetas.ItemsSource).Single();
             Assert.Equal((11, 1, 21, "María Fernanda Alfaro Solís", 10.10412m), (finca.iPk_Fincas, finca.iFk_Productores, finca.iPk_FincaProductor, finca.vc_NombreProductor, finca.d_Latitud));
             tarjetas.SelectedItem = finca;
-            busqueda.Control<SimpleButton>("Dxbtn_CargarLocal").SendClicked();
-            Assert.Equal("Finca del Productor:María Fernanda Alfaro Solís. Es Almacenado en su Movil Correctamente", Dialogs.Shown.Last().Message);
+            Tocar(busqueda, "Dxbtn_CargarLocal");
+            Assert.Equal("Finca del Productor:María Fernanda Alfaro Solís. Es Almacenado en su Movil Correctamente", Ultima);
             Assert.IsType<RPF_ListadoFincaProductor>(Application.CurrentPage);
 
-            Application.CurrentPage.Control<SimpleButton>("Dxbtn_CargarFinca").SendClicked();
+            Tocar(Application.CurrentPage, "Dxbtn_CargarFinca");
             Buscar("ID Productor", "2");
             tarjetas = Application.CurrentPage.Control<DXCollectionView>("DXcv_ListadoProductores");
             tarjetas.SelectedItem = ((IList)tarjetas.ItemsSource)[0];
-            Application.CurrentPage.Control<SimpleButton>("Dxbtn_CargarLocal").SendClicked();
+            Tocar(Application.CurrentPage, "Dxbtn_CargarLocal");
 
             Telefono.Menu("Inicio");
             Telefono.Menu("Fincas");
@@ -142,12 +136,12 @@ namespace RenvoBex.Tests
             Assert.Single(Fincas());
 
             Telefono.Responder("NO");
-            Pulsar("Limpiar");
+            Tocar(Application.CurrentPage, "Limpiar");
             Assert.Single(Fincas());
             Telefono.Responder("SI");
-            Pulsar("Limpiar");
+            Tocar(Application.CurrentPage, "Limpiar");
             Assert.Empty(Fincas());
-            Assert.Equal(new[] { 0, 0, 0, 0 }, new[] { "RPF_FincasProductores", "NG_DatosInicial", "NC_Diagnostico", "PS_TM_Diagnostico" }.Select(Filas));
+            Assert.Equal(new[] { 0, 0, 0, 0 }, new[] { "RPF_FincasProductores", "NG_DatosInicial", "NC_Diagnostico", "PS_TM_Diagnostico" }.Select(t => Cuenta<int>(App.BD.DatabasePath, "select count(*) from " + t)));
         }
 
         [Fact]
@@ -165,11 +159,11 @@ namespace RenvoBex.Tests
                 FincaEnElMovil(11);
                 new Cls_NG_DatosInicial(App.BD.DatabasePath).NG_DatosInicialIns(new Obj_NG_DatosInicial { i_Fk_Finca = 11, d_Latitud = 10.10412m, d_Longitud = -84.27651m });
                 Telefono.Menu("Fincas");
-                Application.CurrentPage.Control<DataGridView>("Dxgv_PlanFincas").SelectedItem = Fincas()[0];
-                Pulsar("Ganaderia");
+                Elegir(Application.CurrentPage, "Dxgv_PlanFincas");
+                Tocar(Application.CurrentPage, "Ganaderia");
                 var mrv = Application.CurrentPage.Control<DataGridView>("Dxgv_PlanFincas");
                 mrv.SelectedItem = ((IList)mrv.ItemsSource)[0];
-                Pulsar("MAPA MRV");
+                Tocar(Application.CurrentPage, "MAPA MRV");
                 mapa = Assert.IsType<MAPAS>(Application.CurrentPage).Control<Map>("map");
                 var pin = Assert.Single(mapa.Pins);
                 Assert.Equal(("Finca MRV", 10.10412, -84.27651), (pin.Label, pin.Position.Latitude, pin.Position.Longitude));

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DevExpress.XamarinForms.CollectionView;
-using DevExpress.XamarinForms.DataGrid;
 using DevExpress.XamarinForms.Editors;
-using Microsoft.Data.Sqlite;
 using RenvoBex.CapaDatos;
 using RenvoBex.CapaEntidad;
 using RenvoBex.RPF;
@@ -13,27 +11,14 @@ using SignaturePad.Forms;
 using Xamarin.Forms;
 using Xamarin.Forms.OpenWhatsApp;
 using Xunit;
+using static RenvoBex.Tests.Telefono;
 
 namespace RenvoBex.Tests;
 
 /// <summary>Hojas de visita de una finca (trabajos 7-11, 21-23) y planes de finca (12-20), desde el arranque.</summary>
 public class HojasYPlanesTests
 {
-    // Un botón por su x:Name o, si no tiene, por su texto.
-    static void Tocar(Element e, string boton) =>
-        ((dynamic)(e.FindByName(boton) ?? Telefono.Todos(e).First(x => (x as SimpleButton)?.Text == boton))).SendClicked();
-
-
     static readonly Point[] Trazo = { new Point(10, 40), new Point(60, 10), new Point(120, 45) };
-
-    static string Alerta => Dialogs.Shown.Last().Message;
-
-    static object Sidnea(string sql)
-    {
-        using var c = new SqliteConnection("Data Source=" + Telefono.Sidnea.DatabasePath);
-        c.Open();
-        return new SqliteCommand(sql, c).ExecuteScalar();
-    }
 
     // La finca descargada → "Visita".
     static RPF_ListadoHojaVisita Hojas()
@@ -62,11 +47,6 @@ public class HojasYPlanesTests
         Tocar(r, "Dxbtn_Registrar");
     }
 
-    static List<Obj_SE_HojaVisitaFinca> Filas(RPF_ListadoHojaVisita lista) =>
-        (List<Obj_SE_HojaVisitaFinca>)lista.Control<DataGridView>("Dxgv_PlanFincas").ItemsSource;
-
-    static void Elegir(RPF_ListadoHojaVisita lista, int fila) => lista.Control<DataGridView>("Dxgv_PlanFincas").SelectedItem = Filas(lista)[fila];
-
     [Fact]
     public void RegistrarHojas_SinCoordenadasAvisaYLuegoLaListaMuestraLasDos()
     {
@@ -77,15 +57,15 @@ public class HojasYPlanesTests
         Llenar(r, 0, "Suelo ácido");
         r.Control<Entry>("d_Latitud").Text = "0";
         Tocar(r, "Dxbtn_Registrar");
-        Assert.Equal("Coordenadas Sin Indicar", Alerta);
+        Assert.Equal("Coordenadas Sin Indicar", Ultima);
         Assert.Same(r, Application.CurrentPage);
         Tocar(r, "Btn_Cancelar");
-        Assert.Empty(Filas(lista));
+        Assert.Empty(Filas<Obj_SE_HojaVisitaFinca>(lista, "Dxgv_PlanFincas"));
 
         NuevaHoja(lista, 0, "Suelo ácido");
-        Assert.Equal("Registro Ingresado Correctamente", Alerta);
+        Assert.Equal("Registro Ingresado Correctamente", Ultima);
         NuevaHoja(lista, 2, "Cafetal con roya");
-        Assert.Equal(new[] { "Asesoría técnica individual", "Seguimiento del plan de finca" }, Filas(lista).Select(h => h.vc_NombreTecnica));
+        Assert.Equal(new[] { "Asesoría técnica individual", "Seguimiento del plan de finca" }, Filas<Obj_SE_HojaVisitaFinca>(lista, "Dxgv_PlanFincas").Select(h => h.vc_NombreTecnica));
     }
 
     [Fact]
@@ -93,13 +73,13 @@ public class HojasYPlanesTests
     {
         var lista = Hojas();
         NuevaHoja(lista, 0, "Suelo ácido");
-        Elegir(lista, 0);
+        Elegir(lista, "Dxgv_PlanFincas", 0);
         Tocar(lista, "Dxbtn_Modificar");
         var r = (RegistroAT)Application.CurrentPage;
         Assert.Equal("Suelo ácido", r.Control<Editor>("txt_Observaciones").Text);
         r.Control<Editor>("txt_Observaciones").Text = "Suelo encalado";
         Tocar(r, "Dxbtn_Modificar");
-        Assert.Equal("Registro Modificado Correctamente", Alerta);
+        Assert.Equal("Registro Modificado Correctamente", Ultima);
         Assert.Equal("Suelo encalado", new Cls_SE_HojaVisita(App.BD.DatabasePath).SE_HojaVisitaSeliPK(1)[0].vc_Observaciones);
     }
 
@@ -108,21 +88,21 @@ public class HojasYPlanesTests
     {
         var lista = Hojas();
         NuevaHoja(lista, 0, "Suelo ácido");
-        Elegir(lista, 0);
+        Elegir(lista, "Dxgv_PlanFincas", 0);
         Tocar(lista, "Dxbtn_VerFirmar");
         Assert.Equal("La Hoja de Visita no tiene Firma", Application.CurrentPage.Control<Label>("lb_Firma").Text);
         Application.CurrentPage.Navigation.PopAsync();
 
-        Elegir(lista, 0);
+        Elegir(lista, "Dxgv_PlanFincas", 0);
         Tocar(lista, "Dxbtn_Firmar");
         var firmar = Assert.IsType<Firmar>(Application.CurrentPage);
         Tocar(firmar, "Dxbtn_Guardar");
-        Assert.Equal("Debe Firmar la Hoja de Visita", Alerta);
+        Assert.Equal("Debe Firmar la Hoja de Visita", Ultima);
         firmar.Control<SignaturePadView>("PadFirma").Points = Trazo;
         Tocar(firmar, "Dxbtn_Guardar");
-        Assert.Equal("Firma Guardada Correctamente", Alerta);
+        Assert.Equal("Firma Guardada Correctamente", Ultima);
 
-        Elegir(lista, 0);
+        Elegir(lista, "Dxgv_PlanFincas", 0);
         Tocar(lista, "Dxbtn_VerFirmar");
         var ver = Assert.IsType<FirmaVer>(Application.CurrentPage);
         Assert.Equal("Firma de la Hoja 1", ver.Control<Label>("lb_Firma").Text);
@@ -136,7 +116,7 @@ public class HojasYPlanesTests
         var lista = Hojas();
         NuevaHoja(lista, 0, marca);
         NuevaHoja(lista, 1, marca);
-        Elegir(lista, 0);
+        Elegir(lista, "Dxgv_PlanFincas", 0);
         Tocar(lista, "Dxbtn_Firmar");
         Application.CurrentPage.Control<SignaturePadView>("PadFirma").Points = Trazo;
         Tocar(Application.CurrentPage, "Dxbtn_Guardar");
@@ -146,11 +126,11 @@ public class HojasYPlanesTests
             Telefono.Responder("Aceptar");
             Tocar(lista, "Dxbtn_Enviar");
             Telefono.IniciarSesion();
-            Assert.StartsWith("Datos Asociados a la Finca del Productor # María Fernanda", Alerta);
+            Assert.StartsWith("Datos Asociados a la Finca del Productor # María Fernanda", Ultima);
         }
-        string donde = $"from SE_HojaVisita where vc_Observaciones = '{marca}' and i_Fk_Finca = 11 and i_Pk_HojaVisita in ({string.Join(",", Filas(lista).Select(h => h.iPk_HojaVisitaQuaritec))})";
-        Assert.Equal(2L, Sidnea("select count(*) " + donde));
-        Assert.Equal(1L, Sidnea("select d_NumeroHoja " + donde + " and length(img_Firma) > 0"));
+        string donde = $"from SE_HojaVisita where vc_Observaciones = '{marca}' and i_Fk_Finca = 11 and i_Pk_HojaVisita in ({string.Join(",", Filas<Obj_SE_HojaVisitaFinca>(lista, "Dxgv_PlanFincas").Select(h => h.iPk_HojaVisitaQuaritec))})";
+        Assert.Equal(2, Cuenta<int>(Sidnea.DatabasePath, "select count(*) " + donde));
+        Assert.Equal(1, Cuenta<int>(Sidnea.DatabasePath, "select d_NumeroHoja " + donde + " and length(img_Firma) > 0"));
     }
 
     [Fact]
@@ -160,18 +140,18 @@ public class HojasYPlanesTests
         NuevaHoja(lista, 0, "uno");
         NuevaHoja(lista, 1, "dos");
         NuevaHoja(lista, 2, "tres");
-        Elegir(lista, 1);
+        Elegir(lista, "Dxgv_PlanFincas", 1);
         Telefono.Responder("Aceptar");
         Tocar(lista, "Dxbtn_Eliminar");
-        Assert.Equal("Registro Eliminado Correctamente", Alerta);
-        Assert.Equal(new[] { 1, 3 }, Filas(lista).Select(h => h.iPk_HojaVisita));
+        Assert.Equal("Registro Eliminado Correctamente", Ultima);
+        Assert.Equal(new[] { 1, 3 }, Filas<Obj_SE_HojaVisitaFinca>(lista, "Dxgv_PlanFincas").Select(h => h.iPk_HojaVisita));
 
         Tocar(lista, "Dxbtn_Limpiar");   // "NO"
-        Assert.Equal(2, Filas(lista).Count);
+        Assert.Equal(2, Filas<Obj_SE_HojaVisitaFinca>(lista, "Dxgv_PlanFincas").Count);
         Telefono.Responder("SI");
         Tocar(lista, "Dxbtn_Limpiar");
-        Assert.Equal("Información Local Limpiada Correctamente", Alerta);
-        Assert.Empty(Filas(lista));
+        Assert.Equal("Información Local Limpiada Correctamente", Ultima);
+        Assert.Empty(Filas<Obj_SE_HojaVisitaFinca>(lista, "Dxgv_PlanFincas"));
         Assert.Empty(new Cls_SE_HojaVisita(App.BD.DatabasePath).SE_SE_HojaVisitaSel());
     }
 
@@ -180,7 +160,7 @@ public class HojasYPlanesTests
     {
         var lista = Hojas();
         NuevaHoja(lista, 0, "Suelo ácido");
-        Elegir(lista, 0);
+        Elegir(lista, "Dxgv_PlanFincas", 0);
         Telefono.Responder("88123456");
         Tocar(lista, "Dxbtn_Compartir");
         Assert.StartsWith("+50688123456: HOJA DE VISITA.  Direccion Regional: Dirección Regional Central Occidental Agencia Extension: Agencia de Grecia", Chat.Opened.Last());
@@ -215,10 +195,6 @@ public class HojasYPlanesTests
         TocarTarjeta(Buscar(), "Dxbtn_CargarLocal");
         return Assert.IsType<SE_PlanFincaLista>(Application.CurrentPage);
     }
-
-    static IReadOnlyList<T> Filas<T>(Page p, string grid) => (IReadOnlyList<T>)p.Control<DataGridView>(grid).ItemsSource;
-
-    static void Elegir(Page p, string grid, int fila) => p.Control<DataGridView>(grid).SelectedItem = Filas<object>(p, grid)[fila];
 
     // La lista → "Actividad" → la primera actividad (11) → "Tecnicas".
     static SE_ListaTecnicas Tecnicas()
@@ -255,7 +231,7 @@ public class HojasYPlanesTests
     public void BajarPlan_QuedaEnLaListaConSusActividades()
     {
         var lista = Bajar();
-        Assert.Equal("El Plan de Finca #1 del Productor: María Fernanda Alfaro Solís Es Almacenado en su Movil Correctamente", Alerta);
+        Assert.Equal("El Plan de Finca #1 del Productor: María Fernanda Alfaro Solís Es Almacenado en su Movil Correctamente", Ultima);
         var plan = Assert.Single(Filas<Obj_SE_PlanFincas>(lista, "Dxgv_PlanFincas"));
         Assert.Equal((1, 11, 1), (plan.i_Pk_Diagnostico, plan.i_Fk_Finca, plan.iPK_Agencia));
         Assert.Equal(new[] { 11, 12 }, new Cls_SE_PlanActividades(App.BD.DatabasePath).SE_PlanActividadesSel(1).Select(a => a.i_Pk_ListaActividad));
@@ -284,7 +260,7 @@ public class HojasYPlanesTests
         Assert.Equal("Actividad: Producción sostenible, Manejo de suelos, Análisis de suelo y plan de fertilización", t.Control<Label>("lb_Actividad").Text);
         Assert.Equal("Rubro: Café", t.Control<Label>("lb_Rubro").Text);
         NuevaTecnica(t, 2, "Muestreo de suelo");
-        Assert.Equal("Registro Ingresado Correctamente", Alerta);
+        Assert.Equal("Registro Ingresado Correctamente", Ultima);
         var fila = Assert.Single(Filas<Obj_SE_HojaVisitaVW>(t, "Dxgv_Tecnicas"));
         Assert.Equal(("Seguimiento del plan de finca", 1, false), (fila.vc_NombreTecnica, fila.i_Fk_Diagnostico, fila.b_Transmitida));
 
@@ -294,7 +270,7 @@ public class HojasYPlanesTests
         Assert.Equal("Muestreo de suelo", r.Control<Editor>("txt_Observaciones").Text);
         r.Control<Editor>("txt_Observaciones").Text = "Muestras en el laboratorio";
         Tocar(r, "Dxbtn_Modificar");
-        Assert.Equal("Registro Modificado Correctamente", Alerta);
+        Assert.Equal("Registro Modificado Correctamente", Ultima);
         var hoja = Assert.Single(HojasDe(11));
         Assert.Equal(("Muestras en el laboratorio", 3, 1), (hoja.vc_Observaciones, hoja.iFk_Tecnica, hoja.iFk_Agencia));
     }
@@ -315,12 +291,12 @@ public class HojasYPlanesTests
         Telefono.Responder("Aceptar");
         Tocar(lista, "Dxbtn_Transmitir");
         Telefono.IniciarSesion();
-        Assert.Equal("Datos Asociados al Plan # 1 Enviados Correctamente", Alerta);
+        Assert.Equal("Datos Asociados al Plan # 1 Enviados Correctamente", Ultima);
         var hojas = HojasDe(11);
         Assert.All(hojas, h => Assert.True(h.b_Transmitida && h.iPk_HojaVisitaQuaritec > 0));
         string donde = $"from SE_ListaActividadTecnica where vc_Observaciones = '{marca}' and i_Fk_ListaActividad = 11 and i_Pk_ListaActividadTecnica in ({string.Join(",", hojas.Select(h => h.iPk_HojaVisitaQuaritec))})";
-        Assert.Equal(2L, Sidnea("select count(*) " + donde));
-        Assert.Equal(1L, Sidnea("select count(*) " + donde + " and length(img_Firma) > 0"));
+        Assert.Equal(2, Cuenta<int>(Sidnea.DatabasePath, "select count(*) " + donde));
+        Assert.Equal(1, Cuenta<int>(Sidnea.DatabasePath, "select count(*) " + donde + " and length(img_Firma) > 0"));
         Assert.NotEqual(default, new Cls_SE_PlanFincas(App.BD.DatabasePath).SE_PlanFincasSel(1)[0].dt_FechaEnviado);
     }
 
@@ -334,7 +310,7 @@ public class HojasYPlanesTests
         Assert.Single(Filas<Obj_SE_PlanFincas>(lista, "Dxgv_PlanFincas"));
         Telefono.Responder("SI");
         Tocar(lista, "Dxbtn_Limpiar");
-        Assert.Equal("Información Local Limpiada Correctamente", Alerta);
+        Assert.Equal("Información Local Limpiada Correctamente", Ultima);
         Assert.Empty(Filas<Obj_SE_PlanFincas>(lista, "Dxgv_PlanFincas"));
         Assert.Empty(new Cls_SE_PlanActividades(App.BD.DatabasePath).SE_PlanActividadesSel(1));
         Assert.Empty(HojasDe(11));

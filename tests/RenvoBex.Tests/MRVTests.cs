@@ -1,9 +1,6 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Linq;
 using DevExpress.XamarinForms.CollectionView;
-using DevExpress.XamarinForms.DataGrid;
 using DevExpress.XamarinForms.Editors;
 using RenvoBex.CapaDatos;
 using RenvoBex.CapaEntidad;
@@ -11,17 +8,14 @@ using RenvoBex.MRV;
 using SQLite;
 using Xamarin.Forms;
 using Xunit;
+using static RenvoBex.Tests.Telefono;
 
 namespace RenvoBex.Tests
 {
     /// <summary>MRV ganadero (trabajos 24-31 y 33): la finca descargada → "Ganaderia" → evaluaciones, emisiones, remociones, envío.</summary>
     public class MRVTests
     {
-        static void Tocar(Page p, string nombre) => p.Control<SimpleButton>(nombre).SendClicked();
         static void Num(Page p, string nombre, decimal v) => p.Control<NumericEdit>(nombre).Value = v;
-        static void Elegir(Page p, string grilla, int i) { var g = p.Control<DataGridView>(grilla); g.SelectedItem = g.GetRowItem(i); }
-        static List<T> Filas<T>(Page p, string grilla) => ((IEnumerable)p.Control<DataGridView>(grilla).ItemsSource).Cast<T>().ToList();
-        static string Ultima() => Dialogs.Shown.Last().Message;
 
         /// <summary>La finca descargada → "Ganaderia".</summary>
         static MRVListadoInicial Ganaderia()
@@ -43,7 +37,7 @@ namespace RenvoBex.Tests
             Tocar(ini, "Dxbtn_ObtenerGPS");
             ini.Control<ComboBoxEdit>("Dxcmb_ActividadPecuaria").SelectedIndex = 0;
             Tocar(ini, "Dxbtn_Registrar");
-            Assert.Equal("Registro Ingresado Correctamente", Ultima());
+            Assert.Equal("Registro Ingresado Correctamente", Ultima);
             Elegir(lista, "Dxgv_PlanFincas", 0);
             return lista;
         }
@@ -62,7 +56,7 @@ namespace RenvoBex.Tests
             Assert.Equal("Productor: María Fernanda Alfaro Solís", lista.Control<Label>("lb_Nombre").Text);
             Assert.Empty(Filas<Obj_NG_DatosInicial>(lista, "Dxgv_PlanFincas"));
             Tocar(lista, "Dxbtn_EmisionesMRV");   // sin evaluación elegida
-            Assert.Equal("Debe tener inicializado o seleccionado el MRV", Ultima());
+            Assert.Equal("Debe tener inicializado o seleccionado el MRV", Ultima);
             Assert.IsType<MRVListadoInicial>(Application.CurrentPage);
         }
 
@@ -83,7 +77,7 @@ namespace RenvoBex.Tests
             ini.Control<ComboBoxEdit>("Dxcmb_ActividadPecuaria").SelectedIndex = 1;
             Num(ini, "Dxne_YearPlanifica", 2027);
             Tocar(ini, "Dxbtn_Actualizar");
-            Assert.Equal("Registro Actualizado Correctamente", Ultima());
+            Assert.Equal("Registro Actualizado Correctamente", Ultima);
             var mrv = Assert.Single(Filas<Obj_NG_DatosInicial>(lista, "Dxgv_PlanFincas"));
             Assert.Equal(("Carne", 2027), (mrv.vc_Actividad, mrv.i_YearPlanificacion));
         }
@@ -94,7 +88,7 @@ namespace RenvoBex.Tests
             Num(p, "Dxne_PesoVivo", peso);
             Num(p, "Dxne_Cantidad", cantidad);
             Tocar(p, "Dxbtn_AgregarAnimal");
-            Assert.Equal("Registro de Hato Registrado", Ultima());
+            Assert.Equal("Registro de Hato Registrado", Ultima);
         }
 
         [Fact]
@@ -123,10 +117,10 @@ namespace RenvoBex.Tests
             Num(em, "Dxne_NF_Cantidad2", 10);
             Num(em, "Dxne_AR_Habitan", 4);   // "Caballos" queda como lo deja la página
             Tocar(em, "Dxbtn_RegistrarEmision");
-            Assert.Equal("Registro Ingresado Correctamente", Ultima());
+            Assert.Equal("Registro Ingresado Correctamente", Ultima);
             Num(em, "Dxne_Diesel", 1500);
             Tocar(em, "Dxbtn_ActualizarEmision");
-            Assert.Equal("Registro Actualizado Correctamente", Ultima());
+            Assert.Equal("Registro Actualizado Correctamente", Ultima);
 
             em.Navigation.PopAsync();
             em = Abrir(lista, "Dxbtn_EmisionesMRV");
@@ -155,7 +149,7 @@ namespace RenvoBex.Tests
             Remocion(re);
             Num(re, "Dxne_RADF_Arboles", 9);
             Tocar(re, "Dxbtn_RegistrarRemocion");   // la segunda vez actualiza, no vuelve a insertar
-            Assert.Equal("Remociones Registradas Correctamente", Ultima());
+            Assert.Equal("Remociones Registradas Correctamente", Ultima);
             var r = Assert.Single(new Cls_NG_EstimacionRemocion(App.BD.DatabasePath).Table<Obj_NG_EstimacionRemocion>().ToList());
             Assert.Equal((4.5m, 12.25m, 10.0712m, 9), (r.d_RB_TotalArea, r.d_RSP_Area, r.d_RSP_Latitud, r.i_RADF_Arboles));
 
@@ -171,7 +165,7 @@ namespace RenvoBex.Tests
             Num(p, "Dxne_Circuferencia", circunferencia);
             Tocar(p, "Dxbtn_ObtenerDAP");
             Tocar(p, "Dxbtn_AgregarArbol");
-            Assert.Equal("Arbol Registrado Correctamente", Ultima());
+            Assert.Equal("Arbol Registrado Correctamente", Ultima);
         }
 
         [Fact]
@@ -206,18 +200,18 @@ namespace RenvoBex.Tests
         {
             var re = Abrir(NuevoMRV(), "Dxbtn_RemocionesMRV");
             Tocar(re, "Dxbtn_AgregarCerca");   // nada llenado
-            Assert.Equal("DATOS REQUERIDOS SIN ESPECIFICAR", Ultima());
+            Assert.Equal("DATOS REQUERIDOS SIN ESPECIFICAR", Ultima);
             Cerca(re, 0, 250, 15);
             Cerca(re, 1, 120, 12);
             Cerca(re, 2, 80, 9);
-            Assert.Equal("Registro Ingresado Correctamente", Ultima());
+            Assert.Equal("Registro Ingresado Correctamente", Ultima);
 
             Elegir(re, "Dxgv_Cercas", 0);
             Tocar(re, "Dxbtn_ModificarCerca");
             Assert.Equal(250m, re.Control<NumericEdit>("Dxne_LongitudCerca").Value);
             Num(re, "Dxne_ArbolesVivos", 24);
             Tocar(re, "Dxbtn_AgregarCerca");
-            Assert.Equal("Registro Actualizado Correctamente", Ultima());
+            Assert.Equal("Registro Actualizado Correctamente", Ultima);
             Elegir(re, "Dxgv_Cercas", 2);
             Telefono.Responder("SI");
             Tocar(re, "Dxbtn_EliminarCerca");
@@ -255,20 +249,19 @@ namespace RenvoBex.Tests
             re.Navigation.PopAsync();
 
             Enviar(lista, "mala");
-            Assert.Equal("Error al verificar su Usuario y Clave", Ultima());
+            Assert.Equal("Error al verificar su Usuario y Clave", Ultima);
             Enviar(lista, "Clave123");
             int id = Assert.Single(Filas<Obj_NG_DatosInicial>(lista, "Dxgv_PlanFincas")).i_Pk_DatosInicialQUARITEC;
-            Assert.Equal("Datos Enviados Correctamente ID MRV QUARITEC = " + id, Ultima());
+            Assert.Equal("Datos Enviados Correctamente ID MRV QUARITEC = " + id, Ultima);
 
             using var sidnea = new SQLiteConnection(Telefono.Sidnea.DatabasePath);
-            int Cuenta(string tabla) => sidnea.ExecuteScalar<int>($"select count(*) from {tabla} where i_Fk_DatosInicial = ?", id);
-            Assert.Equal(new[] { 2, 1, 3 }, new[] { Cuenta("NG_ComposicionHato"), Cuenta("NG_ER_CercasVivas"), Cuenta("NG_EstimacionFetilizante") });
+            Assert.Equal(new[] { 2, 1, 3 }, new[] { "NG_ComposicionHato", "NG_ER_CercasVivas", "NG_EstimacionFetilizante" }.Select(t => Cuenta<int>(sidnea.DatabasePath, $"select count(*) from {t} where i_Fk_DatosInicial = ?", id)));
             var r = sidnea.Query<Obj_NG_EstimacionRemocion>("select * from NG_EstimacionRemocion where i_Fk_DatosInicial = ?", id).Single();
             Assert.Equal(34, r.i_RADF_DAP);   // promedio entero de 29 y 40
-            Assert.Equal(2, sidnea.ExecuteScalar<int>("select count(*) from NG_ER_Arboles where i_Fk_EstimacionRemocion = ?", r.i_Pk_EstimacionRemocion));
+            Assert.Equal(2, Cuenta<int>(sidnea.DatabasePath, "select count(*) from NG_ER_Arboles where i_Fk_EstimacionRemocion = ?", r.i_Pk_EstimacionRemocion));
 
             Enviar(lista, "Clave123");
-            Assert.Equal("EL registro seleccionado ya fue enviado anteriormente", Ultima());
+            Assert.Equal("EL registro seleccionado ya fue enviado anteriormente", Ultima);
         }
     }
 }

@@ -1,13 +1,10 @@
 using System.Linq;
-using System.Reflection;
-using DevExpress.XamarinForms.DataGrid;
-using DevExpress.XamarinForms.Editors;
 using RenvoBex.CapaEntidad;
 using RenvoBex.Views;
-using SQLite;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xunit;
+using static RenvoBex.Tests.Telefono;
 
 namespace RenvoBex.Tests
 {
@@ -26,37 +23,25 @@ namespace RenvoBex.Tests
 
         static void Nueva()
         {
-            lista.Control<SimpleButton>("Dxbtn_Nuevo").SendClicked();
-            Application.CurrentPage.Control<Button>("btn_Iniciar").SendClicked();
+            Tocar(lista, "Dxbtn_Nuevo");
+            Tocar(Application.CurrentPage, "btn_Iniciar");
         }
-
-        static DataGridView Grid(Page p, string n) => C<DataGridView>(p, n);
 
         static T Abrir<T>(string boton, int fila = 0) where T : Page
         {
-            Grid(lista, "Dxgv_PuenteAgro").SelectedRowHandle = fila;
-            lista.Control<SimpleButton>(boton).SendClicked();
+            Elegir(lista, "Dxgv_PuenteAgro", fila);
+            Tocar(lista, boton);
             return Assert.IsType<T>(Application.CurrentPage);
         }
 
-        // por x:Name o, en PAfinca (vista hecha en código), por su campo
-        static T C<T>(Page p, string n) where T : class =>
-            p.FindByName<T>(n) ?? (T)p.GetType().GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(p);
-        static void Pulsar(Page p, string n) => C<Button>(p, n).SendClicked();
-        static void Escribir(Page p, string n, string t) => C<InputView>(p, n).Text = t;
-        static void Elegir(Page p, string n, object i) { var x = C<Picker>(p, n); x.SelectedIndex = i as int? ?? x.Items.IndexOf((string)i); }
-        static object Fila(Page p, string grid, int i = 0) => Grid(p, grid).GetRowItem(i);
-        static string Ultima => Dialogs.Shown.Last().Message;
-
-        static T Local<T>(string sql) { using var db = new SQLiteConnection(App.BD.DatabasePath); return db.ExecuteScalar<T>(sql); }
-        static T Sidnea<T>(string sql) { using var db = new SQLiteConnection(Telefono.Sidnea.DatabasePath); return db.ExecuteScalar<T>(sql); }
+        static void Escribir(Page p, string n, string t) => p.Control<InputView>(n).Text = t;
 
         static PAfinca Areas(string extension, string otros)
         {
             var f = Abrir<PAfinca>("Dxbtn_Finca");
             Elegir(f, "cmb_Tenencia", "Arrendada");
             Escribir(f, "f_Extension", extension); Escribir(f, "f_Cultivos", "4"); Escribir(f, "f_Pastos", "3"); Escribir(f, "f_Bosques", "2"); Escribir(f, "f_Otros", otros);
-            Pulsar(f, "Btn_ActualizarCar");
+            Tocar(f, "Btn_ActualizarCar");
             return f;
         }
 
@@ -64,7 +49,7 @@ namespace RenvoBex.Tests
         {
             Escribir(h, "txt_Nombre", nombre); Escribir(h, "txt_Edad", "52");
             Elegir(h, "cmb_Sexo", 0); Elegir(h, "cmb_Parentesco", "Cónyuge o compañero(a)"); Elegir(h, "cmb_EstadoCivil", "Casado(a)"); Elegir(h, "cmb_CondicionActividad", 0);
-            Pulsar(h, "btn_MiembroHogar");
+            Tocar(h, "btn_MiembroHogar");
         }
 
         // unidad, periodo, destino y canal: la primera opción
@@ -72,7 +57,7 @@ namespace RenvoBex.Tests
         {
             foreach (var n in new[] { "cmb_Unidad", "cmb_Periodo", "cmb_Destino", "cmb_Vende" })
                 if (a.FindByName<Picker>(n + sufijo) is Picker p) p.SelectedIndex = 0;
-            Pulsar(a, boton);
+            Tocar(a, boton);
         }
         static void Cultivo(PAActividades a, string area) { Elegir(a, "cmb_PlanAT", 0); Elegir(a, "cmb_Rubro", "Café"); Escribir(a, "txt_ExtensionC", area); Escribir(a, "txt_CantidadC", "40"); Agregar(a, "C", "btn_Cultivo"); }
         static void Pecuario(PAActividades a) { Elegir(a, "cmb_UnidadPecuaria", "Bovinos"); Elegir(a, "cmb_PropositoP", "Lechería"); Escribir(a, "txt_Machos", "1"); Escribir(a, "txt_Hembras", "6"); Agregar(a, "P", "btn_Pecuario"); }
@@ -81,15 +66,15 @@ namespace RenvoBex.Tests
         static void AgroInd(PAActividades a) { Escribir(a, "txt_ProductoAI", "Dulce de tapa"); Escribir(a, "txt_CantidadAgroInd", "200"); Agregar(a, "AI", "btn_AgroInd"); }
 
         // Como la casilla de la fila: su enlace marca b_Select en el elemento
-        static void Marcar(Page p, string lista, int fila) => ((dynamic)C<CollectionView>(p, lista).ItemsSource.Cast<object>().ElementAt(fila)).b_Select = true;
+        static void Marcar(Page p, string lista, int fila) => ((dynamic)p.Control<CollectionView>(lista).ItemsSource.Cast<object>().ElementAt(fila)).b_Select = true;
 
         [Fact]
         public void IniciarEntrevistaLaMuestraParcialConSuFinca()
         {
             Lista();
             Assert.Equal("Puente Agro Local #1 Iniciado Correctamente", Ultima);
-            Assert.Equal("Parcial", ((Obj_PA_PuenteAgro)Fila(lista, "Dxgv_PuenteAgro")).vc_Estado);
-            Assert.Equal(1, Local<int>("select count(*) from PA_DATOSFINCA where i_Fk_PuenteAgro = 1"));
+            Assert.Equal("Parcial", Filas<Obj_PA_PuenteAgro>(lista, "Dxgv_PuenteAgro")[0].vc_Estado);
+            Assert.Equal(1, Cuenta<int>(App.BD.DatabasePath, "select count(*) from PA_DATOSFINCA where i_Fk_PuenteAgro = 1"));
         }
 
         [Fact]
@@ -98,9 +83,9 @@ namespace RenvoBex.Tests
             Lista(2);
             var p = Abrir<PAInicial>("Dxbtn_Modificar", 1);
             Elegir(p, "cmb_Agencia", "Agencia de Naranjo");
-            Pulsar(p, "btn_Actualizar");
+            Tocar(p, "btn_Actualizar");
             Assert.Equal("Puente Agro Local #2 Actualizado Correctamente", Ultima);
-            Assert.Equal(3, Local<int>("select i_Fk_Agencia from PA_PuenteAgro where i_Pk_PuenteAgro = 2 and i_Fk_Funcionario = 1"));
+            Assert.Equal(3, Cuenta<int>(App.BD.DatabasePath, "select i_Fk_Agencia from PA_PuenteAgro where i_Pk_PuenteAgro = 2 and i_Fk_Funcionario = 1"));
         }
 
         [Fact]
@@ -109,12 +94,12 @@ namespace RenvoBex.Tests
             Lista();
             Geolocation.SimulatedLocation = new Location(10.0712, -84.3115, 1050);
             var f = Abrir<PAfinca>("Dxbtn_Finca");
-            Pulsar(f, "btn_Georeferencia");
+            Tocar(f, "btn_Georeferencia");
             Geolocation.SimulatedLocation = null;
             Elegir(f, "cmb_Provincia", "Alajuela"); Elegir(f, "cmb_Canton", "Grecia"); Elegir(f, "cmb_Distrito", "Tacares");
-            Pulsar(f, "Btn_ActualizarLocalizacion");
+            Tocar(f, "Btn_ActualizarLocalizacion");
             Assert.Equal("Registro Actualizado Correctamente", Ultima);
-            Assert.Equal("10.0712 -84.3115 1050 20305", Local<string>("select d_Latitud || ' ' || d_Longitud || ' ' || i_Altitud || ' ' || i_Distrito from PA_DATOSFINCA"));
+            Assert.Equal("10.0712 -84.3115 1050 20305", Cuenta<string>(App.BD.DatabasePath, "select d_Latitud || ' ' || d_Longitud || ' ' || i_Altitud || ' ' || i_Distrito from PA_DATOSFINCA"));
         }
 
         [Fact]
@@ -125,13 +110,13 @@ namespace RenvoBex.Tests
             Elegir(f, "cmb_Provincia", "Alajuela"); Elegir(f, "cmb_Canton", "Grecia"); Elegir(f, "cmb_Distrito", "Tacares");
             Escribir(f, "Direccion", "Tacares centro");
             Elegir(f, "cmb_TipoIndentificacion", 0); Escribir(f, "txt_Identificacion", "203450678"); Escribir(f, "txt_Nombre", "María");
-            C<CheckBox>(f, "chk_Residen").IsChecked = true;
+            f.Control<CheckBox>("chk_Residen").IsChecked = true;
             Elegir(f, "cmb_Etnia", 0); Elegir(f, "cmb_Escolaridad", 0); Elegir(f, "cmb_IngresoBruto", 0);
-            Pulsar(f, "Btn_JefeHogar");
+            Tocar(f, "Btn_JefeHogar");
             Assert.Equal("Registro Actualizado Correctamente", Ultima);
             lista.Navigation.PopAsync();
-            Assert.Equal("María", ((Obj_PA_PuenteAgro)Fila(lista, "Dxgv_PuenteAgro")).vc_JefeHogar);
-            Assert.Equal("20305 Tacares centro", Local<string>("select i_Fk_Distrito || ' ' || vc_Direccion from PA_PuenteAgro"));
+            Assert.Equal("María", Filas<Obj_PA_PuenteAgro>(lista, "Dxgv_PuenteAgro")[0].vc_JefeHogar);
+            Assert.Equal("20305 Tacares centro", Cuenta<string>(App.BD.DatabasePath, "select i_Fk_Distrito || ' ' || vc_Direccion from PA_PuenteAgro"));
         }
 
         [Fact]
@@ -139,14 +124,14 @@ namespace RenvoBex.Tests
         {
             Lista(0);
             // una finca de una entrevista anterior: el número de la finca ya no es el del Puente Agro
-            Local<int>("insert into PA_DATOSFINCA (i_PK_DatosFinca, i_Fk_PuenteAgro) values (1, 0)");
+            Cuenta<int>(App.BD.DatabasePath, "insert into PA_DATOSFINCA (i_PK_DatosFinca, i_Fk_PuenteAgro) values (1, 0)");
             Nueva();
             Areas("10", "0.5");
             Assert.Equal("La extensión de la finca no es la misma que la suma de la distribución indicada", Ultima);
-            Assert.Equal(0, Local<double>("select count(f_Extesion) from PA_DATOSFINCA"));
+            Assert.Equal(0, Cuenta<double>(App.BD.DatabasePath, "select count(f_Extesion) from PA_DATOSFINCA"));
             Areas("10", "1");
             Assert.Equal("Registro Actualizado Correctamente", Ultima);
-            Assert.Equal("2 3 10.0 4.0", Local<string>("select group_concat(i_PK_DatosFinca || ' ' || i_Fk_Tenencua || ' ' || f_Extesion || ' ' || f_Cultivos) from PA_DATOSFINCA where f_Extesion > 0"));
+            Assert.Equal("2 3 10.0 4.0", Cuenta<string>(App.BD.DatabasePath, "select group_concat(i_PK_DatosFinca || ' ' || i_Fk_Tenencua || ' ' || f_Extesion || ' ' || f_Cultivos) from PA_DATOSFINCA where f_Extesion > 0"));
         }
 
         [Fact]
@@ -155,11 +140,11 @@ namespace RenvoBex.Tests
             Lista();
             var f = Abrir<PAfinca>("Dxbtn_Finca");
             Elegir(f, "cmb_YearProduccir", "Más de 10 años"); Elegir(f, "cmb_ValorVentas", 2); Elegir(f, "cmb_ValorGastos", 1);
-            C<CheckBox>(f, "chk_Contratan").IsChecked = true;
+            f.Control<CheckBox>("chk_Contratan").IsChecked = true;
             Escribir(f, "txt_HombreP", "1"); Escribir(f, "txt_MujerT", "2");
-            Pulsar(f, "btn_ActualizarProducir");
+            Tocar(f, "btn_ActualizarProducir");
             Assert.Equal("Registro Actualizado Correctamente", Ultima);
-            Assert.Equal("4 3 2 1 1 2", Local<string>("select i_Fk_YearProducir || ' ' || i_Pk_MensualVentas || ' ' || i_Fk_MensualGastos || ' ' || b_Contratan || ' ' || i_HombreP || ' ' || i_MujerT from PA_DATOSFINCA"));
+            Assert.Equal("4 3 2 1 1 2", Cuenta<string>(App.BD.DatabasePath, "select i_Fk_YearProducir || ' ' || i_Pk_MensualVentas || ' ' || i_Fk_MensualGastos || ' ' || b_Contratan || ' ' || i_HombreP || ' ' || i_MujerT from PA_DATOSFINCA"));
         }
 
         [Fact]
@@ -169,7 +154,7 @@ namespace RenvoBex.Tests
             var h = Abrir<PAHogarRegistro>("Dxbtn_Hogar");
             Miembro(h, "Carlos");
             Assert.Equal("Registro Actualizado Correctamente", Ultima);
-            var m = (Obj_VWHogar)Fila(h, "Dxgv_Hogar");
+            var m = Filas<Obj_VWHogar>(h, "Dxgv_Hogar")[0];
             Assert.Equal(("Carlos", "Cónyuge o compañero(a)", 52, 2), (m.vc_Miembro, m.vc_Parentesco, m.i_Edad, m.i_Fk_EstadoCivil));
         }
 
@@ -179,11 +164,11 @@ namespace RenvoBex.Tests
             Lista();
             var h = Abrir<PAHogarRegistro>("Dxbtn_Hogar");
             Miembro(h, "Carlos"); Miembro(h, "Ana");
-            Grid(h, "Dxgv_Hogar").SelectedRowHandle = 0;
+            Elegir(h, "Dxgv_Hogar", 0);
             Telefono.Responder("Aceptar");
-            Pulsar(h, "btn_EliminarHogar");
-            Assert.Equal("Ana", ((Obj_VWHogar)Fila(h, "Dxgv_Hogar")).vc_Miembro);
-            Assert.Equal(1, Local<int>("select count(*) from PA_HOGAR"));
+            Tocar(h, "btn_EliminarHogar");
+            Assert.Equal("Ana", Filas<Obj_VWHogar>(h, "Dxgv_Hogar")[0].vc_Miembro);
+            Assert.Equal(1, Cuenta<int>(App.BD.DatabasePath, "select count(*) from PA_HOGAR"));
         }
 
         [Fact]
@@ -197,8 +182,8 @@ namespace RenvoBex.Tests
             Assert.Equal("La extensión de cultivos indicada en la finca es menor a la indicada en la actividad.", Ultima);
             Cultivo(a, "3.5");
             Assert.Equal("Registro Ingresado Correctamente", Ultima);
-            var c = (Obj_VWCultivo)Fila(a, "Dxgv_Cultivo");
-            Assert.Equal(("Café", 3.5, 1), (c.vc_Rubro, c.f_Area, Grid(a, "Dxgv_Cultivo").RowCount));
+            var c = Filas<Obj_VWCultivo>(a, "Dxgv_Cultivo")[0];
+            Assert.Equal(("Café", 3.5, 1), (c.vc_Rubro, c.f_Area, Filas<object>(a, "Dxgv_Cultivo").Count));
         }
 
         [Theory]
@@ -213,7 +198,7 @@ namespace RenvoBex.Tests
             System.Action<PAActividades> agregar = tipo switch { "Pecuario" => Pecuario, "Acuicola" => Acuicola, "Apicola" => Apicola, _ => AgroInd };
             agregar(a);
             Assert.Equal("Registro Ingresado Correctamente", Ultima);
-            var fila = Fila(a, "Dxgv_" + tipo);
+            var fila = Filas<object>(a, "Dxgv_" + tipo)[0];
             Assert.Equal(valor, fila.GetType().GetProperty(campo).GetValue(fila));
         }
 
@@ -227,10 +212,10 @@ namespace RenvoBex.Tests
             Cultivo(a, "1"); Pecuario(a); Acuicola(a); Apicola(a); AgroInd(a);
             foreach (var t in new[] { "Cultivo", "Pecuario", "Acuicola", "Apicola", "AgroInd" })
             {
-                Grid(a, "Dxgv_" + t).SelectedRowHandle = 0;
+                Elegir(a, "Dxgv_" + t, 0);
                 Telefono.Responder("Aceptar");
-                Pulsar(a, "btn_Eliminar" + t);
-                Assert.Equal(0, Grid(a, "Dxgv_" + t).RowCount);
+                Tocar(a, "btn_Eliminar" + t);
+                Assert.Equal(0, Filas<object>(a, "Dxgv_" + t).Count);
             }
         }
 
@@ -241,13 +226,13 @@ namespace RenvoBex.Tests
             var s = Abrir<PAServicioApoyo>("Dxbtn_ServicioApoyo");
             Marcar(s, "lst_TipoOrganizacion", 1); Marcar(s, "lst_InstitucionRR", 0); Marcar(s, "lst_InstitucionTR", 0);
             Escribir(s, "txt_Limitante", "Falta de riego"); Elegir(s, "cmb_FuenteFinancia", 1);
-            Pulsar(s, "btn_ActualizarServicioApoyo");
+            Tocar(s, "btn_ActualizarServicioApoyo");
             Assert.Equal("Registro Actualizado Correctamente", Ultima);
             lista.Navigation.PopAsync();
             s = Abrir<PAServicioApoyo>("Dxbtn_ServicioApoyo");
-            Assert.True(((Obj_TipoOrganizacion)C<CollectionView>(s, "lst_TipoOrganizacion").ItemsSource.Cast<object>().ElementAt(1)).b_Select);
-            Assert.Equal(("Falta de riego", 1), (C<Entry>(s, "txt_Limitante").Text, C<Picker>(s, "cmb_FuenteFinancia").SelectedIndex));
-            Assert.Equal("1 1", Local<string>("select b_Recibio || ' ' || b_Tramita from PA_SA_RecursoNoReembolsable"));
+            Assert.True(((Obj_TipoOrganizacion)s.Control<CollectionView>("lst_TipoOrganizacion").ItemsSource.Cast<object>().ElementAt(1)).b_Select);
+            Assert.Equal(("Falta de riego", 1), (s.Control<Entry>("txt_Limitante").Text, s.Control<Picker>("cmb_FuenteFinancia").SelectedIndex));
+            Assert.Equal("1 1", Cuenta<string>(App.BD.DatabasePath, "select b_Recibio || ' ' || b_Tramita from PA_SA_RecursoNoReembolsable"));
         }
 
         [Fact]
@@ -261,19 +246,19 @@ namespace RenvoBex.Tests
             lista.Navigation.PopAsync();
             var s = Abrir<PAServicioApoyo>("Dxbtn_ServicioApoyo");
             Marcar(s, "lst_RegistroActPro", 1); Elegir(s, "cmb_FuenteFinancia", 0);
-            Pulsar(s, "btn_ActualizarServicioApoyo");
+            Tocar(s, "btn_ActualizarServicioApoyo");
             lista.Navigation.PopAsync();
 
             Telefono.Responder("Aceptar");
-            lista.Control<SimpleButton>("Dxbtn_Enviar").SendClicked();
+            Tocar(lista, "Dxbtn_Enviar");
             Telefono.IniciarSesion();
             string id = Ultima.Split("= ").Last();
             Assert.Equal("Datos Enviados Correctamente ID Puente Agro QUARITEC = " + id, Ultima);
-            Assert.Equal("Enviado", ((Obj_PA_PuenteAgro)Fila(lista, "Dxgv_PuenteAgro")).vc_Estado);
-            Assert.Equal("Carlos 1 6 2", Sidnea<string>($"select (select vc_Miembro from PA_Hogar where i_Fk_PuenteAgro = {id}) || ' ' || (select count(*) from PA_DatosFinca where i_Pk_DatosFinca = {id})"
+            Assert.Equal("Enviado", Filas<Obj_PA_PuenteAgro>(lista, "Dxgv_PuenteAgro")[0].vc_Estado);
+            Assert.Equal("Carlos 1 6 2", Cuenta<string>(Sidnea.DatabasePath, $"select (select vc_Miembro from PA_Hogar where i_Fk_PuenteAgro = {id}) || ' ' || (select count(*) from PA_DatosFinca where i_Pk_DatosFinca = {id})"
                 + $" || ' ' || (select i_Hembra from PA_AP_Pecuarias where i_Fk_DatosFinca = {id}) || ' ' || (select i_Fk_TipoProduccion from PA_SA_RegActProductiva where i_Fk_PuenteAgro = {id})"));
 
-            lista.Control<SimpleButton>("Dxbtn_Enviar").SendClicked();
+            Tocar(lista, "Dxbtn_Enviar");
             Assert.Equal("EL registro seleccionado ya fue enviado anteriormente", Ultima);
         }
 
@@ -281,15 +266,15 @@ namespace RenvoBex.Tests
         public void SinSeleccionOConClaveErradaNoSeAbreNiSeEnvia()
         {
             Lista();
-            lista.Control<SimpleButton>("Dxbtn_Finca").SendClicked();
+            Tocar(lista, "Dxbtn_Finca");
             Assert.Equal("Debe seleccionar el Puente Agro", Ultima);
-            int enviados = Sidnea<int>("select count(*) from PA_PuenteAgro");
-            Grid(lista, "Dxgv_PuenteAgro").SelectedRowHandle = 0;
+            int enviados = Cuenta<int>(Sidnea.DatabasePath, "select count(*) from PA_PuenteAgro");
+            Elegir(lista, "Dxgv_PuenteAgro", 0);
             Telefono.Responder("Aceptar");
-            lista.Control<SimpleButton>("Dxbtn_Enviar").SendClicked();
+            Tocar(lista, "Dxbtn_Enviar");
             Telefono.IniciarSesion("jperez", "otra");
             Assert.Equal("Error al verificar su Usuario y Clave", Ultima);
-            Assert.Equal((enviados, "Parcial"), (Sidnea<int>("select count(*) from PA_PuenteAgro"), ((Obj_PA_PuenteAgro)Fila(lista, "Dxgv_PuenteAgro")).vc_Estado));
+            Assert.Equal((enviados, "Parcial"), (Cuenta<int>(Sidnea.DatabasePath, "select count(*) from PA_PuenteAgro"), Filas<Obj_PA_PuenteAgro>(lista, "Dxgv_PuenteAgro")[0].vc_Estado));
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Android.App;
 using DevExpress.XamarinForms.CollectionView;
 using DevExpress.XamarinForms.DataGrid;
@@ -14,6 +15,7 @@ using RenvoBex.RPF;
 using RenvoBex.Views;
 using RenvoBex.Stubs.SqlServer;
 using Rg.Plugins.Popup.Services;
+using SQLite;
 using Xamarin.Forms;
 using Xunit;
 
@@ -53,7 +55,7 @@ namespace RenvoBex.Tests
             var login = Assert.IsType<PopupLogin>(Application.CurrentPage);
             login.Control<Entry>("Txt_Usuario").Text = usuario;
             login.Control<Entry>("Txt_Clave").Text = clave;
-            login.Control<Button>("btn_Ingresar").SendClicked();
+            Tocar(login, "btn_Ingresar");
         }
 
         /// <summary>Elige una entrada del menú principal, como el usuario; devuelve la página que queda a la vista.</summary>
@@ -70,16 +72,15 @@ namespace RenvoBex.Tests
             Arrancar();
             IniciarSesion();
             var fincas = (RPF_ListadoFincaProductor)Menu("Fincas");
-            fincas.Control<SimpleButton>("Dxbtn_CargarFinca").SendClicked();
+            Tocar(fincas, "Dxbtn_CargarFinca");
             var carga = Assert.IsType<RPF_FincaProductor>(Application.CurrentPage);
             carga.Control<ComboBoxEdit>("Dxcmb_Busqueda").SelectedIndex = 0;
             carga.Control<TextEdit>("Dxtxt_Busqueda").Text = "203450678";
-            Todos(carga).OfType<SimpleButton>().Single(b => b.Text == "Cargar Finca").SendClicked();
+            Tocar(carga, "Cargar Finca");
             var tarjetas = carga.Control<DXCollectionView>("DXcv_ListadoProductores");
             tarjetas.SelectedItem = ((IList)tarjetas.ItemsSource)[0];
-            carga.Control<SimpleButton>("Dxbtn_CargarLocal").SendClicked();
-            var grid = fincas.Control<DataGridView>("Dxgv_PlanFincas");
-            grid.SelectedItem = grid.GetRowItem(0);
+            Tocar(carga, "Dxbtn_CargarLocal");
+            Elegir(fincas, "Dxgv_PlanFincas");
             return fincas;
         }
 
@@ -90,9 +91,32 @@ namespace RenvoBex.Tests
             Dialogs.Responder = r => cola.Count > 0 ? cola.Dequeue() : Dialogs.DefaultResponder(r);
         }
 
-        public static IEnumerable<Element> Todos(Element e) => e.LogicalChildren.SelectMany(Todos).Prepend(e);
+        /// <summary>El mensaje de la última alerta o pregunta.</summary>
+        public static string Ultima => Dialogs.Shown.Last().Message;
 
+        /// <summary>Toca un botón (Button o SimpleButton) por su x:Name o, si no tiene, por su texto.</summary>
+        public static void Tocar(Element e, string boton) =>
+            (e.FindByName(boton) as Button ?? Elementos(e).OfType<Button>().FirstOrDefault(b => b.Text == boton) ?? e.Control<Button>(boton)).SendClicked();
+
+        /// <summary>Elige como el usuario: en una cuadrícula la fila (desde 0; la primera si no se da), en un Picker la opción por su índice o su texto.</summary>
+        public static DataGridView Elegir(Element p, string nombre, object opcion = null)
+        {
+            var c = p.Control<View>(nombre);
+            if (c is Picker x) x.SelectedIndex = opcion as int? ?? x.Items.IndexOf((string)opcion);
+            if (c is DataGridView g) g.SelectedItem = g.GetRowItem(opcion as int? ?? 0);
+            return c as DataGridView;
+        }
+
+        public static List<T> Filas<T>(Element p, string grid) => ((IEnumerable)p.Control<DataGridView>(grid).ItemsSource).Cast<T>().ToList();
+
+        /// <summary>El primer valor de una consulta a la base local (App.BD.DatabasePath) o al reemplazo de SIDNEA (Sidnea.DatabasePath).</summary>
+        public static T Cuenta<T>(string db, string sql, params object[] args) { using var c = new SQLiteConnection(db); return c.ExecuteScalar<T>(sql, args); }
+
+        public static IEnumerable<Element> Elementos(Element e) => e.LogicalChildren.SelectMany(Elementos).Prepend(e);
+
+        /// <summary>Un control por su x:Name o, en una vista hecha en código (PAfinca), por su campo.</summary>
         public static T Control<T>(this Element pagina, string nombre) where T : class =>
-            pagina.FindByName<T>(nombre) ?? throw new InvalidOperationException(nombre + " no está en " + pagina.GetType().Name);
+            pagina.FindByName<T>(nombre) ?? pagina.GetType().GetField(nombre, BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(pagina) as T
+            ?? throw new InvalidOperationException(nombre + " no está en " + pagina.GetType().Name);
     }
 }
