@@ -39,12 +39,8 @@ namespace Xamarin.Forms.Xaml
     sealed class XamlLoader
     {
         const string XF = "http://xamarin.com/schemas/2014/forms", X = "http://schemas.microsoft.com/winfx/2009/xaml",
-            X6 = "http://schemas.microsoft.com/winfx/2006/xaml", MC = "http://schemas.openxmlformats.org/markup-compatibility/2006",
-            DX = "http://schemas.devexpress.com/xamarin/2014/forms/";
+            X6 = "http://schemas.microsoft.com/winfx/2006/xaml", MC = "http://schemas.openxmlformats.org/markup-compatibility/2006";
         static readonly Dictionary<string, Type> TypeCache = new Dictionary<string, Type>();
-
-        /// <summary>Set by checks that load a XAML file into a bare base-type root: unknown handlers are then skipped.</summary>
-        internal static bool IgnoreMissingHandlers;
 
         readonly object _root;
         readonly Dictionary<string, object> _names;
@@ -67,22 +63,6 @@ namespace Xamarin.Forms.Xaml
         }
 
         // ---------- types ----------
-        static string ClrNamespace(string uri)
-        {
-            if (uri == XF) return "Xamarin.Forms";
-            if (uri.StartsWith(DX))
-                switch (uri.Substring(DX.Length))
-                {
-                    case "editors": return "DevExpress.XamarinForms.Editors";
-                    case "datagrid": return "DevExpress.XamarinForms.DataGrid";
-                    case "navigation": return "DevExpress.XamarinForms.Navigation";
-                    case "collectionview": return "DevExpress.XamarinForms.CollectionView";
-                }
-            if (uri.StartsWith("clr-namespace:")) return uri.Substring(14).Split(';')[0].Trim();
-            if (uri.StartsWith("using:")) return uri.Substring(6).Trim();
-            return null;
-        }
-
         static Type FindType(string fullName)
         {
             lock (TypeCache)
@@ -101,7 +81,7 @@ namespace Xamarin.Forms.Xaml
         {
             if (name.NamespaceName == X || name.NamespaceName == X6)
                 switch (name.LocalName) { case "String": return typeof(string); case "Int32": return typeof(int); case "Double": return typeof(double); case "Boolean": return typeof(bool); case "Object": return typeof(object); }
-            var ns = ClrNamespace(name.NamespaceName) ?? throw Fail(at, $"unknown xmlns '{name.NamespaceName}'");
+            var ns = Xmlns.ClrNamespace(name.NamespaceName) ?? throw Fail(at, $"unknown xmlns '{name.NamespaceName}'");
             return FindType(ns + "." + name.LocalName) ?? throw Fail(at, $"unknown type {ns}.{name.LocalName}");
         }
 
@@ -304,11 +284,7 @@ namespace Xamarin.Forms.Xaml
             for (var t = _root.GetType(); t != null && m == null; t = t.BaseType)
                 m = t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                     .FirstOrDefault(x => x.Name == handler && x.GetParameters().Length == 2);
-            if (m == null)
-            {
-                if (IgnoreMissingHandlers) return;
-                throw Fail(el, $"{_root.GetType().Name} has no handler {handler} for {ev.Name}");
-            }
+            if (m == null) throw Fail(el, $"{_root.GetType().Name} has no handler {handler} for {ev.Name}");
             var d = Delegate.CreateDelegate(ev.EventHandlerType, m.IsStatic ? null : _root, m, false) ?? throw Fail(el, $"handler {handler} does not match {ev.EventHandlerType}");
             ev.AddEventHandler(o, d);
         }
