@@ -27,7 +27,6 @@ namespace RenvoBex.Tests
         static IVisualElementRenderer Renderizar(VisualElement e) => Platform.CreateRendererWithContext(e, Forms.Context);
         static TabControl Nativo(TabView tv) => ((TabViewRenderer)Renderizar(tv)).Control;
         static string[] Encabezados(TabControl c) => c.Adapter.GetHeaderViews(c).Select(h => h.Text).ToArray();
-        static IEnumerable<Element> Elementos(Element e) => new[] { e }.Concat(e.LogicalChildren.SelectMany(Elementos));
         static int Rojo => (int)Color.Red.ToAndroid();
 
         static TabView TresPestanas()
@@ -46,7 +45,7 @@ namespace RenvoBex.Tests
                 new MRemociones(new Obj_NG_DatosInicial()), new NC_DiagnosticoPreguntas { _objRPF = rpf }, new TM_DiagnosticoPreguntas { _objRPF = rpf } };
             foreach (var pagina in paginas)
             {
-                var tv = Elementos(pagina).OfType<TabView>().Single();
+                var tv = Telefono.Elementos(pagina).OfType<TabView>().Single();
                 var control = Nativo(tv);
                 Assert.Equal(tv.Items.Select(t => t.HeaderText), Encabezados(control));
                 control.SendTabTapped(tv.Items.Count - 1);
