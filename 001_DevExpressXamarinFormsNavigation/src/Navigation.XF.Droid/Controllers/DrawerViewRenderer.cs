@@ -17,16 +17,26 @@ namespace DevExpress.XamarinForms.Navigation.Droid
         {
             base.OnElementChanged(e);
 
-            if (e.NewElement != null && Control == null)
+            if (e.OldElement != null)
             {
-                var control = new Com.Devexpress.Navigation.DrawerView(Context);
-                SetNativeControl(control);
-                drawerController = new DrawerController(control, e.NewElement, new DrawerDataProvider(Context));
+                drawerController?.Dispose();
+                drawerController = null;
+            }
+
+            if (e.NewElement != null)
+            {
+                if (Control == null)
+                {
+                    var control = new Com.Devexpress.Navigation.DrawerView(Context);
+                    SetNativeControl(control);
+                }
+                drawerController = new DrawerController(Control, e.NewElement, new DrawerDataProvider(Context));
             }
         }
 
         protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
+            base.OnElementPropertyChanged(sender, e);
             drawerController?.UpdateElement(e.PropertyName);
         }
 

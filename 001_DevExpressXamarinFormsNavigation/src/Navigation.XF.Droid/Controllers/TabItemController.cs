@@ -72,7 +72,10 @@ namespace DevExpress.XamarinForms.Navigation.Droid
                             var headerIconDrawable = b;
                             Device.BeginInvokeOnMainThread(() =>
                             {
-                                CachedNativeHeader.Icon = headerIconDrawable;
+                                if (CachedNativeHeader != null)
+                                {
+                                    CachedNativeHeader.Icon = headerIconDrawable;
+                                }
                             });
                         }).ConfigureAwait(false);
                         return true;

@@ -29,6 +29,7 @@ namespace DevExpress.XamarinForms.Navigation.Droid
 
         protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
+            base.OnElementPropertyChanged(sender, e);
             tabController?.UpdateControll(e.PropertyName);
         }
 

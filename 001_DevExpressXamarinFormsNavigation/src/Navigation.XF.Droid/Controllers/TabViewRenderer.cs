@@ -30,19 +30,24 @@ namespace DevExpress.XamarinForms.Navigation.Droid
                 }
 
                 tabController?.Dispose();
+                tabController = null;
             }
 
-            if (e.NewElement != null && Control == null)
+            if (e.NewElement != null)
             {
-                var control = new TabControl(Context);
-                SetNativeControl(control);
+                if (Control == null)
+                {
+                    var control = new TabControl(Context);
+                    SetNativeControl(control);
+                }
                 dataProvider = new global::Navigation.XF.Droid.TabViewDataProvider(Context, e.NewElement);
-                tabController = new TabController(control, e.NewElement, dataProvider);
+                tabController = new TabController(Control, e.NewElement, dataProvider);
             }
         }
 
         protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
+            base.OnElementPropertyChanged(sender, e);
             var tabView = sender as TabView;
             if (tabView != null)
             {

@@ -131,12 +131,13 @@ namespace DevExpress.XamarinForms.Navigation.Droid {
             switch(property) {
                 case nameof(tabControl.SelectedItem):
                     if (tabControl.ItemsSource != null) {
-                        int i = 0;
+                        int i = 0, index = -1;
                         foreach (object item in tabControl.ItemsSource) {
-                            if (item == tabControl.SelectedItem)
-                                nativeTabControl.SelectedItemIndex = i;
+                            if (Equals(item, tabControl.SelectedItem))
+                                index = i;
                             i++;
                         }
+                        nativeTabControl.SelectedItemIndex = index;
                     } else if (tabControl.SelectedItem != null && tabControl.SelectedItem is TabItem)
                         nativeTabControl.SelectedItemIndex = tabControl.GetIndex((TabItem)tabControl.SelectedItem);
                     else
@@ -187,7 +188,7 @@ namespace DevExpress.XamarinForms.Navigation.Droid {
                 case nameof(tabControl.ItemHeaderFontSize):
                 case nameof(tabControl.ItemHeaderFontFamily):
                     nativeTabControl.Appearance.HeaderItemAppearance.ItemHeaderFont = FontBuilder.CreateFont(tabControl.ActualStyle.ItemHeaderFontAttributes, tabControl.ActualStyle.ItemHeaderFontFamily, tabControl.ActualStyle.ItemHeaderFontSize).ToTypeface();
-                    nativeTabControl.Appearance.HeaderItemAppearance.ItemHeaderFontSize = tabControl.ItemHeaderFontSize.ToFloat();
+                    nativeTabControl.Appearance.HeaderItemAppearance.ItemHeaderFontSize = tabControl.ActualStyle.ItemHeaderFontSize.ToFloat();
                     return true;
                 case nameof(tabControl.ItemHeaderPadding):
                     nativeTabControl.Appearance.HeaderItemAppearance.ItemHeaderPadding = ConvertThicknessToPadding(tabControl.ActualStyle.ItemHeaderPadding);
