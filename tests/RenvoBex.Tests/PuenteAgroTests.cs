@@ -178,6 +178,8 @@ namespace RenvoBex.Tests
             Areas("10", "1");
             lista.Navigation.PopAsync();
             var a = Abrir<PAActividades>("Dxbtn_Actividades");
+            Cultivo(a, "");
+            Assert.Equal("Error al Registrar", Ultima);
             Cultivo(a, "5");
             Assert.Equal("La extensión de cultivos indicada en la finca es menor a la indicada en la actividad.", Ultima);
             Cultivo(a, "3.5");

@@ -75,7 +75,7 @@ namespace RenvoBex.Views
                 var cmbUM = (Obj_UnidadMedida)cmb_UnidadC.SelectedItem;
                 obj_C.i_Fk_UnidadMedida = cmbUM.i_PK_UnidadMedida;
             }
-            catch { }
+            catch { throw; }
         }
         private void LlenarDatosPecuario()
         {
