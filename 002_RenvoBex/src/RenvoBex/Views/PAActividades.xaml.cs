@@ -316,7 +316,7 @@ namespace RenvoBex.Views
                     Dxgv_Cultivo.ItemsSource = listado;
                 }
             }
-            catch { }
+            catch { await DisplayAlert("Error", "Error al Eliminar", "OK"); }
         }
         private async void btn_EliminarPecuario_Clicked(object sender, EventArgs e)
         {
@@ -333,7 +333,7 @@ namespace RenvoBex.Views
                     Dxgv_Pecuario.ItemsSource = listado;
                 }
             }
-            catch { }
+            catch { await DisplayAlert("Error", "Error al Eliminar", "OK"); }
         }
         private async void btn_EliminarAcuicola_Clicked(object sender, EventArgs e)
         {
@@ -350,7 +350,7 @@ namespace RenvoBex.Views
                     Dxgv_Acuicola.ItemsSource = listado;
                 }
             }
-            catch { }
+            catch { await DisplayAlert("Error", "Error al Eliminar", "OK"); }
         }
         private async void btn_EliminarApicola_Clicked(object sender, EventArgs e)
         {
@@ -367,7 +367,7 @@ namespace RenvoBex.Views
                     Dxgv_Apicola.ItemsSource = listado;
                 }
             }
-            catch { }
+            catch { await DisplayAlert("Error", "Error al Eliminar", "OK"); }
         }
         private async void btn_EliminarAgroInd_Clicked(object sender, EventArgs e)
         {
@@ -384,7 +384,7 @@ namespace RenvoBex.Views
                     Dxgv_AgroInd.ItemsSource = listado;
                 }
             }
-            catch { }
+            catch { await DisplayAlert("Error", "Error al Eliminar", "OK"); }
         }
     }
 }
