@@ -227,7 +227,10 @@ namespace RenvoBex.Tests
             Lista();
             var s = Abrir<PAServicioApoyo>("Dxbtn_ServicioApoyo");
             Marcar(s, "lst_TipoOrganizacion", 1); Marcar(s, "lst_InstitucionRR", 0); Marcar(s, "lst_InstitucionTR", 0);
-            Escribir(s, "txt_Limitante", "Falta de riego"); Elegir(s, "cmb_FuenteFinancia", 1);
+            Escribir(s, "txt_Limitante", "Falta de riego");
+            Tocar(s, "btn_ActualizarServicioApoyo");
+            Assert.Equal("Debe seleccionar la Fuente de Financiamiento", Ultima);
+            Elegir(s, "cmb_FuenteFinancia", 1);
             Tocar(s, "btn_ActualizarServicioApoyo");
             Assert.Equal("Registro Actualizado Correctamente", Ultima);
             lista.Navigation.PopAsync();

@@ -250,6 +250,11 @@ namespace RenvoBex.Views
         {
             try
             {
+                if (cmb_FuenteFinancia.SelectedItem == null)
+                {
+                    await DisplayAlert("Servicios de Apoyo", "Debe seleccionar la Fuente de Financiamiento", "Aceptar");
+                    return;
+                }
                 LlenarDatos();
                 GuardarListas();
 
