@@ -282,7 +282,7 @@ namespace RenvoBex.Views
             {
                 var SA = new Cls_VariosServicioApoyo(App.BD.DatabasePath);
                 //Eliminar lita Anterior
-                SA.EliminarServicioApoyo(obj_PA.i_Pk_PuenteAgro);
+                if (!SA.EliminarServicioApoyo(obj_PA.i_Pk_PuenteAgro)) throw new Exception("Error al Eliminar");
 
                 //Insitituciones
                 int i = 0;
@@ -291,7 +291,7 @@ namespace RenvoBex.Views
                 {
                     if (Lista_Institucion[i].b_Select)
                     {
-                        SA.PA_SA_InstitucionesIns(obj_PA.i_Pk_PuenteAgro, Lista_Institucion[i].i_PK_Institucion);
+                        if (!SA.PA_SA_InstitucionesIns(obj_PA.i_Pk_PuenteAgro, Lista_Institucion[i].i_PK_Institucion)) throw new Exception("Error al Registrar");
                     }
                 }
 
@@ -302,7 +302,7 @@ namespace RenvoBex.Views
                 {
                     if (Lista_ServicioIns[i].b_Select)
                     {
-                        SA.PA_SA_InstitucionServicioIns(obj_PA.i_Pk_PuenteAgro, Lista_ServicioIns[i].i_Pk_InstitucionServicio);
+                        if (!SA.PA_SA_InstitucionServicioIns(obj_PA.i_Pk_PuenteAgro, Lista_ServicioIns[i].i_Pk_InstitucionServicio)) throw new Exception("Error al Registrar");
                     }
                 }
 
@@ -313,7 +313,7 @@ namespace RenvoBex.Views
                 {
                     if (Lista_InstitucionRRealizado[i].b_Select)
                     {
-                        SA.PA_SA_RecursoNoReembolsableRIns(obj_PA.i_Pk_PuenteAgro, Lista_InstitucionRRealizado[i].i_PK_Institucion);
+                        if (!SA.PA_SA_RecursoNoReembolsableRIns(obj_PA.i_Pk_PuenteAgro, Lista_InstitucionRRealizado[i].i_PK_Institucion)) throw new Exception("Error al Registrar");
                     }
                 }
 
@@ -324,7 +324,7 @@ namespace RenvoBex.Views
                 {
                     if (Lista_InstitucionTramite[i].b_Select)
                     {
-                        SA.PA_SA_RecursoNoReembolsableTIns(obj_PA.i_Pk_PuenteAgro, Lista_InstitucionTramite[i].i_PK_Institucion);
+                        if (!SA.PA_SA_RecursoNoReembolsableTIns(obj_PA.i_Pk_PuenteAgro, Lista_InstitucionTramite[i].i_PK_Institucion)) throw new Exception("Error al Registrar");
                     }
                 }
 
@@ -335,7 +335,7 @@ namespace RenvoBex.Views
                 {
                     if (Lista_Situaciones[i].b_Select)
                     {
-                        SA.PA_SA_SituacionesIns(obj_PA.i_Pk_PuenteAgro, Lista_Situaciones[i].i_Pk_TipoSituacion);
+                        if (!SA.PA_SA_SituacionesIns(obj_PA.i_Pk_PuenteAgro, Lista_Situaciones[i].i_Pk_TipoSituacion)) throw new Exception("Error al Registrar");
                     }
                 }
 
@@ -346,7 +346,7 @@ namespace RenvoBex.Views
                 {
                     if (Lista_TipoOrg[i].b_Select)
                     {
-                        SA.PA_SA_TipoOrganizacionIns(obj_PA.i_Pk_PuenteAgro, Lista_TipoOrg[i].i_Pk_TipoOrganizacion);
+                        if (!SA.PA_SA_TipoOrganizacionIns(obj_PA.i_Pk_PuenteAgro, Lista_TipoOrg[i].i_Pk_TipoOrganizacion)) throw new Exception("Error al Registrar");
                     }
                 }
 
@@ -357,13 +357,14 @@ namespace RenvoBex.Views
                 {
                     if (Lista_ActProd[i].b_Select)
                     {
-                        SA.PA_SA_RegActProductivaIns(obj_PA.i_Pk_PuenteAgro, Lista_ActProd[i].iPk_TipoProduccion);
+                        if (!SA.PA_SA_RegActProductivaIns(obj_PA.i_Pk_PuenteAgro, Lista_ActProd[i].iPk_TipoProduccion)) throw new Exception("Error al Registrar");
                     }
                 }
             }
             catch(Exception ex)
             {
                 System.Console.WriteLine(ex.Message);
+                throw;
             }
         }
 
