@@ -9,6 +9,6 @@ namespace RenvoBex.CapaEntidad
         public string vc_CanalComercializacion { get; set; }
         public bool b_Activo { get; set; }
         public bool b_PuenteAgro { get; set; }
-        public bool i_OrdenPuenteAgro { get; set; }
+        public int i_OrdenPuenteAgro { get; set; }
     }
 }
