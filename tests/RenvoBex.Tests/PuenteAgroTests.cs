@@ -178,6 +178,8 @@ namespace RenvoBex.Tests
             Areas("10", "1");
             lista.Navigation.PopAsync();
             var a = Abrir<PAActividades>("Dxbtn_Actividades");
+            Cultivo(a, "");
+            Assert.Equal("Error al Registrar", Ultima);
             Cultivo(a, "5");
             Assert.Equal("La extensión de cultivos indicada en la finca es menor a la indicada en la actividad.", Ultima);
             Cultivo(a, "3.5");
@@ -225,7 +227,10 @@ namespace RenvoBex.Tests
             Lista();
             var s = Abrir<PAServicioApoyo>("Dxbtn_ServicioApoyo");
             Marcar(s, "lst_TipoOrganizacion", 1); Marcar(s, "lst_InstitucionRR", 0); Marcar(s, "lst_InstitucionTR", 0);
-            Escribir(s, "txt_Limitante", "Falta de riego"); Elegir(s, "cmb_FuenteFinancia", 1);
+            Escribir(s, "txt_Limitante", "Falta de riego");
+            Tocar(s, "btn_ActualizarServicioApoyo");
+            Assert.Equal("Debe seleccionar la Fuente de Financiamiento", Ultima);
+            Elegir(s, "cmb_FuenteFinancia", 1);
             Tocar(s, "btn_ActualizarServicioApoyo");
             Assert.Equal("Registro Actualizado Correctamente", Ultima);
             lista.Navigation.PopAsync();
