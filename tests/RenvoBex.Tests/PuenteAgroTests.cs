@@ -135,6 +135,21 @@ namespace RenvoBex.Tests
         }
 
         [Fact]
+        public void CaracteristicasConDecimalesSeGuardanYConUnAreaVaciaNo()
+        {
+            Lista();
+            var f = Abrir<PAfinca>("Dxbtn_Finca");
+            Elegir(f, "cmb_Tenencia", "Arrendada");
+            Escribir(f, "f_Extension", "0.3"); Escribir(f, "f_Cultivos", "0.1"); Escribir(f, "f_Pastos", "0.2");
+            Tocar(f, "Btn_ActualizarCar");
+            Assert.Equal("Registro Actualizado Correctamente", Ultima);
+            Escribir(f, "f_Extension", "0.5"); Escribir(f, "f_Cultivos", "0.3"); Escribir(f, "f_Pastos", "");
+            Tocar(f, "Btn_ActualizarCar");
+            Assert.Equal("Error al Actualizar", Ultima);
+            Assert.Equal("0.3 0.1 0.2", Cuenta<string>(App.BD.DatabasePath, "select f_Extesion || ' ' || f_Cultivos || ' ' || f_Pastos from PA_DATOSFINCA"));
+        }
+
+        [Fact]
         public void DatosDeProduccionSeGuardan()
         {
             Lista();
@@ -144,6 +159,10 @@ namespace RenvoBex.Tests
             Escribir(f, "txt_HombreP", "1"); Escribir(f, "txt_MujerT", "2");
             Tocar(f, "btn_ActualizarProducir");
             Assert.Equal("Registro Actualizado Correctamente", Ultima);
+            Assert.Equal("4 3 2 1 1 2", Cuenta<string>(App.BD.DatabasePath, "select i_Fk_YearProducir || ' ' || i_Pk_MensualVentas || ' ' || i_Fk_MensualGastos || ' ' || b_Contratan || ' ' || i_HombreP || ' ' || i_MujerT from PA_DATOSFINCA"));
+            f.Control<CheckBox>("chk_Contratan").IsChecked = false; Escribir(f, "txt_HombreP", "");
+            Tocar(f, "btn_ActualizarProducir");
+            Assert.Equal("Error al Actualizar", Ultima);
             Assert.Equal("4 3 2 1 1 2", Cuenta<string>(App.BD.DatabasePath, "select i_Fk_YearProducir || ' ' || i_Pk_MensualVentas || ' ' || i_Fk_MensualGastos || ' ' || b_Contratan || ' ' || i_HombreP || ' ' || i_MujerT from PA_DATOSFINCA"));
         }
 

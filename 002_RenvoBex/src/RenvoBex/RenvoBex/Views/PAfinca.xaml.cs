@@ -292,14 +292,14 @@ namespace RenvoBex.Views
             gridInteres.Children.Add(new Label { Text = "¿Le interesa iniciar un proyecto productivo en la finca?" }, 0, 0);
             b_IniciarProyecto.IsEnabled = false;
             gridInteres.Children.Add(b_IniciarProyecto, 1, 0);
-            gridInteres.Children.Add(txt_Proyecto, 3, 0);
+            gridInteres.Children.Add(txt_Proyecto, 2, 0);
             gridInteres.Children.Add(lb_FinEntrevista, 0, 1);
             gridInteres.Children.Add(new Label { Text = "¿Le interesa fortalecer una actividad productiva existente en la finca?" }, 0, 2);
             gridInteres.Children.Add(b_ActividadFortalecer, 1, 2);
-            gridInteres.Children.Add(txt_ActividadFortalecer, 3, 2);
+            gridInteres.Children.Add(txt_ActividadFortalecer, 2, 2);
             gridInteres.Children.Add(new Label { Text = "¿Le interesa implementar una actividad productiva adicional en la finca?" }, 0, 3);
             gridInteres.Children.Add(b_ActividadAdicional, 1, 3);
-            gridInteres.Children.Add(txt_ActividadAdicional, 3, 3);
+            gridInteres.Children.Add(txt_ActividadAdicional, 2, 3);
 
             cmb_PlanAT.SelectedIndexChanged += cmb_PlanAT_SelectedIndexChanged;
             Btn_ActualizarCar.Clicked += Btn_ActualizarCar_Clicked;

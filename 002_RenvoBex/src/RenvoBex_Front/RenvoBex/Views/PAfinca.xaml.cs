@@ -114,8 +114,8 @@ namespace RenvoBex.Views
         {
             try
             {
-                double extensionFinca = obj_F.f_Bosques + obj_F.f_Cultivos + obj_F.f_Otras + obj_F.f_Pastos;
-                if (obj_F.f_Extesion != extensionFinca)
+                decimal extensionFinca = (decimal)obj_F.f_Bosques + (decimal)obj_F.f_Cultivos + (decimal)obj_F.f_Otras + (decimal)obj_F.f_Pastos;
+                if ((decimal)obj_F.f_Extesion != extensionFinca)
                 {
                     await DisplayAlert("Validación de Datos", "La extensión de la finca no es la misma que la suma de la distribución indicada", "Aceptar");
                     return false;
@@ -166,6 +166,7 @@ namespace RenvoBex.Views
             }
             catch
             {
+                throw;
             }
         }
         private void CargarCaracteristicas()

@@ -80,6 +80,7 @@ namespace RenvoBex.Views
             }
             catch
             {
+                throw;
             }
         }
 
