@@ -174,7 +174,7 @@ namespace RenvoBex.Tests
             Miembro(h, "Carlos");
             Assert.Equal("Registro Actualizado Correctamente", Ultima);
             var m = Filas<Obj_VWHogar>(h, "Dxgv_Hogar")[0];
-            Assert.Equal(("Carlos", "Cónyuge o compañero(a)", 52, 2), (m.vc_Miembro, m.vc_Parentesco, m.i_Edad, m.i_Fk_EstadoCivil));
+            Assert.Equal(("Carlos", "Cónyuge o compañero(a)", 52, 2, System.DateTime.Now.Year), (m.vc_Miembro, m.vc_Parentesco, m.i_Edad, m.i_Fk_EstadoCivil, m.i_Year));
         }
 
         [Fact]

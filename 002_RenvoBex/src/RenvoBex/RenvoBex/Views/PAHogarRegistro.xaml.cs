@@ -53,7 +53,7 @@ namespace RenvoBex.Views
             obj_H.i_Fk_Parentesco = obj_P.i_Pk_Parentesco;
             obj_H.i_Fk_PuenteAgro = obj_PA.i_Pk_PuenteAgro;
             obj_H.i_HoraSemanal = int.Parse(txt_Horas.Text);
-            obj_H.i_Year = int.Parse(txt_Edad.Text);
+            obj_H.i_Year = DateTime.Now.Year;
             obj_H.vc_Apellido1 = txt_Apellido1.Text;
             obj_H.vc_Apellido2 = txt_Apellido2.Text;
             obj_H.vc_Identificacion = txt_Identificacion.Text;
@@ -120,8 +120,7 @@ namespace RenvoBex.Views
             }
             catch
             {
-
-
+                await DisplayAlert("Error", "Error al Eliminar", "OK");
             }
 
 
@@ -136,13 +135,14 @@ namespace RenvoBex.Views
 
             try
             {
-                if (obj_PA.vc_Identificacion != "")
+                if (!string.IsNullOrEmpty(obj_PA.vc_Identificacion))
                 {
                     txt_Identificacion.Text = obj_PA.vc_Identificacion.ToString();
                     txt_Nombre.Text = obj_PA.vc_JefeHogar;
                     txt_Apellido1.Text = obj_PA.vc_Apellido1;
                     txt_Apellido2.Text = obj_PA.vc_Apellido2;
                     int E = (System.DateTime.Now.Year - obj_PA.dt_FechaNacimiento.Year);
+                    if (obj_PA.dt_FechaNacimiento.Date > System.DateTime.Today.AddYears(-E)) E--;
                     txt_Edad.Text = E.ToString();
                     CapaEntidad.Obj_Parentesco obj_P = new CapaEntidad.Obj_Parentesco();
                     CapaDatos.Cls_VariosHogar cls_V = new CapaDatos.Cls_VariosHogar(App.BD.DatabasePath);
@@ -177,7 +177,7 @@ namespace RenvoBex.Views
             }
             catch
             {
-
+                await DisplayAlert("Error", "Error al Cargar los Datos del Productor", "OK");
             }
 
 
