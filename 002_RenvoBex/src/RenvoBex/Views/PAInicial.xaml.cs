@@ -85,7 +85,7 @@ namespace RenvoBex.Views
                 await DisplayAlert("Puente Agro", "Puente Agro Local #" + obj_PAE.i_Pk_PuenteAgro.ToString() + " Actualizado Correctamente", "OK");
                 await Navigation.PopAsync();
             }
-            catch { }
+            catch { await DisplayAlert("Error", "Error al Actualizar", "OK"); }
 
         }
 

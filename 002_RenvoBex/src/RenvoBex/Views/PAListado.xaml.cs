@@ -59,9 +59,9 @@ namespace RenvoBex.Views
             {
                 await Navigation.PushAsync(pagina());
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                await DisplayAlert("Puente Agro", "Debe seleccionar el Puente Agro", "Aceptar");
+                await DisplayAlert("Puente Agro", Dxgv_PuenteAgro.SelectedItem == null ? "Debe seleccionar el Puente Agro" : ex.Message, "Aceptar");
             }
         }
 
