@@ -107,6 +107,44 @@ namespace RenvoBex.Tests
             Assert.Equal(0, Cuenta<int>(App.BD.DatabasePath, "select count(*) from ROG_HGE_Respuestas"));
         }
 
+        // Sin "Registrar Inicial" las respuestas no se guardan; un "Actualizar Inicial" fallido no suelta el registro.
+        static void SinInicialYActualizacionFallida<T>(Page lista, DateTime fecha) where T : Page
+        {
+            var p = Abrir<T>(lista, "Dxbtn_Diagnostico");
+            Opcion(p, 0, "SI").IsChecked = true;
+            Tocar(p, "Dxbtn_Registrar");
+            Vio("Debe tener inicializado el Diagnostico");
+            Assert.Equal(0, Cuenta<int>(App.BD.DatabasePath, "select count(*) from ROG_HGE_Respuestas"));
+            p.Navigation.PopAsync();
+
+            Diagnostico<T>(lista, fecha.AddDays(-2), (0, "SI")).Navigation.PopAsync();
+            Elegir(lista, "Dxgv_Diagnostico");
+            p = Abrir<T>(lista, "Dxbtn_DiagnosticoModificar");
+            Llenar(p, ("Dxcmb_Direccion", 1));   // otra región: la agencia queda sin elegir
+            Tocar(p, "Dxbtn_ActualizarInicial");
+            Vio("Error al Actualizar el Diagnostico");
+            Llenar(p, ("Dxcmb_Direccion", 0), ("Dxcmb_Agencia", 0), ("Dxde_FechaInicio", fecha));
+            Tocar(p, "Dxbtn_ActualizarInicial");
+            Vio("Registro Actualizado Correctamente");
+            p.Navigation.PopAsync();
+        }
+
+        [Fact]
+        public void PerfilCafe_SinInicialNoGuardaRespuestasYTrasUnErrorSeActualizaElMismo()
+        {
+            var op = Abrir<NC_Opciones>(Finca(), "Dxbtn_CaldaNex");
+            SinInicialYActualizacionFallida<NC_DiagnosticoPreguntas>(op, Dia(3, 12));
+            Assert.Equal(Dia(3, 12), Filas<Obj_NC_Diagnostico>(op, "Dxgv_Diagnostico")[0].dt_FechaRegistro);
+        }
+
+        [Fact]
+        public void TuModelo_SinInicialNoGuardaRespuestasYTrasUnErrorSeActualizaElMismo()
+        {
+            var tm = Abrir<TM_ListadoDiagnostico>(Finca(), "Dxbtn_TuModelo");
+            SinInicialYActualizacionFallida<TM_DiagnosticoPreguntas>(tm, Dia(5, 9));
+            Assert.Equal(Dia(5, 9), Filas<Obj_PS_TM_Diagnostico>(tm, "Dxgv_Diagnostico")[0].dt_FechaRegistro);
+        }
+
         // Envía la fila 0 de la lista: confirma y se autentica con la clave dada.
         static void Enviar(Page lista, string clave)
         {

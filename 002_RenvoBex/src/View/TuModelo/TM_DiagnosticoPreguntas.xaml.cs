@@ -149,8 +149,10 @@ namespace RenvoBex.TuModelo
                 Dxde_FechaInicio.Date = _obj_NC.dt_FechaRegistro;
                 CargarRespuestas();
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            {
+                DisplayAlert("Error TuMoDeLo", ex.Message, "OK");
+            }
         }
 
         private void CargarRespuestas()
@@ -201,8 +203,10 @@ namespace RenvoBex.TuModelo
                 }
                 
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            {
+                DisplayAlert("Error Respuestas TuMoDeLo", ex.Message, "OK");
+            }
         }
 
         private void dxcmb_DirecionRegional_SelectionChanged(object sender, EventArgs e)
@@ -273,6 +277,11 @@ namespace RenvoBex.TuModelo
         {
             try
             {
+                if (_iPkDatoInicial == 0)
+                {
+                    DisplayAlert("Registro Respuestas TuMoDeLo", "Debe tener inicializado el Diagnostico", "OK");
+                    return;
+                }
                 Cls_ROG_HGE objHGE = new Cls_ROG_HGE(App.BD.DatabasePath);
                 for (int i = 0; i < ((List<Obj_vw_ROG_HGE_Pregunta>)cvlst_Preguntas.ItemsSource).Count; i++)
                 {
@@ -399,13 +408,11 @@ namespace RenvoBex.TuModelo
                 }
                 else
                 {
-                    _iPkDatoInicial = 0;
                     DisplayAlert("Actualizar TuMoDeLo", "Error al Actualizar el Diagnostico", "OK");
                 }
             }
             catch (Exception)
             {
-                _iPkDatoInicial = 0;
                 DisplayAlert("Error Actualizar TuMoDeLo", "Error al Actualizar el Diagnostico", "OK");
             }
         }

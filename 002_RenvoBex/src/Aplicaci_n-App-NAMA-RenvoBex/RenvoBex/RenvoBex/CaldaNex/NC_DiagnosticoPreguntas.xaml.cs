@@ -67,7 +67,7 @@ namespace RenvoBex.CaldaNex
                 CargarRespuestas();
                 GenerarResultado();
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { DisplayAlert("Error Registro Diagnostico", ex.Message, "OK"); }
         }
 
         void CargarRespuestas()
@@ -129,7 +129,7 @@ namespace RenvoBex.CaldaNex
                     Dxbtn_Registrar.IsVisible = true;
                 }
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { DisplayAlert("Error Respuestas Diagnostico", ex.Message, "OK"); }
         }
 
         void CargarCombo()
@@ -300,6 +300,11 @@ namespace RenvoBex.CaldaNex
         {
             try
             {
+                if (_iPkDatoInicial == 0)
+                {
+                    DisplayAlert("Registro Respuestas Diagnostico", "Debe tener inicializado el Diagnostico", "OK");
+                    return;
+                }
                 Cls_ROG_HGE objROG = new Cls_ROG_HGE(App.BD.DatabasePath);
                 for (int x = 0; x < ((List<Obj_vw_ROG_HGE_Pregunta>)cvlst_Preguntas.ItemsSource).Count; x++)
                 {
@@ -331,6 +336,7 @@ namespace RenvoBex.CaldaNex
             }
             catch (Exception ex)
             {
+                DisplayAlert("Error Respuestas Diagnostico", "Error al Registrar las Respuestas", "OK");
             }
         }
 
@@ -482,14 +488,12 @@ namespace RenvoBex.CaldaNex
                 }
                 else
                 {
-                    _iPkDatoInicial = 0;
                     DisplayAlert("Registro Diagnostico", "Error al Actualizar el Diagnostico", "OK");
                 }
                     
             }
             catch (Exception ex)
             {
-                _iPkDatoInicial = 0;
                 DisplayAlert("Error Registro Diagnostico", "Error al Actualizar el Diagnostico", "OK");
             }
         }
