@@ -25,7 +25,7 @@ namespace RenvoBex.CapaDatos
             }
             catch (Exception ex)
             {
-                return new List<Obj_vw_ROG_HGE_Pregunta>();
+                throw;
             }
         }
     }

@@ -64,7 +64,7 @@ namespace RenvoBex.CapaDatos
             }
             catch (Exception ex)
             {
-                return 0;
+                throw;
             }
         }
 
@@ -80,7 +80,7 @@ namespace RenvoBex.CapaDatos
             }
             catch (Exception ex)
             {
-                return false;
+                throw;
             }
         }
 
@@ -135,7 +135,7 @@ namespace RenvoBex.CapaDatos
             }
             catch (Exception ex)
             {
-                return 0;
+                throw;
             }
         }
 
@@ -151,7 +151,7 @@ namespace RenvoBex.CapaDatos
             }
             catch (Exception ex)
             {
-                return false;
+                throw;
             }
         }
 
