@@ -83,7 +83,7 @@ namespace RenvoBex.CapaDatosQUARITEC
             }
             catch (Exception ex)
             {
-                return 0;
+                throw;
             }
         }
 
