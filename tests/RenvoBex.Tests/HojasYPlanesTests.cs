@@ -256,6 +256,9 @@ public class HojasYPlanesTests
     public void TecnicasDeUnaActividad_SeListanRegistranYModifican()
     {
         var t = Tecnicas();
+        Tocar(t, "Dxbtn_Firmar");   // sin técnica elegida
+        Assert.Equal("Debe seleccionar la Hoja de Visita", Ultima);
+        Assert.Same(t, Application.CurrentPage);
         Assert.Equal(2, Filas<Obj_SE_PlanActividades>((Page)t.Navigation.NavigationStack[^2], "Dxgv_Actividades").Count);
         Assert.Equal("Actividad: Producción sostenible, Manejo de suelos, Análisis de suelo y plan de fertilización", t.Control<Label>("lb_Actividad").Text);
         Assert.Equal("Rubro: Café", t.Control<Label>("lb_Rubro").Text);

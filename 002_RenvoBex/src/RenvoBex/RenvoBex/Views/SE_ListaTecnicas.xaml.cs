@@ -155,6 +155,11 @@ namespace RenvoBex.Views
             try
             {
                 Obj_SE_HojaVisitaVW obj = (Obj_SE_HojaVisitaVW)Dxgv_Tecnicas.SelectedItem;
+                if (obj == null)
+                {
+                    DisplayAlert("Firmar", "Debe seleccionar la Hoja de Visita", "Aceptar");
+                    return;
+                }
                 Firmar Firmar = new Firmar();
                 Firmar.iPk_Hoja = obj.iPk_HojaVisita;
                 Navigation.PushAsync(Firmar);
