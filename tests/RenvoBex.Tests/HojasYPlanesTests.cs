@@ -230,7 +230,15 @@ public class HojasYPlanesTests
     [Fact]
     public void BajarPlan_QuedaEnLaListaConSusActividades()
     {
-        var lista = Bajar();
+        var p = Buscar();
+        var t = p.Control<DXCollectionView>("DXcv_ListadoProductores");
+        var elegida = t.SelectedItem;
+        t.SelectedItem = null;   // "Cargar" en la tarjeta sin elegirla
+        TocarTarjeta(p, "Dxbtn_CargarLocal");
+        Assert.Equal("Error al Cargar Localmente el Plan de Finca", Ultima);
+        t.SelectedItem = elegida;
+        TocarTarjeta(p, "Dxbtn_CargarLocal");
+        var lista = Assert.IsType<SE_PlanFincaLista>(Application.CurrentPage);
         Assert.Equal("El Plan de Finca #1 del Productor: María Fernanda Alfaro Solís Es Almacenado en su Movil Correctamente", Ultima);
         var plan = Assert.Single(Filas<Obj_SE_PlanFincas>(lista, "Dxgv_PlanFincas"));
         Assert.Equal((1, 11, 1), (plan.i_Pk_Diagnostico, plan.i_Fk_Finca, plan.iPK_Agencia));

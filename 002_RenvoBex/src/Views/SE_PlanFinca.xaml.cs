@@ -44,24 +44,24 @@ namespace RenvoBex.Views
 
                             Obj_SE_PlanFincas obj_SE = new Obj_SE_PlanFincas();
 
-                            obj_SE.i_Pk_Diagnostico = (int)Ds.Tables[0].Rows[0].ItemArray[0];
-                            obj_SE.vc_NombreProductor = Ds.Tables[0].Rows[0].ItemArray[27].ToString();
-                            obj_SE.vc_identificacion = Ds.Tables[0].Rows[0].ItemArray[26].ToString();
-                            obj_SE.d_Latitud = (decimal)Ds.Tables[0].Rows[0].ItemArray[23];
-                            obj_SE.d_Longitud = (decimal)Ds.Tables[0].Rows[0].ItemArray[24];
-                            obj_SE.d_AreaTotal = (decimal)Ds.Tables[0].Rows[0].ItemArray[25];
-                            obj_SE.vc_DirFinca = Ds.Tables[0].Rows[0].ItemArray[19].ToString();
-                            obj_SE.vc_Telefono = Ds.Tables[0].Rows[0].ItemArray[43].ToString();
-                            obj_SE.vc_Email = Ds.Tables[0].Rows[0].ItemArray[44].ToString();
-                            obj_SE.i_Fk_Productor = (int)Ds.Tables[0].Rows[0].ItemArray[48];
-                            obj_SE.i_Fk_Finca = (int)Ds.Tables[0].Rows[0].ItemArray[3];
-                            obj_SE.vc_DescripcionDistrito = Ds.Tables[0].Rows[0].ItemArray[20].ToString();
-                            obj_SE.vc_DescripcionCanton = Ds.Tables[0].Rows[0].ItemArray[21].ToString();
-                            obj_SE.vc_DescripcionProvincia = Ds.Tables[0].Rows[0].ItemArray[22].ToString();
-                            obj_SE.iPK_Agencia = (int)Ds.Tables[0].Rows[0].ItemArray[29];
-                            obj_SE.vc_NombreAgencia = Ds.Tables[0].Rows[0].ItemArray[30].ToString();
-                            obj_SE.iPk_Direccion = (int)Ds.Tables[0].Rows[0].ItemArray[31];
-                            obj_SE.vc_NombreDireccion = Ds.Tables[0].Rows[0].ItemArray[32].ToString();
+                            obj_SE.i_Pk_Diagnostico = (int)Ds.Tables[0].Rows[i].ItemArray[0];
+                            obj_SE.vc_NombreProductor = Ds.Tables[0].Rows[i].ItemArray[27].ToString();
+                            obj_SE.vc_identificacion = Ds.Tables[0].Rows[i].ItemArray[26].ToString();
+                            obj_SE.d_Latitud = (decimal)Ds.Tables[0].Rows[i].ItemArray[23];
+                            obj_SE.d_Longitud = (decimal)Ds.Tables[0].Rows[i].ItemArray[24];
+                            obj_SE.d_AreaTotal = (decimal)Ds.Tables[0].Rows[i].ItemArray[25];
+                            obj_SE.vc_DirFinca = Ds.Tables[0].Rows[i].ItemArray[19].ToString();
+                            obj_SE.vc_Telefono = Ds.Tables[0].Rows[i].ItemArray[43].ToString();
+                            obj_SE.vc_Email = Ds.Tables[0].Rows[i].ItemArray[44].ToString();
+                            obj_SE.i_Fk_Productor = (int)Ds.Tables[0].Rows[i].ItemArray[48];
+                            obj_SE.i_Fk_Finca = (int)Ds.Tables[0].Rows[i].ItemArray[3];
+                            obj_SE.vc_DescripcionDistrito = Ds.Tables[0].Rows[i].ItemArray[20].ToString();
+                            obj_SE.vc_DescripcionCanton = Ds.Tables[0].Rows[i].ItemArray[21].ToString();
+                            obj_SE.vc_DescripcionProvincia = Ds.Tables[0].Rows[i].ItemArray[22].ToString();
+                            obj_SE.iPK_Agencia = (int)Ds.Tables[0].Rows[i].ItemArray[29];
+                            obj_SE.vc_NombreAgencia = Ds.Tables[0].Rows[i].ItemArray[30].ToString();
+                            obj_SE.iPk_Direccion = (int)Ds.Tables[0].Rows[i].ItemArray[31];
+                            obj_SE.vc_NombreDireccion = Ds.Tables[0].Rows[i].ItemArray[32].ToString();
 
                             obj_SEs.Add(obj_SE);
 
@@ -132,8 +132,8 @@ namespace RenvoBex.Views
                 objr = ((Obj_SE_PlanFincas)DXcv_ListadoProductores.SelectedItem);
                 res = ins.SE_PlanFincasIns(objr);
 
-                //cargar detalle de Actividades
-                for (int i = 0; i < obj_SAs.Count; i++)
+                //cargar detalle de Actividades, si se almaceno el encabezado
+                for (int i = 0; res != 0 && i < obj_SAs.Count; i++)
                 {
                     insAc.SE_PlanActividadesIns(obj_SAs[i]);
                 }
@@ -153,7 +153,7 @@ namespace RenvoBex.Views
             }
             catch (Exception ex)
             {
-                Console.WriteLine(ex.Message);
+                await DisplayAlert("Plan de Finca", ex.Message, "OK");
             }
         }
     }
