@@ -63,6 +63,7 @@ namespace RenvoBex.CapaDatos
                 Cls_SE_PlanActividades obj_SE_PlanAct = new Cls_SE_PlanActividades(App.BD.DatabasePath);
 
                 List<Obj_SE_PlanActividades> lPlanActividades = obj_SE_PlanAct.SE_PlanActividadesSel(iPk_Plan);
+                obj_SE_PlanAct.Dispose();
 
                 for (int b = 0; b < lPlanActividades.Count; b++)
                 {

@@ -133,6 +133,7 @@ namespace RenvoBex.Views
 
                         if (!await App.TodoManager.Loguear(pLogin.strUsuario, pLogin.strPassword))
                         {
+                            this.AI_Indicador.IsRunning = false;
                             await DisplayAlert("Autenticación", "Error al verificar su Usuario y Clave", "Aceptar");
                             return;
                         }
@@ -172,7 +173,7 @@ namespace RenvoBex.Views
                 var objHV = new Cls_SE_HojaVisita(App.BD.DatabasePath);
                 var objListaA = objP.SE_PlanActividadesSel(iPK_Plan);
 
-                int i = 0, j = 0;
+                int i = 0, j = 0, iFallidas = 0;
 
                 //carga de tecnicas
                 for (i = 0; i < objListaA.Count; i++)
@@ -208,9 +209,21 @@ namespace RenvoBex.Views
                                 objListaT[j].b_Transmitida = true;
                                 objHV.SE_HojaVisitaUpdEnviarTecnica(objListaT[j]);
                             }
+                            else
+                            {
+                                iFallidas++;
+                            }
 
                         }
                     }
+                }
+
+                //sin llave de alguna tecnica, el plan no queda como enviado
+                if (iFallidas > 0)
+                {
+                    await DisplayAlert("Error Envio de Datos", "Error al Enviar los Datos al Sistema", "Aceptar");
+                    this.AI_Indicador.IsRunning = false;
+                    return;
                 }
 
                 //carga del plan y actividades
