@@ -23,14 +23,18 @@ namespace RenvoBex.Views
                 _Tecnicas.Obj_SE_Plan = Obj_SE_Plan;
                 Obj_SE_PlanActividades Objeto = new Obj_SE_PlanActividades();
                 Objeto = (Obj_SE_PlanActividades)Dxgv_Actividades.SelectedItem;
+                if (Objeto == null)
+                {
+                    DisplayAlert("Plan de Finca", "Debe seleccionar la Actividad", "Aceptar");
+                    return;
+                }
                 _Tecnicas.Obj_SE_PlanAct= Objeto;
                 _Tecnicas.CargarDatos();
                 Navigation.PushAsync(_Tecnicas);
             }
             catch (Exception ex)
             {
-
-
+                DisplayAlert("Alerta", ex.Message, "OK");
             }
         }
 
