@@ -12,6 +12,7 @@ using RenvoBex.Droid;
 using RenvoBex.MRV;
 using RenvoBex.RPF;
 using RenvoBex.Views;
+using SQLite;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Maps;
@@ -87,6 +88,26 @@ namespace RenvoBex.Tests
             Assert.Equal((2, 2, "amora"), (sys.i_Fk_UsuarioActual, sys.i_Fk_AgenciaActual, sys.vc_UsuarioActual));
             Assert.Equal(2, App.Obj_SysP.i_Fk_AgenciaActual);
             Assert.Equal(2, Cuenta<int>(App.BD.DatabasePath, "select count(*) from vw_NivelFuncionario"));
+        }
+
+        [Fact]
+        public void SinNivelDeFuncionario_NoGuardaLaSesionNiCambiaDeUsuario()
+        {
+            using (var sidnea = new SQLiteConnection(Sidnea.DatabasePath))
+                sidnea.Execute("insert or replace into SYS_Funcionario values (9, '3-0111-0222', 'Luis', 'Solano', 'Mena', 'lsolano@mag.go.cr', 'lsolano', 'Clave789')");
+            Telefono.Arrancar();
+            Telefono.IniciarSesion("lsolano", "Clave789");
+            Assert.StartsWith("No se tiene el Nivel de usuario", Ultima);
+            Assert.Empty(Parametros());
+            Assert.Null(App.Obj_SysP);
+
+            Telefono.Menu("Fincas");
+            Telefono.Menu("Inicio");   // sin sesión guardada vuelve a pedir usuario y clave
+            Telefono.IniciarSesion();
+            Tocar(Application.CurrentPage, "btn_Cambiarusuario");
+            Telefono.IniciarSesion("lsolano", "Clave789");
+            Assert.StartsWith("No se tiene el Nivel de usuario", Ultima);
+            Assert.Equal(("jperez", 1, "jperez"), (Parametros().Single().vc_UsuarioActual, App.Obj_SysP.i_Fk_UsuarioActual, App.Obj_SysP.vc_UsuarioActual));
         }
 
         [Fact]

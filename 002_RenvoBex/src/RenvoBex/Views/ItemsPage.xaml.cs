@@ -109,6 +109,7 @@ namespace RenvoBex.Views
                                     if (!this.LlenarObjNivel(ref obj_Nivel, pLogin.strUsuario))
                                     {
                                         await DisplayAlert("Nivel de Usuario", "No se tiene el Nivel de usuario en la base de datos de la QUARITEC, Favor Comunicarse con el Administrador.", "Aceptar");
+                                        return;
                                     }
                                 }
 
@@ -133,6 +134,7 @@ namespace RenvoBex.Views
                     catch (Exception ex)
                     {
                         System.Console.WriteLine(ex.Message);
+                        await DisplayAlert("Autenticación", ex.Message, "Aceptar");
                         return;
                     }
                 }
@@ -175,6 +177,7 @@ namespace RenvoBex.Views
                         if (!this.LlenarObjNivel(ref obj_Nivel, pLogin.strUsuario))
                         {
                             await DisplayAlert("Nivel de Usuario", "No se tiene el Nivel de usuario en la base de datos de la QUARITEC, Favor Comunicarse con el Administrador.", "Aceptar");
+                            return;
                         }
                     }
 
@@ -194,6 +197,7 @@ namespace RenvoBex.Views
             catch (Exception ex)
             {
                 System.Console.WriteLine(ex.Message);
+                await DisplayAlert("Autenticación", ex.Message, "Aceptar");
             }
         }
 
