@@ -111,6 +111,20 @@ namespace RenvoBex.Tests
         }
 
         [Fact]
+        public void SinFincaElegida_CadaBotonAvisaYNoAbreLaPagina()
+        {
+            Telefono.Arrancar();
+            Telefono.IniciarSesion();
+            var lista = Telefono.Menu("Fincas");
+            foreach (var boton in new[] { "Visita", "Cafe", "Ganaderia", "TuMoDeLo", "CafeMRV" })
+            {
+                Tocar(lista, boton);
+                Assert.Same(lista, Application.CurrentPage);
+                Assert.Equal("Debe seleccionar la FINCA", Ultima);
+            }
+        }
+
+        [Fact]
         public void ListarYDescargarFincas_PorIdentificacionIdFincaEIdProductor()
         {
             Telefono.Arrancar();

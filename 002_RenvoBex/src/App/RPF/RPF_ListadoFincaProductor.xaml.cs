@@ -60,7 +60,10 @@ namespace RenvoBex.RPF
 
                 obj_RPFHojaVisita.Obj_RPF = obj_RPF_Fincas;
 
-                Navigation.PushAsync(obj_RPFHojaVisita);
+                if (obj_RPF_Fincas != null)
+                    Navigation.PushAsync(obj_RPFHojaVisita);
+                else
+                    DisplayAlert("Hoja de Visita", "Debe seleccionar la FINCA", "Aceptar");
             }
             catch
             {
@@ -97,7 +100,10 @@ namespace RenvoBex.RPF
             Obj_RPF_FincasProductores obj_RPF_Fincas = (Obj_RPF_FincasProductores)Dxgv_PlanFincas.SelectedItem;
             NC_Opciones obj_op = new NC_Opciones();
             obj_op._objRPF = obj_RPF_Fincas;
-            Navigation.PushAsync(obj_op);
+            if (obj_RPF_Fincas != null)
+                Navigation.PushAsync(obj_op);
+            else
+                DisplayAlert("Perfil Café", "Debe seleccionar la FINCA", "Aceptar");
         }
 
         private void Dxbtn_NamaGanaderia_Clicked(object sender, EventArgs e)
@@ -107,7 +113,10 @@ namespace RenvoBex.RPF
                 MRVListadoInicial obj_MRVlistadoInicial = new MRVListadoInicial();
                 obj_MRVlistadoInicial.objRPF = (Obj_RPF_FincasProductores)(Dxgv_PlanFincas.SelectedItem);
 
-                Navigation.PushAsync(obj_MRVlistadoInicial);
+                if (obj_MRVlistadoInicial.objRPF != null)
+                    Navigation.PushAsync(obj_MRVlistadoInicial);
+                else
+                    DisplayAlert("Perfil Café", "Debe seleccionar la FINCA", "Aceptar");
             }
             catch (Exception)
             {
@@ -121,7 +130,10 @@ namespace RenvoBex.RPF
             Obj_RPF_FincasProductores obj_RPF_Fincas = (Obj_RPF_FincasProductores)Dxgv_PlanFincas.SelectedItem;
             TM_ListadoDiagnostico obj_TMListadoDiagnostico = new TM_ListadoDiagnostico();
             obj_TMListadoDiagnostico._objRPF = obj_RPF_Fincas;
-            Navigation.PushAsync(obj_TMListadoDiagnostico);
+            if (obj_RPF_Fincas != null)
+                Navigation.PushAsync(obj_TMListadoDiagnostico);
+            else
+                DisplayAlert("TuMoDeLo", "Debe seleccionar la FINCA", "Aceptar");
         }
 
         private void Dxbtn_CaldaNexMRV_Clicked(object sender, EventArgs e)
@@ -131,7 +143,10 @@ namespace RenvoBex.RPF
                 Obj_RPF_FincasProductores obj_RPF_Fincas = (Obj_RPF_FincasProductores)Dxgv_PlanFincas.SelectedItem;
                 NC_ListaCaldaNex obj_listaCaldaNex = new NC_ListaCaldaNex();
                 obj_listaCaldaNex._objRPF = obj_RPF_Fincas;
-                Navigation.PushAsync(obj_listaCaldaNex);
+                if (obj_RPF_Fincas != null)
+                    Navigation.PushAsync(obj_listaCaldaNex);
+                else
+                    DisplayAlert("MRV Café", "Debe seleccionar la FINCA", "Aceptar");
             }
             catch (Exception)
             {
