@@ -125,6 +125,30 @@ namespace RenvoBex.Tests
         }
 
         [Fact]
+        public void BuscarFinca_OtraVezMuestraSoloLaNueva_YAceptaProductorSinCelular()
+        {
+            using (var sidnea = new SQLiteConnection(Sidnea.DatabasePath))
+            {
+                sidnea.Execute("insert or replace into RPF_Productores values (9, '301110222', 'Cédula física', 'Rosa', 'Quesada', 'Brenes', 'F', '1980-01-01', '2454-0000', null, 'rquesada@correo.cr', 'Sarchí', '')");
+                sidnea.Execute("insert or replace into RPF_Fincas values (19, 'Los Ángeles', 'A-1', 10.09, -84.35, 2.0, 1000, 'Sarchí centro', 203, 'Sarchí Norte', 'Sarchí', 'Alajuela', 'Centro', 1, 1)");
+                sidnea.Execute("insert or replace into RPF_FincasProductores values (29, 19, 9, 1, 'jperez', '2023-05-01 09:00:00')");
+            }
+            Telefono.Arrancar();
+            Telefono.IniciarSesion();
+            Telefono.Menu("Fincas");
+            Tocar(Application.CurrentPage, "Dxbtn_CargarFinca");
+            var tarjetas = Application.CurrentPage.Control<DXCollectionView>("DXcv_ListadoProductores");
+            Func<IEnumerable<int>> fincas = () => ((IEnumerable<Obj_RPF_FincasProductores>)tarjetas.ItemsSource).Select(f => f.iPk_Fincas);
+
+            Buscar("ID Productor", "1");
+            Buscar("ID Productor", "2");
+            Assert.Equal(new[] { 12 }, fincas());
+            Buscar("Identificacion", "3-0111-0222");
+            Assert.Equal(new[] { 19 }, fincas());
+            Assert.Equal(0, ((IList<Obj_RPF_FincasProductores>)tarjetas.ItemsSource)[0].i_Celular);
+        }
+
+        [Fact]
         public void ListarYDescargarFincas_PorIdentificacionIdFincaEIdProductor()
         {
             Telefono.Arrancar();

@@ -51,6 +51,7 @@ namespace RenvoBex.RPF
 
                 if (ds_DataTable.Tables[0].Rows.Count > 0)
                 {
+                    lstobj_RPF = new List<Obj_RPF_FincasProductores>();
                     for (int i = 0; i < ds_DataTable.Tables[0].Rows.Count; i++)
                     {
                         DataRow dRow = ds_DataTable.Tables[0].Rows[i];
@@ -61,7 +62,7 @@ namespace RenvoBex.RPF
                         objConsulta.d_Longitud = decimal.Parse(dRow[6].ToString());
                         objConsulta.iFk_Productores = int.Parse(dRow[0].ToString());
                         objConsulta.iPk_Fincas = int.Parse(dRow[1].ToString());
-                        objConsulta.i_Celular = int.Parse(dRow[46].ToString());
+                        objConsulta.i_Celular = int.TryParse(dRow[46].ToString(), out int iCelular) ? iCelular : 0;
                         objConsulta.vc_Caserio = dRow[20].ToString();
                         objConsulta.vc_DirFinca = dRow[8].ToString();
                         objConsulta.vc_DescripcionDistrito = dRow[10].ToString();
@@ -79,7 +80,7 @@ namespace RenvoBex.RPF
                     DXcv_ListadoProductores.ItemsSource = lstobj_RPF;
                 }
                 else { await this.DisplayAlert("Fincas A Visitar", "No se encotraron datos con la busqueda por: " + Dxcmb_Busqueda.SelectedValue.ToString(), "Aceptar"); }
-            }catch { }
+            }catch (Exception ex) { await this.DisplayAlert("Fincas A Visitar", ex.Message, "Aceptar"); }
         }
 
 
