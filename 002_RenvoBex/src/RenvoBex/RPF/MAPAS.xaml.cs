@@ -1,5 +1,6 @@
 using RenvoBex.CapaEntidad;
 using System;
+using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -17,14 +18,14 @@ namespace RenvoBex.RPF
 
       }
 
-        protected override void OnAppearing()
+        protected override async void OnAppearing()
         {
             base.OnAppearing();
-            UbicarMapa();
+            await UbicarMapa();
             UbicarMRV();
         }
 
-        private async void UbicarMapa()
+        private async Task UbicarMapa()
         {
             try
             {
