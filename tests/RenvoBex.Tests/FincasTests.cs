@@ -12,6 +12,7 @@ using RenvoBex.Droid;
 using RenvoBex.MRV;
 using RenvoBex.RPF;
 using RenvoBex.Views;
+using SQLite;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Maps;
@@ -87,6 +88,64 @@ namespace RenvoBex.Tests
             Assert.Equal((2, 2, "amora"), (sys.i_Fk_UsuarioActual, sys.i_Fk_AgenciaActual, sys.vc_UsuarioActual));
             Assert.Equal(2, App.Obj_SysP.i_Fk_AgenciaActual);
             Assert.Equal(2, Cuenta<int>(App.BD.DatabasePath, "select count(*) from vw_NivelFuncionario"));
+        }
+
+        [Fact]
+        public void SinNivelDeFuncionario_NoGuardaLaSesionNiCambiaDeUsuario()
+        {
+            using (var sidnea = new SQLiteConnection(Sidnea.DatabasePath))
+                sidnea.Execute("insert or replace into SYS_Funcionario values (9, '3-0111-0222', 'Luis', 'Solano', 'Mena', 'lsolano@mag.go.cr', 'lsolano', 'Clave789')");
+            Telefono.Arrancar();
+            Telefono.IniciarSesion("lsolano", "Clave789");
+            Assert.StartsWith("No se tiene el Nivel de usuario", Ultima);
+            Assert.Empty(Parametros());
+            Assert.Null(App.Obj_SysP);
+
+            Telefono.Menu("Fincas");
+            Telefono.Menu("Inicio");   // sin sesión guardada vuelve a pedir usuario y clave
+            Telefono.IniciarSesion();
+            Tocar(Application.CurrentPage, "btn_Cambiarusuario");
+            Telefono.IniciarSesion("lsolano", "Clave789");
+            Assert.StartsWith("No se tiene el Nivel de usuario", Ultima);
+            Assert.Equal(("jperez", 1, "jperez"), (Parametros().Single().vc_UsuarioActual, App.Obj_SysP.i_Fk_UsuarioActual, App.Obj_SysP.vc_UsuarioActual));
+        }
+
+        [Fact]
+        public void SinFincaElegida_CadaBotonAvisaYNoAbreLaPagina()
+        {
+            Telefono.Arrancar();
+            Telefono.IniciarSesion();
+            var lista = Telefono.Menu("Fincas");
+            foreach (var boton in new[] { "Visita", "Cafe", "Ganaderia", "TuMoDeLo", "CafeMRV" })
+            {
+                Tocar(lista, boton);
+                Assert.Same(lista, Application.CurrentPage);
+                Assert.Equal("Debe seleccionar la FINCA", Ultima);
+            }
+        }
+
+        [Fact]
+        public void BuscarFinca_OtraVezMuestraSoloLaNueva_YAceptaProductorSinCelular()
+        {
+            using (var sidnea = new SQLiteConnection(Sidnea.DatabasePath))
+            {
+                sidnea.Execute("insert or replace into RPF_Productores values (9, '301110222', 'Cédula física', 'Rosa', 'Quesada', 'Brenes', 'F', '1980-01-01', '2454-0000', null, 'rquesada@correo.cr', 'Sarchí', '')");
+                sidnea.Execute("insert or replace into RPF_Fincas values (19, 'Los Ángeles', 'A-1', 10.09, -84.35, 2.0, 1000, 'Sarchí centro', 203, 'Sarchí Norte', 'Sarchí', 'Alajuela', 'Centro', 1, 1)");
+                sidnea.Execute("insert or replace into RPF_FincasProductores values (29, 19, 9, 1, 'jperez', '2023-05-01 09:00:00')");
+            }
+            Telefono.Arrancar();
+            Telefono.IniciarSesion();
+            Telefono.Menu("Fincas");
+            Tocar(Application.CurrentPage, "Dxbtn_CargarFinca");
+            var tarjetas = Application.CurrentPage.Control<DXCollectionView>("DXcv_ListadoProductores");
+            Func<IEnumerable<int>> fincas = () => ((IEnumerable<Obj_RPF_FincasProductores>)tarjetas.ItemsSource).Select(f => f.iPk_Fincas);
+
+            Buscar("ID Productor", "1");
+            Buscar("ID Productor", "2");
+            Assert.Equal(new[] { 12 }, fincas());
+            Buscar("Identificacion", "3-0111-0222");
+            Assert.Equal(new[] { 19 }, fincas());
+            Assert.Equal(0, ((IList<Obj_RPF_FincasProductores>)tarjetas.ItemsSource)[0].i_Celular);
         }
 
         [Fact]
