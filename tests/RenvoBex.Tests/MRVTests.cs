@@ -256,6 +256,7 @@ namespace RenvoBex.Tests
 
             using var sidnea = new SQLiteConnection(Telefono.Sidnea.DatabasePath);
             Assert.Equal(21, Cuenta<int>(sidnea.DatabasePath, "select i_Fk_Finca from NG_DatosInicial where i_Pk_DatosInicial = ?", id));   // la finca-productor
+            Assert.Equal(new[] { 10.0712, -84.3121 }, new[] { "d_LatitudAPP", "d_LongitudAPP" }.Select(c => Cuenta<double>(sidnea.DatabasePath, $"select {c} from NG_DatosInicial where i_Pk_DatosInicial = ?", id)));
             Assert.Equal(new[] { 2, 1, 3 }, new[] { "NG_ComposicionHato", "NG_ER_CercasVivas", "NG_EstimacionFetilizante" }.Select(t => Cuenta<int>(sidnea.DatabasePath, $"select count(*) from {t} where i_Fk_DatosInicial = ?", id)));
             var r = sidnea.Query<Obj_NG_EstimacionRemocion>("select * from NG_EstimacionRemocion where i_Fk_DatosInicial = ?", id).Single();
             Assert.Equal(34, r.i_RADF_DAP);   // promedio entero de 29 y 40

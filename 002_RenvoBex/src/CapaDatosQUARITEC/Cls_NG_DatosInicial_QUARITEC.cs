@@ -37,8 +37,8 @@ namespace RenvoBex.CapaDatosQUARITEC
                         cmd.Parameters.Add("@dt_FechaEvaluacion", SqlDbType.DateTime).Value = obj_NG.dt_FechaEvaluacion;
                         cmd.Parameters.Add("@i_Fk_ActividadPecuaria", SqlDbType.Int).Value = obj_NG.i_Fk_ActividadPecuaria;
                         cmd.Parameters.Add("@i_YearPlanificacion", SqlDbType.Int).Value = obj_NG.i_YearPlanificacion;
-                        cmd.Parameters.Add("@d_LatitudAPP", SqlDbType.Int).Value = obj_NG.d_Latitud;
-                        cmd.Parameters.Add("@d_LongitudAPP", SqlDbType.Int).Value = obj_NG.d_Longitud;
+                        cmd.Parameters.Add("@d_LatitudAPP", SqlDbType.Decimal).Value = obj_NG.d_Latitud;
+                        cmd.Parameters.Add("@d_LongitudAPP", SqlDbType.Decimal).Value = obj_NG.d_Longitud;
 
                         conn.Open();
                         SqlDataReader dr = cmd.ExecuteReader();

@@ -250,6 +250,8 @@ namespace RenvoBex.MRV
                 _OBj_NG_Inicial.i_Fk_Funcionario = _obj_NG.i_Fk_Funcionario;
                 _OBj_NG_Inicial.i_Year = _obj_NG.i_Year;
                 _OBj_NG_Inicial.i_YearPlanificacion = _obj_NG.i_YearPlanificacion;
+                _OBj_NG_Inicial.d_Latitud = _obj_NG.d_Latitud;
+                _OBj_NG_Inicial.d_Longitud = _obj_NG.d_Longitud;
                 Obj_NG_EstimacionEmision _ObjNG_EstimacionEmision = new Obj_NG_EstimacionEmision();
                 Obj_NG_EstimacionEmision _EstimacionEmision = _NG_EstimacionEmision.NG_EstimacionEmisionNG(_obj_NG.i_Pk_DatosInicial);
                 _ObjNG_EstimacionEmision.i_VLP_Peso = _EstimacionEmision.i_VLP_Peso;
