@@ -82,6 +82,22 @@ namespace RenvoBex.Tests
             Assert.Equal(("Carne", 2027), (mrv.vc_Actividad, mrv.i_YearPlanificacion));
         }
 
+        [Fact]
+        public void Job25_26_DatosIncompletosAvisanYNoSeGuardan()
+        {
+            var lista = NuevoMRV();
+            var ini = Abrir(lista, "Dxbtn_ModificarMRV");
+            ini.Control<NumericEdit>("Dxne_YearPlanifica").Value = null;   // el año borrado
+            Tocar(ini, "Dxbtn_Actualizar");
+            Assert.Equal(("Error", ini), (Dialogs.Shown.Last().Title, Application.CurrentPage));
+            ini.Navigation.PopAsync();
+            Tocar(lista, "Dxbtn_IniciarMRV");
+            var nuevo = Application.CurrentPage;
+            Tocar(nuevo, "Dxbtn_Registrar");   // sin fecha ni sistema de producción
+            Assert.Equal((2, nuevo), (Dialogs.Shown.Count(d => d.Title == "Error"), Application.CurrentPage));
+            Assert.Equal(1, Cuenta<int>(App.BD.DatabasePath, "select count(*) from NG_DatosInicial"));
+        }
+
         static void Animal(Page p, int tipo, decimal peso, decimal cantidad)
         {
             p.Control<ComboBoxEdit>("Dxcmb_TipoAnimal").SelectedIndex = tipo;

@@ -194,9 +194,9 @@ namespace RenvoBex.MRV
 
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                await DisplayAlert("Error", ex.Message, "ok");
             }
         }
 
@@ -223,7 +223,7 @@ namespace RenvoBex.MRV
             }
             catch (Exception)
             {
-                
+                throw;
             }
         }
 
@@ -277,9 +277,9 @@ namespace RenvoBex.MRV
 
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                await DisplayAlert("Error", ex.Message, "ok");
             }
         }
         void CargarDatos()
