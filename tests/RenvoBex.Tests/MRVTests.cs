@@ -145,6 +145,21 @@ namespace RenvoBex.Tests
                 "Dxne_NF_Nitrogeno2", "Dxne_NF_Cantidad2" }.Select(n => em.Control<NumericEdit>(n).Value));
         }
 
+        [Fact]
+        public void Job28_UnCampoVacioNoSeDaPorGuardado()
+        {
+            var em = Abrir(NuevoMRV(), "Dxbtn_EmisionesMRV");
+            em.Control<NumericEdit>("Dxne_Diesel").Value = null;
+            Tocar(em, "Dxbtn_RegistrarEmision");
+            Assert.Equal("Error al Registrar", Ultima);
+            Num(em, "Dxne_Diesel", 1200);
+            Tocar(em, "Dxbtn_RegistrarEmision");
+            Assert.Equal("Registro Ingresado Correctamente", Ultima);
+            em.Control<NumericEdit>("Dxne_NF_Cantidad3").Value = null;   // un fertilizante sin cantidad
+            Tocar(em, "Dxbtn_ActualizarEmision");
+            Assert.Equal("Error al Registrar", Ultima);
+        }
+
         static void Remocion(Page re)
         {
             re.Control<DateEdit>("Dxde_RB_FechaMuestreo").Date = re.Control<DateEdit>("Dxde_RSP_Fecha").Date

@@ -339,7 +339,7 @@ namespace RenvoBex.MRV
                 obj_EE.i_VLP_Produccion = (int)Dxne_KGlechedia.Value.Value;
             }
             catch (Exception)
-            { }
+            { throw; }
         }
 
         void Dxbtn_RegistrarEmision_Clicked(object sender, EventArgs e)
@@ -442,7 +442,7 @@ namespace RenvoBex.MRV
                 }
             }
             catch(Exception)
-            {}
+            { throw; }
         }
     }
 }
