@@ -76,10 +76,17 @@ namespace RenvoBex.MRV
         }
         private async void Dxbtn_Cerca_ObtenerGPS_Clicked(object sender, EventArgs e)
         {
-            var ubicacion = await Geolocation.GetLastKnownLocationAsync();
-            if (ubicacion == null) { return; }
-            Dxne_Cerca_Latitud.Value = decimal.Parse(ubicacion.Latitude.ToString());
-            Dxne_Cerca_Longitud.Value = decimal.Parse(ubicacion.Longitude.ToString());
+            try
+            {
+                var ubicacion = await Geolocation.GetLastKnownLocationAsync();
+                if (ubicacion == null) { return; }
+                Dxne_Cerca_Latitud.Value = decimal.Parse(ubicacion.Latitude.ToString());
+                Dxne_Cerca_Longitud.Value = decimal.Parse(ubicacion.Longitude.ToString());
+            }
+            catch (Exception)
+            {
+
+            }
         }
         private void Dxbtn_RegistrarRemocion_Clicked(object sender, EventArgs e)
         {
@@ -127,6 +134,7 @@ namespace RenvoBex.MRV
             }
             catch (Exception)
             {
+                throw;
             }
 
         }
@@ -315,9 +323,9 @@ namespace RenvoBex.MRV
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                await DisplayAlert("ERROR Registo Cercas", ex.Message, "OK");
             }
         }
         private bool ValidarDatos()
@@ -385,7 +393,7 @@ namespace RenvoBex.MRV
             }
             catch (Exception)
             {
-               
+                throw;
             }
         }
 

@@ -189,6 +189,19 @@ namespace RenvoBex.Tests
             Assert.Equal(9m, re.Control<NumericEdit>("Dxne_RADF_Arboles").Value);
         }
 
+        [Fact]
+        public void Job29_31_UnCampoVacioNoSeDaPorGuardado()
+        {
+            var re = Abrir(NuevoMRV(), "Dxbtn_RemocionesMRV");
+            Tocar(re, "Dxbtn_RegistrarRemocion");   // sin fechas ni GPS
+            Assert.Equal("Error al Registrar las Remociones", Ultima);
+            Assert.Empty(new Cls_NG_EstimacionRemocion(App.BD.DatabasePath).Table<Obj_NG_EstimacionRemocion>().ToList());
+            re.Control<NumericEdit>("Dxne_AlturaCerca").Focus();   // el 0 se borra al entrar y la altura queda vacía
+            Cerca(re, 0, 250, 15);
+            Assert.Equal("ERROR Registo Cercas", Dialogs.Shown.Last().Title);
+            Assert.Equal(0, Cuenta<int>(App.BD.DatabasePath, "select count(*) from NG_ER_CercasVivas"));
+        }
+
         static void Arbol(Page p, string placa, decimal altura, decimal circunferencia)
         {
             p.Control<TextEdit>("Dxtxt_Placa").Text = placa;
