@@ -133,6 +133,11 @@ namespace RenvoBex.MRV
                     return;
                 }
                 Obj_NG_DatosInicial _ObJ_NG = (Obj_NG_DatosInicial)Dxgv_PlanFincas.SelectedItem;
+                if (_ObJ_NG == null)
+                {
+                    await DisplayAlert("Enviar Datos SisQUARITEC", "Debe tener inicializado o seleccionado el MRV", "Aceptar");
+                    return;
+                }
                 bool _Resultado1 = await DisplayAlert("Enviar Datos SisQUARITEC", "¿Desea Enviar los Datos del MRV # " + _ObJ_NG.i_Pk_DatosInicial.ToString() + " Al Sistema Información de la QUARITEC?", "Aceptar", "Cancelar");
                 if (_Resultado1)
                 {
@@ -359,11 +364,11 @@ namespace RenvoBex.MRV
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
 
                 AI_Indicador.IsRunning = false;
-                DisplayAlert("Error", "Error al Enviar los Datos", "OK");
+                DisplayAlert("Error", "Error al Enviar los Datos " + ex.Message, "OK");
             }
         }
 
