@@ -82,6 +82,22 @@ namespace RenvoBex.Tests
             Assert.Equal(("Carne", 2027), (mrv.vc_Actividad, mrv.i_YearPlanificacion));
         }
 
+        [Fact]
+        public void Job25_26_DatosIncompletosAvisanYNoSeGuardan()
+        {
+            var lista = NuevoMRV();
+            var ini = Abrir(lista, "Dxbtn_ModificarMRV");
+            ini.Control<NumericEdit>("Dxne_YearPlanifica").Value = null;   // el año borrado
+            Tocar(ini, "Dxbtn_Actualizar");
+            Assert.Equal(("Error", ini), (Dialogs.Shown.Last().Title, Application.CurrentPage));
+            ini.Navigation.PopAsync();
+            Tocar(lista, "Dxbtn_IniciarMRV");
+            var nuevo = Application.CurrentPage;
+            Tocar(nuevo, "Dxbtn_Registrar");   // sin fecha ni sistema de producción
+            Assert.Equal((2, nuevo), (Dialogs.Shown.Count(d => d.Title == "Error"), Application.CurrentPage));
+            Assert.Equal(1, Cuenta<int>(App.BD.DatabasePath, "select count(*) from NG_DatosInicial"));
+        }
+
         static void Animal(Page p, int tipo, decimal peso, decimal cantidad)
         {
             p.Control<ComboBoxEdit>("Dxcmb_TipoAnimal").SelectedIndex = tipo;
@@ -129,6 +145,21 @@ namespace RenvoBex.Tests
                 "Dxne_NF_Nitrogeno2", "Dxne_NF_Cantidad2" }.Select(n => em.Control<NumericEdit>(n).Value));
         }
 
+        [Fact]
+        public void Job28_UnCampoVacioNoSeDaPorGuardado()
+        {
+            var em = Abrir(NuevoMRV(), "Dxbtn_EmisionesMRV");
+            em.Control<NumericEdit>("Dxne_Diesel").Value = null;
+            Tocar(em, "Dxbtn_RegistrarEmision");
+            Assert.Equal("Error al Registrar", Ultima);
+            Num(em, "Dxne_Diesel", 1200);
+            Tocar(em, "Dxbtn_RegistrarEmision");
+            Assert.Equal("Registro Ingresado Correctamente", Ultima);
+            em.Control<NumericEdit>("Dxne_NF_Cantidad3").Value = null;   // un fertilizante sin cantidad
+            Tocar(em, "Dxbtn_ActualizarEmision");
+            Assert.Equal("Error al Registrar", Ultima);
+        }
+
         static void Remocion(Page re)
         {
             re.Control<DateEdit>("Dxde_RB_FechaMuestreo").Date = re.Control<DateEdit>("Dxde_RSP_Fecha").Date
@@ -156,6 +187,19 @@ namespace RenvoBex.Tests
             re.Navigation.PopAsync();
             re = Abrir(lista, "Dxbtn_RemocionesMRV");
             Assert.Equal(9m, re.Control<NumericEdit>("Dxne_RADF_Arboles").Value);
+        }
+
+        [Fact]
+        public void Job29_31_UnCampoVacioNoSeDaPorGuardado()
+        {
+            var re = Abrir(NuevoMRV(), "Dxbtn_RemocionesMRV");
+            Tocar(re, "Dxbtn_RegistrarRemocion");   // sin fechas ni GPS
+            Assert.Equal("Error al Registrar las Remociones", Ultima);
+            Assert.Empty(new Cls_NG_EstimacionRemocion(App.BD.DatabasePath).Table<Obj_NG_EstimacionRemocion>().ToList());
+            re.Control<NumericEdit>("Dxne_AlturaCerca").Focus();   // el 0 se borra al entrar y la altura queda vacía
+            Cerca(re, 0, 250, 15);
+            Assert.Equal("ERROR Registo Cercas", Dialogs.Shown.Last().Title);
+            Assert.Equal(0, Cuenta<int>(App.BD.DatabasePath, "select count(*) from NG_ER_CercasVivas"));
         }
 
         static void Arbol(Page p, string placa, decimal altura, decimal circunferencia)
@@ -256,6 +300,7 @@ namespace RenvoBex.Tests
 
             using var sidnea = new SQLiteConnection(Telefono.Sidnea.DatabasePath);
             Assert.Equal(21, Cuenta<int>(sidnea.DatabasePath, "select i_Fk_Finca from NG_DatosInicial where i_Pk_DatosInicial = ?", id));   // la finca-productor
+            Assert.Equal(new[] { 10.0712, -84.3121 }, new[] { "d_LatitudAPP", "d_LongitudAPP" }.Select(c => Cuenta<double>(sidnea.DatabasePath, $"select {c} from NG_DatosInicial where i_Pk_DatosInicial = ?", id)));
             Assert.Equal(new[] { 2, 1, 3 }, new[] { "NG_ComposicionHato", "NG_ER_CercasVivas", "NG_EstimacionFetilizante" }.Select(t => Cuenta<int>(sidnea.DatabasePath, $"select count(*) from {t} where i_Fk_DatosInicial = ?", id)));
             var r = sidnea.Query<Obj_NG_EstimacionRemocion>("select * from NG_EstimacionRemocion where i_Fk_DatosInicial = ?", id).Single();
             Assert.Equal(34, r.i_RADF_DAP);   // promedio entero de 29 y 40

@@ -133,6 +133,11 @@ namespace RenvoBex.MRV
                     return;
                 }
                 Obj_NG_DatosInicial _ObJ_NG = (Obj_NG_DatosInicial)Dxgv_PlanFincas.SelectedItem;
+                if (_ObJ_NG == null)
+                {
+                    await DisplayAlert("Enviar Datos SisQUARITEC", "Debe tener inicializado o seleccionado el MRV", "Aceptar");
+                    return;
+                }
                 bool _Resultado1 = await DisplayAlert("Enviar Datos SisQUARITEC", "¿Desea Enviar los Datos del MRV # " + _ObJ_NG.i_Pk_DatosInicial.ToString() + " Al Sistema Información de la QUARITEC?", "Aceptar", "Cancelar");
                 if (_Resultado1)
                 {
@@ -250,6 +255,8 @@ namespace RenvoBex.MRV
                 _OBj_NG_Inicial.i_Fk_Funcionario = _obj_NG.i_Fk_Funcionario;
                 _OBj_NG_Inicial.i_Year = _obj_NG.i_Year;
                 _OBj_NG_Inicial.i_YearPlanificacion = _obj_NG.i_YearPlanificacion;
+                _OBj_NG_Inicial.d_Latitud = _obj_NG.d_Latitud;
+                _OBj_NG_Inicial.d_Longitud = _obj_NG.d_Longitud;
                 Obj_NG_EstimacionEmision _ObjNG_EstimacionEmision = new Obj_NG_EstimacionEmision();
                 Obj_NG_EstimacionEmision _EstimacionEmision = _NG_EstimacionEmision.NG_EstimacionEmisionNG(_obj_NG.i_Pk_DatosInicial);
                 _ObjNG_EstimacionEmision.i_VLP_Peso = _EstimacionEmision.i_VLP_Peso;
@@ -357,11 +364,11 @@ namespace RenvoBex.MRV
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
 
                 AI_Indicador.IsRunning = false;
-                DisplayAlert("Error", "Error al Enviar los Datos", "OK");
+                DisplayAlert("Error", "Error al Enviar los Datos " + ex.Message, "OK");
             }
         }
 
