@@ -69,7 +69,7 @@ public class HojasYPlanesTests
     }
 
     [Fact]
-    public void ModificarHoja_GuardaLoEditado()
+    public void ModificarHoja_GuardaLoEditadoYSinFilaElegidaAvisa()
     {
         var lista = Hojas();
         NuevaHoja(lista, 0, "Suelo ácido");
@@ -81,6 +81,9 @@ public class HojasYPlanesTests
         Tocar(r, "Dxbtn_Modificar");
         Assert.Equal("Registro Modificado Correctamente", Ultima);
         Assert.Equal("Suelo encalado", new Cls_SE_HojaVisita(App.BD.DatabasePath).SE_HojaVisitaSeliPK(1)[0].vc_Observaciones);
+        Tocar(lista, "Dxbtn_Modificar");   // la lista recargada queda sin fila elegida
+        Assert.Equal("Debe seleccionar la Hoja de Visita", Ultima);
+        Assert.Same(lista, Application.CurrentPage);
     }
 
     [Fact]
@@ -92,6 +95,8 @@ public class HojasYPlanesTests
         Tocar(lista, "Dxbtn_VerFirmar");
         Assert.Equal("La Hoja de Visita no tiene Firma", Application.CurrentPage.Control<Label>("lb_Firma").Text);
         Application.CurrentPage.Navigation.PopAsync();
+        Tocar(lista, "Dxbtn_Firmar");
+        Assert.Equal("Debe seleccionar la Hoja de Visita", Ultima);
 
         Elegir(lista, "Dxgv_PlanFincas", 0);
         Tocar(lista, "Dxbtn_Firmar");

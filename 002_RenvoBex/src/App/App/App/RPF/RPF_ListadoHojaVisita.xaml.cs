@@ -68,6 +68,11 @@ namespace RenvoBex.RPF
             RegistroAT registroAT = new RegistroAT();
 
             Obj_SE_HojaVisitaFinca obj_SE_Hoja_V = (Obj_SE_HojaVisitaFinca)Dxgv_PlanFincas.SelectedItem;
+            if (obj_SE_Hoja_V == null)
+            {
+                DisplayAlert("Modificar Hoja de Visita", "Debe seleccionar la Hoja de Visita", "Aceptar");
+                return;
+            }
             Cls_SE_HojaVisita objSE_HV = new Cls_SE_HojaVisita(App.BD.DatabasePath);
             List<Obj_SE_HojaVisita> lstHojaHojaVisita = objSE_HV.SE_HojaVisitaSeliPK(obj_SE_Hoja_V.iPk_HojaVisita);
 
@@ -302,6 +307,11 @@ namespace RenvoBex.RPF
             try
             {
                 Obj_SE_HojaVisitaFinca obj_SE_Hoja_V = (Obj_SE_HojaVisitaFinca)Dxgv_PlanFincas.SelectedItem;
+                if (obj_SE_Hoja_V == null)
+                {
+                    DisplayAlert("Firmar Hoja de Visita", "Debe seleccionar la Hoja de Visita", "Aceptar");
+                    return;
+                }
                 Firmar pagePrueba = new Firmar();
                 pagePrueba.iPk_Hoja = obj_SE_Hoja_V.iPk_HojaVisita;
                 this.Navigation.PushAsync(pagePrueba);
