@@ -240,6 +240,7 @@ namespace RenvoBex.RPF
                 Cls_SE_HojaVisita objSE_HV = new Cls_SE_HojaVisita(App.BD.DatabasePath);
                 //Damos Envio las que estan existe pendientes o nuevas EXISTENTES
                 List<Obj_SE_HojaVisitaFinca> lstHojaVisita = objSE_HV.SE_HojaVisitaVWSelFinca(Obj_RPF.iPk_Fincas);
+                int iNoEnviadas = 0;
 
                 for (var i = 0; i < lstHojaVisita.Count; i++)
                 {
@@ -272,10 +273,17 @@ namespace RenvoBex.RPF
                             //actualizar Hoja Visita
                             objSE_HV.SE_HojaVisitaUpdEnviarTecnica(__lstSE_HojaVisita[0]);
                         }
+                        else
+                        {
+                            iNoEnviadas++;
+                        }
                     }
                 }
 
-                await DisplayAlert("Envio de Datos", "Datos Asociados a la Finca del Productor # " + this.Obj_RPF.vc_NombreProductor + ", Enviados Correctamente", "Aceptar");
+                if (iNoEnviadas > 0)
+                    await DisplayAlert("Envio de Datos", "No se Enviaron " + iNoEnviadas + " Hojas de Visita de la Finca del Productor # " + this.Obj_RPF.vc_NombreProductor, "Aceptar");
+                else
+                    await DisplayAlert("Envio de Datos", "Datos Asociados a la Finca del Productor # " + this.Obj_RPF.vc_NombreProductor + ", Enviados Correctamente", "Aceptar");
                 AI_Indicador.IsRunning = false;
                 ObtenerLista();
             }
