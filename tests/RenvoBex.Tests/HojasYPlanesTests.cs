@@ -55,12 +55,18 @@ public class HojasYPlanesTests
         var r = (RegistroAT)Application.CurrentPage;
         Assert.Equal("Nº Plan de Finca Finca # 11", r.Control<Label>("lb_PlanFinca").Text);   // la finca una sola vez
         Llenar(r, 0, "Suelo ácido");
+        r.Control<ComboBoxEdit>("dxcmb_PlanAT").SelectedIndex = 0;
+        r.Control<ComboBoxEdit>("dxcmb_Rubro").SelectedIndex = 0;
+        r.Control<Entry>("d_Latitud").Text = "";
+        Tocar(r, "Dxbtn_Registrar");
+        Assert.StartsWith("Error al registrar: ", Ultima);
         r.Control<Entry>("d_Latitud").Text = "0";
         Tocar(r, "Dxbtn_Registrar");
         Assert.Equal("Coordenadas Sin Indicar", Ultima);
         Assert.Same(r, Application.CurrentPage);
         Tocar(r, "Btn_Cancelar");
         Assert.Empty(Filas<Obj_SE_HojaVisitaFinca>(lista, "Dxgv_PlanFincas"));
+        Assert.Empty(new Cls_SE_HojaVisita(App.BD.DatabasePath).SE_SE_HojaVisitaSel());
 
         NuevaHoja(lista, 0, "Suelo ácido");
         Assert.Equal("Registro Ingresado Correctamente", Ultima);

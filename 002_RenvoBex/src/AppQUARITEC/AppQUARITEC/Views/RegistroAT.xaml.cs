@@ -258,13 +258,18 @@ namespace RenvoBex.Views
 
 
                     }
+                    if (obj_SE_Hoja.iPk_HojaVisita == 0)
+                    {
+                        await DisplayAlert("Error Registro Hoja Visita", "Error al registrar la Hoja de Visita", "Aceptar");
+                        return;
+                    }
                     await DisplayAlert("Registro Hoja Visita", "Registro Ingresado Correctamente", "Aceptar");
                     await Navigation.PopAsync();
                 }
             }
             catch (Exception ex)
             {
-                Console.WriteLine(ex.Message);
+                await DisplayAlert("Error Registro Hoja Visita", "Error al registrar: " + ex.Message, "Aceptar");
             }
         }
         async private Task<bool> ValidarDatos()
@@ -329,9 +334,9 @@ namespace RenvoBex.Views
                 obj_SE_Hoja.b_Completada = (bool)Dxchk_Completada.IsChecked;
 
             }
-            catch (Exception ex)
+            catch
             {
-                Console.WriteLine(ex.Message);
+                throw;
             }
         }
         private void LlenarDatosFinca()
@@ -382,9 +387,9 @@ namespace RenvoBex.Views
 
 
             }
-            catch (Exception ex)
+            catch
             {
-                Console.WriteLine(ex.Message);
+                throw;
             }
         }
 
