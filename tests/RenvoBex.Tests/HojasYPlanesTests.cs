@@ -178,6 +178,30 @@ public class HojasYPlanesTests
         Assert.Contains("Observaciones: Suelo ácido", Chat.Opened.Last());
     }
 
+    [Fact]
+    public void TecnicaDelPlan_SinLatitudAvisaEnMetrosGuardaHectareasYSeEnviaConSuNumeroDeHoja()
+    {
+        var t = Tecnicas();
+        Tocar(t, "Dxbtn_Tecnicas");
+        var r = (RegistroAT)Application.CurrentPage;
+        Llenar(r, 0, "Muestreo de suelo");
+        r.Control<Entry>("d_Latitud").Text = "";
+        Tocar(r, "Dxbtn_Registrar");
+        Assert.StartsWith("Error al registrar: ", Ultima);
+        r.Control<Entry>("d_Latitud").Text = "10.1041";
+        r.Control<NumericEdit>("dxne_Area").Value = 25000m;
+        r.Control<ComboBoxEdit>("Dxcmb_UnidadMedida").SelectedIndex = 1;   // Metros
+        Tocar(r, "Dxbtn_Registrar");
+        var hoja = Assert.Single(new Cls_SE_HojaVisita(App.BD.DatabasePath).SE_SE_HojaVisitaSel());
+        Assert.Equal((11, 2.5m), (hoja.i_Fk_ListaActividad, hoja.d_Area));
+
+        var lista = VolverALista(t);
+        Telefono.Responder("Aceptar");
+        Tocar(lista, "Dxbtn_Transmitir");
+        Telefono.IniciarSesion();
+        Assert.Equal(hoja.iPk_HojaVisita, Cuenta<int>(Sidnea.DatabasePath, "select i_NumeroHoja from SE_ListaActividadTecnica where i_Pk_ListaActividadTecnica = ?", HojasDe(11)[0].iPk_HojaVisitaQuaritec));
+    }
+
     // Plan de Finca → Cargar → "Cargar Plan Finca" → #Plan 1 → la tarjeta del plan.
     static SE_PlanFinca Buscar()
     {

@@ -326,6 +326,10 @@ namespace RenvoBex.Views
                 obj_SE_Hoja.dt_FechaRegistro = DateTime.Now;
                 obj_SE_Hoja.iFk_Usuario = obj_fun.i_Fk_Funcionario;
                 obj_SE_Hoja.d_Area = decimal.Parse(dxne_Area.Value.ToString());
+                if ((string)Dxcmb_UnidadMedida.SelectedItem== "Metros")
+                {
+                    obj_SE_Hoja.d_Area = obj_SE_Hoja.d_Area / 10000;
+                }
                 obj_SE_Hoja.d_Latitud = decimal.Parse(d_Latitud.Text);
                 obj_SE_Hoja.d_Logitud = decimal.Parse(d_Longitud.Text);
                 obj_SE_Hoja.i_Fk_ListaActividad = Obj_SE_PlanAct.i_Pk_ListaActividad;

@@ -83,7 +83,7 @@ namespace RenvoBex.CapaDatosQUARITEC
                         cmd.Parameters.Add("@i_Fk_Funcionario", SqlDbType.Int).Value = obj_HV.iFk_Funcionario;
                         cmd.Parameters.Add("@b_Completado", SqlDbType.Bit).Value = obj_HV.b_Completada;
                         cmd.Parameters.Add("@vc_Recomendaciones", SqlDbType.VarChar).Value = obj_HV.vc_Recomendaciones;
-                        cmd.Parameters.Add("@i_NumeroHoja", SqlDbType.Int).Value = obj_HV.i_Fk_ListaActividad;
+                        cmd.Parameters.Add("@i_NumeroHoja", SqlDbType.Int).Value = obj_HV.iPk_HojaVisita;
                         cmd.Parameters.Add("@d_Latitud", SqlDbType.Decimal).Value = obj_HV.d_Latitud;
                         cmd.Parameters.Add("@d_Longitud", SqlDbType.Decimal).Value = obj_HV.d_Logitud;
                         cmd.Parameters.Add("@iFk_Usuario", SqlDbType.Int).Value = obj_HV.iFk_Usuario;
