@@ -470,8 +470,6 @@ namespace RenvoBex.Views
         {
             try
             {
-                CargarCombo();
-                CargarComboFincas();
                 Cls_SE_HojaVisita objHoja = new Cls_SE_HojaVisita(App.BD.DatabasePath);
 
                 Dxbtn_Registrar.IsVisible = false;
