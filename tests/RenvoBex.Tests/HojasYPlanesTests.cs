@@ -55,12 +55,18 @@ public class HojasYPlanesTests
         var r = (RegistroAT)Application.CurrentPage;
         Assert.Equal("Nº Plan de Finca Finca # 11", r.Control<Label>("lb_PlanFinca").Text);   // la finca una sola vez
         Llenar(r, 0, "Suelo ácido");
+        r.Control<ComboBoxEdit>("dxcmb_PlanAT").SelectedIndex = 0;
+        r.Control<ComboBoxEdit>("dxcmb_Rubro").SelectedIndex = 0;
+        r.Control<Entry>("d_Latitud").Text = "";
+        Tocar(r, "Dxbtn_Registrar");
+        Assert.StartsWith("Error al registrar: ", Ultima);
         r.Control<Entry>("d_Latitud").Text = "0";
         Tocar(r, "Dxbtn_Registrar");
         Assert.Equal("Coordenadas Sin Indicar", Ultima);
         Assert.Same(r, Application.CurrentPage);
         Tocar(r, "Btn_Cancelar");
         Assert.Empty(Filas<Obj_SE_HojaVisitaFinca>(lista, "Dxgv_PlanFincas"));
+        Assert.Empty(new Cls_SE_HojaVisita(App.BD.DatabasePath).SE_SE_HojaVisitaSel());
 
         NuevaHoja(lista, 0, "Suelo ácido");
         Assert.Equal("Registro Ingresado Correctamente", Ultima);
@@ -69,7 +75,7 @@ public class HojasYPlanesTests
     }
 
     [Fact]
-    public void ModificarHoja_GuardaLoEditado()
+    public void ModificarHoja_GuardaLoEditadoYSinFilaElegidaAvisa()
     {
         var lista = Hojas();
         NuevaHoja(lista, 0, "Suelo ácido");
@@ -81,6 +87,9 @@ public class HojasYPlanesTests
         Tocar(r, "Dxbtn_Modificar");
         Assert.Equal("Registro Modificado Correctamente", Ultima);
         Assert.Equal("Suelo encalado", new Cls_SE_HojaVisita(App.BD.DatabasePath).SE_HojaVisitaSeliPK(1)[0].vc_Observaciones);
+        Tocar(lista, "Dxbtn_Modificar");   // la lista recargada queda sin fila elegida
+        Assert.Equal("Debe seleccionar la Hoja de Visita", Ultima);
+        Assert.Same(lista, Application.CurrentPage);
     }
 
     [Fact]
@@ -92,6 +101,8 @@ public class HojasYPlanesTests
         Tocar(lista, "Dxbtn_VerFirmar");
         Assert.Equal("La Hoja de Visita no tiene Firma", Application.CurrentPage.Control<Label>("lb_Firma").Text);
         Application.CurrentPage.Navigation.PopAsync();
+        Tocar(lista, "Dxbtn_Firmar");
+        Assert.Equal("Debe seleccionar la Hoja de Visita", Ultima);
 
         Elegir(lista, "Dxgv_PlanFincas", 0);
         Tocar(lista, "Dxbtn_Firmar");
@@ -165,6 +176,30 @@ public class HojasYPlanesTests
         Tocar(lista, "Dxbtn_Compartir");
         Assert.StartsWith("+50688123456: HOJA DE VISITA.  Direccion Regional: Dirección Regional Central Occidental Agencia Extension: Agencia de Grecia", Chat.Opened.Last());
         Assert.Contains("Observaciones: Suelo ácido", Chat.Opened.Last());
+    }
+
+    [Fact]
+    public void TecnicaDelPlan_SinLatitudAvisaEnMetrosGuardaHectareasYSeEnviaConSuNumeroDeHoja()
+    {
+        var t = Tecnicas();
+        Tocar(t, "Dxbtn_Tecnicas");
+        var r = (RegistroAT)Application.CurrentPage;
+        Llenar(r, 0, "Muestreo de suelo");
+        r.Control<Entry>("d_Latitud").Text = "";
+        Tocar(r, "Dxbtn_Registrar");
+        Assert.StartsWith("Error al registrar: ", Ultima);
+        r.Control<Entry>("d_Latitud").Text = "10.1041";
+        r.Control<NumericEdit>("dxne_Area").Value = 25000m;
+        r.Control<ComboBoxEdit>("Dxcmb_UnidadMedida").SelectedIndex = 1;   // Metros
+        Tocar(r, "Dxbtn_Registrar");
+        var hoja = Assert.Single(new Cls_SE_HojaVisita(App.BD.DatabasePath).SE_SE_HojaVisitaSel());
+        Assert.Equal((11, 2.5m), (hoja.i_Fk_ListaActividad, hoja.d_Area));
+
+        var lista = VolverALista(t);
+        Telefono.Responder("Aceptar");
+        Tocar(lista, "Dxbtn_Transmitir");
+        Telefono.IniciarSesion();
+        Assert.Equal(hoja.iPk_HojaVisita, Cuenta<int>(Sidnea.DatabasePath, "select i_NumeroHoja from SE_ListaActividadTecnica where i_Pk_ListaActividadTecnica = ?", HojasDe(11)[0].iPk_HojaVisitaQuaritec));
     }
 
     // Plan de Finca → Cargar → "Cargar Plan Finca" → #Plan 1 → la tarjeta del plan.

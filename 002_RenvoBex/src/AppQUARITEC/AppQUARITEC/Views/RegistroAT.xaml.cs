@@ -258,13 +258,18 @@ namespace RenvoBex.Views
 
 
                     }
+                    if (obj_SE_Hoja.iPk_HojaVisita == 0)
+                    {
+                        await DisplayAlert("Error Registro Hoja Visita", "Error al registrar la Hoja de Visita", "Aceptar");
+                        return;
+                    }
                     await DisplayAlert("Registro Hoja Visita", "Registro Ingresado Correctamente", "Aceptar");
                     await Navigation.PopAsync();
                 }
             }
             catch (Exception ex)
             {
-                Console.WriteLine(ex.Message);
+                await DisplayAlert("Error Registro Hoja Visita", "Error al registrar: " + ex.Message, "Aceptar");
             }
         }
         async private Task<bool> ValidarDatos()
@@ -321,6 +326,10 @@ namespace RenvoBex.Views
                 obj_SE_Hoja.dt_FechaRegistro = DateTime.Now;
                 obj_SE_Hoja.iFk_Usuario = obj_fun.i_Fk_Funcionario;
                 obj_SE_Hoja.d_Area = decimal.Parse(dxne_Area.Value.ToString());
+                if ((string)Dxcmb_UnidadMedida.SelectedItem== "Metros")
+                {
+                    obj_SE_Hoja.d_Area = obj_SE_Hoja.d_Area / 10000;
+                }
                 obj_SE_Hoja.d_Latitud = decimal.Parse(d_Latitud.Text);
                 obj_SE_Hoja.d_Logitud = decimal.Parse(d_Longitud.Text);
                 obj_SE_Hoja.i_Fk_ListaActividad = Obj_SE_PlanAct.i_Pk_ListaActividad;
@@ -329,9 +338,9 @@ namespace RenvoBex.Views
                 obj_SE_Hoja.b_Completada = (bool)Dxchk_Completada.IsChecked;
 
             }
-            catch (Exception ex)
+            catch
             {
-                Console.WriteLine(ex.Message);
+                throw;
             }
         }
         private void LlenarDatosFinca()
@@ -382,9 +391,9 @@ namespace RenvoBex.Views
 
 
             }
-            catch (Exception ex)
+            catch
             {
-                Console.WriteLine(ex.Message);
+                throw;
             }
         }
 
@@ -461,8 +470,6 @@ namespace RenvoBex.Views
         {
             try
             {
-                CargarCombo();
-                CargarComboFincas();
                 Cls_SE_HojaVisita objHoja = new Cls_SE_HojaVisita(App.BD.DatabasePath);
 
                 Dxbtn_Registrar.IsVisible = false;
