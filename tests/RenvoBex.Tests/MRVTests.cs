@@ -153,11 +153,14 @@ namespace RenvoBex.Tests
             Tocar(em, "Dxbtn_RegistrarEmision");
             Assert.Equal("Error al Registrar", Ultima);
             Num(em, "Dxne_Diesel", 1200);
-            Tocar(em, "Dxbtn_RegistrarEmision");
-            Assert.Equal("Registro Ingresado Correctamente", Ultima);
             em.Control<NumericEdit>("Dxne_NF_Cantidad3").Value = null;   // un fertilizante sin cantidad
-            Tocar(em, "Dxbtn_ActualizarEmision");
+            Tocar(em, "Dxbtn_RegistrarEmision");
             Assert.Equal("Error al Registrar", Ultima);
+            Num(em, "Dxne_NF_Cantidad3", 40);
+            Assert.False(em.Control<View>("Dxbtn_RegistrarEmision").IsVisible);   // la emisión ya quedó: se completa actualizando, sin otra fila
+            Tocar(em, "Dxbtn_ActualizarEmision");
+            Assert.Equal("Registro Actualizado Correctamente", Ultima);
+            Assert.Equal((1, 3), (Cuenta<int>(App.BD.DatabasePath, "select count(*) from NG_EstimacionEmision"), Cuenta<int>(App.BD.DatabasePath, "select count(*) from NG_EstimacionFetilizante")));
         }
 
         static void Remocion(Page re)

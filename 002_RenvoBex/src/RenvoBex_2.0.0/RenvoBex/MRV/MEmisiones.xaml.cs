@@ -353,13 +353,13 @@ namespace RenvoBex.MRV
                 obj_EE.i_Pk_EstimacionEmision = cls_NG.NG_EstimacionEmisionIns(obj_EE);
                 if (obj_EE.i_Pk_EstimacionEmision > 0)
                 {
+                    Dxbtn_RegistrarEmision.IsVisible = false;
+                    Dxbtn_ActualizarEmision.IsVisible = true;
+                    _obj_EE = obj_EE;
                     cls_NG.NG_EstimacionFetilizanteDel(obj_EE.i_FK_DatosInicial);
                     GuardarEF(obj_EE.i_FK_DatosInicial);
 
                     DisplayAlert("Registro Emisiones", "Registro Ingresado Correctamente", "OK");
-                    Dxbtn_RegistrarEmision.IsVisible = false;
-                    Dxbtn_ActualizarEmision.IsVisible = true;
-                    _obj_EE = obj_EE;
                 }
                 else
                 {
