@@ -68,7 +68,9 @@ namespace DevExpress.XamarinForms.Navigation.Droid
                     {
                         Task.Factory.StartNew(async () =>
                         {
-                            Drawable b = await ImageConverter.ToDrawableAsync(tabItem.GetHeaderIcon());
+                            Drawable b = null;   // un ícono que no se puede cargar deja el encabezado sin ícono, no con el anterior
+                            try { b = await ImageConverter.ToDrawableAsync(tabItem.GetHeaderIcon()); }
+                            catch (Exception ex) { Console.WriteLine(ex.Message); }
                             var headerIconDrawable = b;
                             Device.BeginInvokeOnMainThread(() =>
                             {

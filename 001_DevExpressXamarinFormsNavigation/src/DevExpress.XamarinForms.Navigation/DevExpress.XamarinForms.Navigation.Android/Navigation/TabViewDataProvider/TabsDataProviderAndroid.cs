@@ -77,7 +77,9 @@ namespace Navigation.XF.Droid {
             var resultModel = new HeaderItemModel(headerText, null);
             Tasks.Task.Factory.StartNew(
                 async () => {
-                    var icon = await ImageConverter.ToDrawableAsync(headerIcon);
+                    Drawable icon = null;
+                    try { icon = await ImageConverter.ToDrawableAsync(headerIcon); }
+                    catch(System.Exception ex) { System.Console.WriteLine(ex.Message); }
                     var headerIconDrawable = icon;
                     Xamarin.Forms.Device.BeginInvokeOnMainThread(() => {
                         resultModel.Icon = headerIconDrawable;
