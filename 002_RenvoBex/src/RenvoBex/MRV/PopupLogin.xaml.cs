@@ -45,6 +45,11 @@ namespace RenvoBex.MRV
             base.OnAppearing();
             taskCompletionSource = new TaskCompletionSource<string>();
         }
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            taskCompletionSource.TrySetResult("Cerrar");   // cerrada sin Autenticar
+        }
         public string strUsuario { get; set; }
         public string strPassword { get; set; }
     }

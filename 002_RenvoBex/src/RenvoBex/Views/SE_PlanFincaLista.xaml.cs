@@ -140,6 +140,10 @@ namespace RenvoBex.Views
 
                         EnviarDatos(objPlan.i_Pk_Diagnostico);
                     }
+                    else
+                    {
+                        this.AI_Indicador.IsRunning = false;
+                    }
                 }
                 else
                 {
@@ -148,7 +152,7 @@ namespace RenvoBex.Views
             }
             catch
             {
-               
+                this.AI_Indicador.IsRunning = false;
             }
         }
 
