@@ -205,6 +205,7 @@ namespace RenvoBex.TuModelo
             }
             catch (Exception ex)
             {
+                Dxbtn_ActualizarRes.IsVisible = false;   // sin respuestas cargadas no hay qué actualizar
                 DisplayAlert("Error Respuestas TuMoDeLo", ex.Message, "OK");
             }
         }
@@ -275,6 +276,7 @@ namespace RenvoBex.TuModelo
 
         private void Dxbtn_Registrar_Clicked(object sender, EventArgs e)
         {
+            Cls_ROG_HGE objHGE = null;
             try
             {
                 if (_iPkDatoInicial == 0)
@@ -282,7 +284,8 @@ namespace RenvoBex.TuModelo
                     DisplayAlert("Registro Respuestas TuMoDeLo", "Debe tener inicializado el Diagnostico", "OK");
                     return;
                 }
-                Cls_ROG_HGE objHGE = new Cls_ROG_HGE(App.BD.DatabasePath);
+                objHGE = new Cls_ROG_HGE(App.BD.DatabasePath);
+                objHGE.BeginTransaction();   // todas las respuestas o ninguna
                 for (int i = 0; i < ((List<Obj_vw_ROG_HGE_Pregunta>)cvlst_Preguntas.ItemsSource).Count; i++)
                 {
                     Obj_ROG_HGE_Respuestas objRes = new Obj_ROG_HGE_Respuestas();
@@ -306,6 +309,7 @@ namespace RenvoBex.TuModelo
                     }
                     objHGE.PS_TM_RespuestasIns(objRes);
                 }
+                objHGE.Commit();
                 DisplayAlert("Registro Respuestas TuMoDeLo", "Respuestas Ingresadas Correctamente", "OK");
                 Dxbtn_Registrar.IsVisible = false;
                 Dxbtn_ActualizarRes.IsVisible = true;
@@ -313,6 +317,7 @@ namespace RenvoBex.TuModelo
             }
             catch (Exception)
             {
+                objHGE?.Rollback();
                 DisplayAlert("Error Respuestas TuMoDeLo", "Error al Registrar las Respuestas", "OK");
             }
         }

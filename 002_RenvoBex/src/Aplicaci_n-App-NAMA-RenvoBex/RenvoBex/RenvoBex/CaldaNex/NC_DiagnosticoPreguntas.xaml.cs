@@ -298,6 +298,7 @@ namespace RenvoBex.CaldaNex
 
         private void Dxbtn_Registrar_Clicked(object sender, EventArgs e)
         {
+            Cls_ROG_HGE objROG = null;
             try
             {
                 if (_iPkDatoInicial == 0)
@@ -305,7 +306,8 @@ namespace RenvoBex.CaldaNex
                     DisplayAlert("Registro Respuestas Diagnostico", "Debe tener inicializado el Diagnostico", "OK");
                     return;
                 }
-                Cls_ROG_HGE objROG = new Cls_ROG_HGE(App.BD.DatabasePath);
+                objROG = new Cls_ROG_HGE(App.BD.DatabasePath);
+                objROG.BeginTransaction();   // todas las respuestas o ninguna
                 for (int x = 0; x < ((List<Obj_vw_ROG_HGE_Pregunta>)cvlst_Preguntas.ItemsSource).Count; x++)
                 {
                     Obj_ROG_HGE_Respuestas objRes = new Obj_ROG_HGE_Respuestas();
@@ -329,6 +331,7 @@ namespace RenvoBex.CaldaNex
                     }
                     objROG.NC_RespuestasIns(objRes);
                 }
+                objROG.Commit();
                 DisplayAlert("Registro Respuestas Diagnostico", "Respuestas Ingresadas Correctamente", "OK");
                 Dxbtn_Registrar.IsVisible = false;
                 Dxbtn_ActualizarRes.IsVisible = true;
@@ -336,6 +339,7 @@ namespace RenvoBex.CaldaNex
             }
             catch (Exception ex)
             {
+                objROG?.Rollback();
                 DisplayAlert("Error Respuestas Diagnostico", "Error al Registrar las Respuestas", "OK");
             }
         }
