@@ -47,8 +47,9 @@ namespace RenvoBex.CaldaNex
                 Cls_NC_CicloFertilizacion objCls = new Cls_NC_CicloFertilizacion(App.BD.DatabasePath);
                 Dxgv_Ciclos.ItemsSource = objCls.NC_CicloFertilizacionSelFinca(_objRPF.iPk_Fincas);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                DisplayAlert("Error", ex.Message, "Aceptar");
             }
         }
 

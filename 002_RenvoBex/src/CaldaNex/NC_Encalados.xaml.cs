@@ -27,7 +27,8 @@ namespace RenvoBex.CaldaNex {
                 Cls_NC_Encalados objCls = new Cls_NC_Encalados(App.BD.DatabasePath);
                 Dxgv_Encalados.ItemsSource = objCls.NC_EncaladosSelFinca(_objRPF.iPk_Fincas);
             }
-            catch (Exception) {
+            catch (Exception ex) {
+                DisplayAlert("Error", ex.Message, "Aceptar");
             }
         }
 

@@ -43,8 +43,9 @@ namespace RenvoBex.CaldaNex
                 Cls_NC_Arboles objCls = new Cls_NC_Arboles(App.BD.DatabasePath);
                 Dxgv_Arboles.ItemsSource = objCls.NC_ArbolesSelFinca(_objRPF.iPk_Fincas);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                DisplayAlert("Error", ex.Message, "Aceptar");
             }
         }
 

@@ -37,8 +37,9 @@ namespace RenvoBex.CaldaNex
                 Cls_NC_BPAs objCls = new Cls_NC_BPAs(App.BD.DatabasePath);
                 Dxgv_BPAs.ItemsSource = objCls.NC_BPAsSelFinca(_objRPF.iPk_Fincas);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                DisplayAlert("Error", ex.Message, "Aceptar");
             }
         }
 

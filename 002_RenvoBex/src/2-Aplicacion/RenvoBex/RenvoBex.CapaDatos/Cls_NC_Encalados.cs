@@ -25,7 +25,7 @@ namespace RenvoBex.CapaDatos
             }
             catch (Exception)
             {
-                return new List<Obj_NC_Encalados>();
+                throw;
             }
         }
 

@@ -28,8 +28,9 @@ namespace RenvoBex.CaldaNex
                 Cls_NC_DatoInicial objCls = new Cls_NC_DatoInicial(App.BD.DatabasePath);
                 Dxgv_CaldaNex.ItemsSource = objCls.NC_DatoInicialSelFinca(_objRPF.iPk_Fincas);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                DisplayAlert("Error", ex.Message, "Aceptar");
             }
         }
 
