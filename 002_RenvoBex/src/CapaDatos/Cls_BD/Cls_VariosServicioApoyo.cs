@@ -30,7 +30,7 @@ namespace RenvoBex.CapaDatos
             {
                 var m = e.Message;
 
-                return new List<Obj_TipoOrganizacion>();
+                throw;
             }                   
         }
 
@@ -44,7 +44,7 @@ namespace RenvoBex.CapaDatos
             {
                 var m = e.Message;
 
-                return new List<Obj_TipoActProd>();
+                throw;
             }
             
         }
@@ -64,7 +64,7 @@ namespace RenvoBex.CapaDatos
             {
                 var m = e.Message;
 
-                return new List<Obj_Situaciones>();
+                throw;
             }
         }
 
@@ -83,7 +83,7 @@ namespace RenvoBex.CapaDatos
             {
                 var m = e.Message;
 
-                return new List<Obj_FuenteFinanciamiento>();
+                throw;
             }
         }
 
@@ -102,7 +102,7 @@ namespace RenvoBex.CapaDatos
             {
                 var m = e.Message;
 
-                return new List<Obj_Instituciones>();
+                throw;
             }
         }
 
@@ -116,7 +116,7 @@ namespace RenvoBex.CapaDatos
             {
                 var m = e.Message;
 
-                return new List<Obj_Instituciones>();
+                throw;
             }
         }
 
@@ -130,7 +130,7 @@ namespace RenvoBex.CapaDatos
             {
                 var m = e.Message;
 
-                return new List<Obj_Instituciones>();
+                throw;
             }
         }
 
@@ -149,7 +149,7 @@ namespace RenvoBex.CapaDatos
             {
                 var m = e.Message;
 
-                return new List<Obj_InstitucionServicio>();
+                throw;
             }
         }
 

@@ -34,8 +34,9 @@ namespace RenvoBex.Views
                 Dxgv_PuenteAgro.ItemsSource = lista;
                 Dxgv_PuenteAgro.SelectedItem = lista.FirstOrDefault(t => t.i_Pk_PuenteAgro == App.I_PK_PuenteAgroSel);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                DisplayAlert("Puente Agro", ex.Message, "Aceptar");
             }
         }
 
