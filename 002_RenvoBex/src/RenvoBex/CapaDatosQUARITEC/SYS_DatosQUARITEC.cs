@@ -74,7 +74,7 @@ namespace RenvoBex.CapaDatosQUARITEC
             }  // using 
         }//try
         catch (Exception)
-        { return (new obj_NivelFuncionario()); }
+        { throw; }
     }
 
     }

@@ -234,7 +234,7 @@ namespace RenvoBex.Views
             }
             catch (Exception)
             {
-                return false;
+                throw;
             }
         }
 
