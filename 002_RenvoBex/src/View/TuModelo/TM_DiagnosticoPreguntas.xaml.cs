@@ -205,7 +205,7 @@ namespace RenvoBex.TuModelo
             }
             catch (Exception ex)
             {
-                Dxbtn_ActualizarRes.IsVisible = false;   // sin respuestas cargadas no hay qué actualizar
+                Dxbtn_ActualizarRes.IsVisible = false;   // sin respuestas cargadas no hay nada que actualizar
                 DisplayAlert("Error Respuestas TuMoDeLo", ex.Message, "OK");
             }
         }
