@@ -180,7 +180,7 @@ namespace RenvoBex.Tests
         {
             var fincas = Finca();
             var lista = Abrir<NC_ListaCaldaNex>(fincas, "Dxbtn_CaldaNexMRV");
-            var p = Abrir<Page1>(lista, "Dxbtn_Nuevo");
+            var p = Abrir<NC_DatoInicial>(lista, "Dxbtn_Nuevo");
             Llenar(p, ("Dxde_FechaInicio", Dia(6, 1)), ("Dxne_Year", 2025));
             Tocar(p, "Dxbtn_Registrar");
             Vio("Error al Registrar");   // sin fanegas

@@ -8,10 +8,10 @@ using Xamarin.Forms.Xaml;
 namespace RenvoBex.CaldaNex
 {
 	[XamlCompilation(XamlCompilationOptions.Compile)]
-	public partial class Page1 : ContentPage
+	public partial class NC_DatoInicial : ContentPage
 	{
         public Obj_RPF_FincasProductores _objRPF;
-        public Page1 ()
+        public NC_DatoInicial ()
 		{
 			InitializeComponent ();
             CargarCombo();

@@ -36,7 +36,7 @@ namespace RenvoBex.CaldaNex
 
         private void Dxbtn_Nuevo_Clicked(object sender, EventArgs e)
         {
-            Page1 _Nav = new Page1();
+            NC_DatoInicial _Nav = new NC_DatoInicial();
             _Nav._objRPF = _objRPF;
             Navigation.PushAsync(_Nav);
         }
