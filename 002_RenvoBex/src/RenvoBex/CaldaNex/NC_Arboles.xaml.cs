@@ -6,14 +6,11 @@ using Microsoft.Data.Sql;
 using RenvoBex;
 using RenvoBex.CapaDatos;
 using RenvoBex.CapaEntidad;
-using RenvoBex.Clases;
 using Xamarin.Forms.Xaml;
 using SQLite;
 using Rg.Plugins.Popup.Extensions;
 using System.Data.SqlClient;
-using RenvoBex.Vistas;
 
-using RenvoBex.Catalogo;
 using DevExpress.Utils;
 using DevExpress.XamarinForms.Navigation;
 

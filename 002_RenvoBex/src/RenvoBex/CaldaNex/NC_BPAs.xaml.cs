@@ -1,9 +1,5 @@
 using RenvoBex.CapaDatos;
 using RenvoBex.CapaEntidad;
-using RenvoBex.Catalogo;
-using RenvoBex.Clases;
-using RenvoBex.Resources;
-using RenvoBex.Vistas;
 using DevExpress.XamarinForms.Navigation;
 using Microsoft.Data.SqlClient;
 using Rg.Plugins.Popup.Extensions;

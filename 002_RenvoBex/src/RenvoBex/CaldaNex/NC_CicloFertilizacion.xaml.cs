@@ -1,7 +1,5 @@
 using RenvoBex.CapaDatos;
 using RenvoBex.CapaEntidad;
-using RenvoBex.ClasesSistema;
-using RenvoBex.Tablas;
 using Rg.Plugins.Popup.Services;
 using SQLite;
 using System;

@@ -3,16 +3,13 @@ using System.Collections.Generic;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using RenvoBex.Views;
-using RenvoBex.Services.Consumo.Errores;
 using Plugin.Connectivity;
 using RenvoBex.MRV;
 using Rg.Plugins.Popup.Services;
 using RenvoBex.CapaEntidad;
-using RenvoBex.CapaNegocios;
 using RenvoBex.CapaDatos;
 
 using RenvoBex.CapaDatosQUARITEC;
-using RenvoBex.CapaNegociosQUARITEC;
 
 
 namespace RenvoBex.RPF

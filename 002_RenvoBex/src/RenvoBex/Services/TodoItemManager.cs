@@ -2,7 +2,6 @@ using System;
 
 using System.Threading.Tasks;
 
-using RenvoBex.WebService.Servicios;
 using System.Data;
 
 namespace RenvoBex.Services

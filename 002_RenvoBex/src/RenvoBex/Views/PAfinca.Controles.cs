@@ -1,5 +1,3 @@
-using RenvoBex.Clases;
-using RenvoBex.Vistas;
 using DevExpress.XamarinForms.Editors.Internal;
 using DevExpress.XamarinForms.Navigation;
 using Plugin.Connectivity;
