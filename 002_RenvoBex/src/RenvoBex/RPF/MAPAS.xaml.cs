@@ -29,9 +29,9 @@ namespace RenvoBex.RPF
         {
             try
             {
-                var Barcelona = await Geolocation.GetLastKnownLocationAsync();
+                var ubicacion = await Geolocation.GetLastKnownLocationAsync();
 
-                var center = new Xamarin.Forms.Maps.Position(Barcelona.Latitude, Barcelona.Longitude);
+                var center = new Xamarin.Forms.Maps.Position(ubicacion.Latitude, ubicacion.Longitude);
                 var mapSpan = new Xamarin.Forms.Maps.MapSpan(new Xamarin.Forms.Maps.Position(center.Latitude, center.Longitude), 0.01, 0.01);
 
                 map.Pins.Clear();

@@ -188,25 +188,25 @@ namespace RenvoBex.RPF
                     List<Obj_SE_HojaVisita> lstTecnca = objSE_HV.SE_HojaVisitaSeliPK(Obj_SE_HojaVF.iPk_HojaVisita);
 
                     Cls_NivelFuncionario __objNivelFun = new Cls_NivelFuncionario(App.BD.DatabasePath);
-                    obj_NivelFuncionario lstNivelFun = __objNivelFun.ObtenerNivelFuncionarioUsuario(App.Obj_SysP.vc_UsuarioActual);
+                    obj_NivelFuncionario obj_Nivel = __objNivelFun.ObtenerNivelFuncionarioUsuario(App.Obj_SysP.vc_UsuarioActual);
 
                     Cls_Agencia __objAgen = new Cls_Agencia(App.BD.DatabasePath);
-                    Obj_Agencia lsAgencia = new Obj_Agencia();
-                    lsAgencia = __objAgen.ObtenerAgenciaID(lstTecnca[0].iFk_Agencia);
+                    Obj_Agencia obj_Agencia = new Obj_Agencia();
+                    obj_Agencia = __objAgen.ObtenerAgenciaID(lstTecnca[0].iFk_Agencia);
                      
                     Cls_DireccionRegional __objDireccion = new Cls_DireccionRegional(App.BD.DatabasePath);
-                    Obj_DireccionRegional  lstDireccionRegion = new Obj_DireccionRegional();
-                    lstDireccionRegion = __objDireccion.ObtenerDireccionRegionalID(lsAgencia.iFk_DireccionRegional);
+                    Obj_DireccionRegional  obj_DireccionRegional = new Obj_DireccionRegional();
+                    obj_DireccionRegional = __objDireccion.ObtenerDireccionRegionalID(obj_Agencia.iFk_DireccionRegional);
 
-                    string strHojaVisita = "HOJA DE VISITA.  Direccion Regional: " + lstDireccionRegion.vc_NombreDireccion +
-                                                    " Agencia Extension: " + lsAgencia.vc_NombreAgencia +
+                    string strHojaVisita = "HOJA DE VISITA.  Direccion Regional: " + obj_DireccionRegional.vc_NombreDireccion +
+                                                    " Agencia Extension: " + obj_Agencia.vc_NombreAgencia +
                                                     " Fecha-Hora Inicio: " + lstTecnca[0].dt_Inicio.ToString("dd/MM/yyyy HH:mm:ss") +
                                                     " Fecha-Hora Final: " + lstTecnca[0].dt_Final.ToString("dd/MM/yyyy HH:mm:ss") +
                                                     " Accion: " + Obj_SE_HojaVF.vc_NombreAccion +
                                                     " Tecnica: " + Obj_SE_HojaVF.vc_NombreTecnica +
                                                     " Observaciones: " + lstTecnca[0].vc_Observaciones +
                                                     " Recomendaciones: " + lstTecnca[0].vc_Recomendaciones +
-                                                    " Funcionario: " + lstNivelFun.NombreCompleto;
+                                                    " Funcionario: " + obj_Nivel.NombreCompleto;
 
                     String CelularProductor = await DisplayPromptAsync("Enviar Datos", "Digitar # Celular del Productor", "Aceptar", "Cancelar", null, 8, Keyboard.Numeric, "");
 
@@ -317,9 +317,9 @@ namespace RenvoBex.RPF
                     DisplayAlert("Firmar Hoja de Visita", "Debe seleccionar la Hoja de Visita", "Aceptar");
                     return;
                 }
-                Firmar pagePrueba = new Firmar();
-                pagePrueba.iPk_Hoja = obj_SE_Hoja_V.iPk_HojaVisita;
-                this.Navigation.PushAsync(pagePrueba);
+                Firmar pageFirmar = new Firmar();
+                pageFirmar.iPk_Hoja = obj_SE_Hoja_V.iPk_HojaVisita;
+                this.Navigation.PushAsync(pageFirmar);
             }
             catch (Exception)
             {
