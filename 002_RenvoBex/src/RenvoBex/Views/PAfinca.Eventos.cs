@@ -256,8 +256,8 @@ namespace RenvoBex.Views
         private void cmb_PlanAT_SelectedIndexChanged(object sender, EventArgs e)
         {
             Cls_Rubros objR = new Cls_Rubros(App.BD.DatabasePath);
-            Obj_PlanAT LiR = (Obj_PlanAT)cmb_PlanAT.SelectedItem;
-            var lir = objR.ObtenerRubroPlanAT(LiR.iPk_PlanAT);
+            Obj_PlanAT objPlanAT = (Obj_PlanAT)cmb_PlanAT.SelectedItem;
+            var lir = objR.ObtenerRubroPlanAT(objPlanAT.iPk_PlanAT);
             cmb_Rubro.ItemsSource = lir;
             cmb_Rubro.ItemDisplayBinding = new Binding("vc_Rubro");
         }

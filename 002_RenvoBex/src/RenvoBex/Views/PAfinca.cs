@@ -52,10 +52,10 @@ namespace RenvoBex.Views
                 d_Altitud.Text = obj_F.i_Altitud.ToString();
                 if (obj_F.i_Distrito > 0)
                 {
-                    Cls_Ubicaciones R = new Cls_Ubicaciones(App.BD.DatabasePath);
-                    Obj_Distrito objDistrito = R.ObtenerDistritoID(obj_F.i_Distrito);
-                    Obj_Canton objCanton = R.ObtenerCantonID(objDistrito.i_Fk_Canton);
-                    Obj_Provincia objProvincia = R.ObtenerProvincia(objCanton.i_Fk_Provincia);
+                    Cls_Ubicaciones objU = new Cls_Ubicaciones(App.BD.DatabasePath);
+                    Obj_Distrito objDistrito = objU.ObtenerDistritoID(obj_F.i_Distrito);
+                    Obj_Canton objCanton = objU.ObtenerCantonID(objDistrito.i_Fk_Canton);
+                    Obj_Provincia objProvincia = objU.ObtenerProvincia(objCanton.i_Fk_Provincia);
                     int pos = 0;
                     while (pos < cmb_Provincia.Items.Count)
                     {
@@ -67,7 +67,7 @@ namespace RenvoBex.Views
                         else pos++;
                     }
                     pos = 0;
-                    cmb_Canton.ItemsSource = R.ObtenerCanton(objCanton.i_Fk_Provincia);
+                    cmb_Canton.ItemsSource = objU.ObtenerCanton(objCanton.i_Fk_Provincia);
                     cmb_Canton.ItemDisplayBinding = new Binding("vc_DescripcionCanton");
                     while (pos < cmb_Canton.Items.Count)
                     {
@@ -79,7 +79,7 @@ namespace RenvoBex.Views
                         else pos++;
                     }
                     pos = 0;
-                    cmb_Distrito.ItemsSource = R.ObtenerDistrito(objDistrito.i_Fk_Canton);
+                    cmb_Distrito.ItemsSource = objU.ObtenerDistrito(objDistrito.i_Fk_Canton);
                     cmb_Distrito.ItemDisplayBinding = new Binding("vc_DescripcionDistrito");
                     while (pos < cmb_Distrito.Items.Count)
                     {
@@ -173,8 +173,8 @@ namespace RenvoBex.Views
         {
             try
             {
-                Cls_VariosFInca aam = new Cls_VariosFInca(App.BD.DatabasePath);
-                Obj_Tenencia objTenencia = aam.ObtenerTenencia(obj_F.i_Fk_Tenencua);
+                Cls_VariosFInca objVF = new Cls_VariosFInca(App.BD.DatabasePath);
+                Obj_Tenencia objTenencia = objVF.ObtenerTenencia(obj_F.i_Fk_Tenencua);
                 int pos = 0;
                 while (pos < cmb_Tenencia.Items.Count)
                 {
@@ -279,10 +279,10 @@ namespace RenvoBex.Views
 
             if (obj_PA.i_Fk_Distrito > 0)
             {
-                Cls_Ubicaciones R = new Cls_Ubicaciones(App.BD.DatabasePath);
-                Obj_Distrito objDistrito = R.ObtenerDistritoID(obj_PA.i_Fk_Distrito);
-                Obj_Canton objCanton = R.ObtenerCantonID(objDistrito.i_Fk_Canton);
-                Obj_Provincia objProvincia = R.ObtenerProvincia(objCanton.i_Fk_Provincia);
+                Cls_Ubicaciones objU = new Cls_Ubicaciones(App.BD.DatabasePath);
+                Obj_Distrito objDistrito = objU.ObtenerDistritoID(obj_PA.i_Fk_Distrito);
+                Obj_Canton objCanton = objU.ObtenerCantonID(objDistrito.i_Fk_Canton);
+                Obj_Provincia objProvincia = objU.ObtenerProvincia(objCanton.i_Fk_Provincia);
                 pos = 0;
                 while (pos < cmb_ProvinciaJH.Items.Count)
                 {
@@ -294,7 +294,7 @@ namespace RenvoBex.Views
                     else pos++;
                 }
                 pos = 0;
-                cmb_CantonJH.ItemsSource = R.ObtenerCanton(objCanton.i_Fk_Provincia);
+                cmb_CantonJH.ItemsSource = objU.ObtenerCanton(objCanton.i_Fk_Provincia);
                 cmb_CantonJH.ItemDisplayBinding = new Binding("vc_DescripcionCanton");
                 while (pos < cmb_CantonJH.Items.Count)
                 {
@@ -306,7 +306,7 @@ namespace RenvoBex.Views
                     else pos++;
                 }
                 pos = 0;
-                cmb_DistritoJH.ItemsSource = R.ObtenerDistrito(objDistrito.i_Fk_Canton);
+                cmb_DistritoJH.ItemsSource = objU.ObtenerDistrito(objDistrito.i_Fk_Canton);
                 cmb_DistritoJH.ItemDisplayBinding = new Binding("vc_DescripcionDistrito");
                 while (pos < cmb_DistritoJH.Items.Count)
                 {
@@ -320,10 +320,10 @@ namespace RenvoBex.Views
             }
             pos = 0;
             txt_DireccionJH.Text = obj_PA.vc_Direccion;
-            Cls_VariosHogar Ra = new Cls_VariosHogar(App.BD.DatabasePath);
+            Cls_VariosHogar objVH = new Cls_VariosHogar(App.BD.DatabasePath);
             if (obj_PA.i_Fk_Etnia > 0)
             {
-                Obj_Etnia objEtnia = Ra.ObtenerEtnia(obj_PA.i_Fk_Etnia);
+                Obj_Etnia objEtnia = objVH.ObtenerEtnia(obj_PA.i_Fk_Etnia);
                 while (pos < cmb_Etnia.Items.Count)
                 {
                     if (cmb_Etnia.Items[pos].ToString() == objEtnia.vc_Etnia)
@@ -337,7 +337,7 @@ namespace RenvoBex.Views
             pos = 0;
             if (obj_PA.i_Fk_NivelAprobado > 0)
             {
-                Obj_Escolaridad objEscolaridad = Ra.ObtenerEscolaridad(obj_PA.i_Fk_NivelAprobado);
+                Obj_Escolaridad objEscolaridad = objVH.ObtenerEscolaridad(obj_PA.i_Fk_NivelAprobado);
                 while (pos < cmb_Escolaridad.Items.Count)
                 {
                     if (cmb_Escolaridad.Items[pos].ToString() == objEscolaridad.vc_NivelEducativo)
@@ -351,7 +351,7 @@ namespace RenvoBex.Views
             pos = 0;
             if (obj_PA.i_Fk_IngresoBruto > 0)
             {
-                Obj_IngresoBruto objIngresoB = Ra.ObtenerIngresoBruto(obj_PA.i_Fk_IngresoBruto);
+                Obj_IngresoBruto objIngresoB = objVH.ObtenerIngresoBruto(obj_PA.i_Fk_IngresoBruto);
                 while (pos < cmb_IngresoBruto.Items.Count)
                 {
                     if (cmb_IngresoBruto.Items[pos].ToString() == objIngresoB.vc_IngresoBruto)
