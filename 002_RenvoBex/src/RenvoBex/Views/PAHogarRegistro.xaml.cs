@@ -23,15 +23,15 @@ namespace RenvoBex.Views
         private void CargarCombos()
         {
             RenvoBex.CapaDatos.Cls_VariosHogar cls_V = new CapaDatos.Cls_VariosHogar(App.BD.DatabasePath);
-            var Lst = cls_V.ObtenerCondicion();
-            cmb_CondicionActividad.ItemsSource = Lst;
+            var lstCondicion = cls_V.ObtenerCondicion();
+            cmb_CondicionActividad.ItemsSource = lstCondicion;
             cmb_CondicionActividad.ItemDisplayBinding = new Binding("vc_Condicion");
-            var Lst2 = cls_V.ObtenerParentesco();
-            cmb_Parentesco.ItemsSource = Lst2;
+            var lstParentesco = cls_V.ObtenerParentesco();
+            cmb_Parentesco.ItemsSource = lstParentesco;
             cmb_Parentesco.ItemDisplayBinding = new Binding("vc_Parentesco");
             cmb_Trabajo.SelectedIndex = 0;
-            var Lst3 = cls_V.ObtenerEstadoCivil();
-            cmb_EstadoCivil.ItemsSource = Lst3;
+            var lstEstadoCivil = cls_V.ObtenerEstadoCivil();
+            cmb_EstadoCivil.ItemsSource = lstEstadoCivil;
             cmb_EstadoCivil.ItemDisplayBinding = new Binding("vc_EstadoCivil");
 
         }
@@ -60,8 +60,8 @@ namespace RenvoBex.Views
             obj_H.vc_Miembro = txt_Nombre.Text;
             obj_H.vc_Sexo = cmb_Sexo.Items[cmb_Sexo.SelectedIndex];
             obj_H.vc_TrabajoRealiza = cmb_Trabajo.Items[cmb_Trabajo.SelectedIndex];
-            var obj_C2 = (CapaEntidad.Obj_EstadoCivil)cmb_EstadoCivil.SelectedItem;
-            obj_H.i_Fk_EstadoCivil = obj_C2.i_Pk_EstadoCivil;
+            var obj_EC = (CapaEntidad.Obj_EstadoCivil)cmb_EstadoCivil.SelectedItem;
+            obj_H.i_Fk_EstadoCivil = obj_EC.i_Pk_EstadoCivil;
         }
         private void LimpiarDatos()
         {
@@ -80,13 +80,13 @@ namespace RenvoBex.Views
             {
                 LlenarHogar();
                 RenvoBex.CapaDatos.Cls_Hogar cls_H = new CapaDatos.Cls_Hogar(App.BD.DatabasePath);
-                var Lst = cls_H.PA_HogarIns(obj_H);
-                if (Lst > 0)
+                var rowH = cls_H.PA_HogarIns(obj_H);
+                if (rowH > 0)
                 {
                     await DisplayAlert("Miembro del Hogar", "Registro Actualizado Correctamente", "OK");
                     RenvoBex.CapaDatos.Cls_VariosHogar cls_V = new CapaDatos.Cls_VariosHogar(App.BD.DatabasePath);
-                    var Lst2 = cls_V.ObtenerHogarVW(obj_PA.i_Pk_PuenteAgro);
-                    Dxgv_Hogar.ItemsSource = Lst2;
+                    var lstHogar = cls_V.ObtenerHogarVW(obj_PA.i_Pk_PuenteAgro);
+                    Dxgv_Hogar.ItemsSource = lstHogar;
                     LimpiarDatos();
                 }
                 else
@@ -114,8 +114,8 @@ namespace RenvoBex.Views
                     var Item = (CapaEntidad.Obj_VWHogar)Dxgv_Hogar.SelectedItem;
                     cls_h.PA_HogarDel(Item.i_Pk_Hogar);
                     RenvoBex.CapaDatos.Cls_VariosHogar cls_V = new CapaDatos.Cls_VariosHogar(App.BD.DatabasePath);
-                    var Lst2 = cls_V.ObtenerHogarVW(obj_PA.i_Pk_PuenteAgro);
-                    Dxgv_Hogar.ItemsSource = Lst2;
+                    var lstHogar = cls_V.ObtenerHogarVW(obj_PA.i_Pk_PuenteAgro);
+                    Dxgv_Hogar.ItemsSource = lstHogar;
                 }
             }
             catch
@@ -141,9 +141,9 @@ namespace RenvoBex.Views
                     txt_Nombre.Text = obj_PA.vc_JefeHogar;
                     txt_Apellido1.Text = obj_PA.vc_Apellido1;
                     txt_Apellido2.Text = obj_PA.vc_Apellido2;
-                    int E = (System.DateTime.Now.Year - obj_PA.dt_FechaNacimiento.Year);
-                    if (obj_PA.dt_FechaNacimiento.Date > System.DateTime.Today.AddYears(-E)) E--;
-                    txt_Edad.Text = E.ToString();
+                    int iEdad = (System.DateTime.Now.Year - obj_PA.dt_FechaNacimiento.Year);
+                    if (obj_PA.dt_FechaNacimiento.Date > System.DateTime.Today.AddYears(-iEdad)) iEdad--;
+                    txt_Edad.Text = iEdad.ToString();
                     CapaEntidad.Obj_Parentesco obj_P = new CapaEntidad.Obj_Parentesco();
                     CapaDatos.Cls_VariosHogar cls_V = new CapaDatos.Cls_VariosHogar(App.BD.DatabasePath);
 

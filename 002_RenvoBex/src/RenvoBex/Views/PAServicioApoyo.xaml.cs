@@ -46,11 +46,11 @@ namespace RenvoBex.Views
             List<Obj_InstitucionServicio> list_InstitucionServicio = LR.ObtenerInstitucionServicio();
             lst_InstitucionServicio.ItemsSource = list_InstitucionServicio;
 
-            List<Obj_Instituciones> list_Institucion2 = LR.ObtenerInstitucionesPANo();
-            lst_InstitucionRR.ItemsSource = list_Institucion2;
+            List<Obj_Instituciones> list_InstitucionRR = LR.ObtenerInstitucionesPANo();
+            lst_InstitucionRR.ItemsSource = list_InstitucionRR;
 
-            List<Obj_Instituciones> list_Institucion3 = LR.ObtenerInstitucionesPANo();
-            lst_InstitucionTR.ItemsSource = list_Institucion3;
+            List<Obj_Instituciones> list_InstitucionTR = LR.ObtenerInstitucionesPANo();
+            lst_InstitucionTR.ItemsSource = list_InstitucionTR;
 
             List<Obj_FuenteFinanciamiento> Resultado = LR.ObtenerFuentes();
             cmb_FuenteFinancia.ItemsSource = Resultado;

@@ -150,8 +150,8 @@ namespace RenvoBex.Views
         {
             string strLogin = await DisplayPromptAsync("Autenticar", "Usuario:", "OK", "Cancel", null, -1, Keyboard.Text, "");
             string strClave = await DisplayPromptAsync("Autenticar", "Clave:", "OK", "Cancel", null, -1, Keyboard.Text, "");
-            bool strVal = await App.TodoManager.Loguear(strLogin, strClave);
-            if (strVal==false)
+            bool blnResult = await App.TodoManager.Loguear(strLogin, strClave);
+            if (blnResult==false)
             {
                 await DisplayAlert("Autenticación", "Error a verificar su Usuario y Clave", "Aceptar");
             }

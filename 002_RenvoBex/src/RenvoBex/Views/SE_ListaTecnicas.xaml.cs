@@ -113,12 +113,12 @@ namespace RenvoBex.Views
                 var Datos = new Cls_SE_HojaVisita(App.BD.DatabasePath);
                 var hoja = Datos.SE_HojaVisitaSeliPK(obj.iPk_HojaVisita);
 
-                var Datos2 = new Cls_SE_PlanFincas(App.BD.DatabasePath);
-                var plan = Datos2.SE_PlanFincasSel(obj.i_Fk_Diagnostico);
+                var DatosPlan = new Cls_SE_PlanFincas(App.BD.DatabasePath);
+                var plan = DatosPlan.SE_PlanFincasSel(obj.i_Fk_Diagnostico);
 
-                Cls_NivelFuncionario Datos3 = new Cls_NivelFuncionario(App.BD.DatabasePath);
+                Cls_NivelFuncionario DatosNivel = new Cls_NivelFuncionario(App.BD.DatabasePath);
                 obj_NivelFuncionario Nivel;
-                Nivel = Datos3.ObtenerNivelFuncionarioUsuario(App.Obj_SysP.vc_UsuarioActual);
+                Nivel = DatosNivel.ObtenerNivelFuncionarioUsuario(App.Obj_SysP.vc_UsuarioActual);
 
                 var strHojaVisita = "HOJA DE VISITA." +
                     "  Direccion Regional: " + plan[0].vc_NombreDireccion +

@@ -107,10 +107,10 @@ namespace RenvoBex.Views
                 Obj_SE_PlanFincas obj = new Obj_SE_PlanFincas();
                 obj = (Obj_SE_PlanFincas)DXcv_ListadoProductores.SelectedItem;
 
-                var Menu = new SE_ListaActividades();
-                Menu.Obj_SE_Plan = obj;
-                Menu.CargarActividades(obj_SAs);
-                await Navigation.PushAsync(Menu);
+                var _Actividades = new SE_ListaActividades();
+                _Actividades.Obj_SE_Plan = obj;
+                _Actividades.CargarActividades(obj_SAs);
+                await Navigation.PushAsync(_Actividades);
             }
             catch (Exception ex)
             {
