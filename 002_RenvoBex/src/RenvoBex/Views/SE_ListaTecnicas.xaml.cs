@@ -135,8 +135,7 @@ namespace RenvoBex.Views
 
                 var Ingreso = "";
 
-                var vKeyboard = Keyboard.Numeric;
-                Ingreso = await DisplayPromptAsync("Enviar Datos", "Digitar # Celular del Productor", "Aceptar", "Cancelar", null, 8, vKeyboard, "");
+                Ingreso = await DisplayPromptAsync("Enviar Datos", "Digitar # Celular del Productor", "Aceptar", "Cancelar", null, 8, Keyboard.Numeric, "");
 
                 if (!string.IsNullOrEmpty(Ingreso))
                 {
