@@ -6,9 +6,10 @@ using Com.Devexpress.Navigation;
 using Com.Devexpress.Navigation.Common;
 using Com.Devexpress.Navigation.Navigationdrawer;
 using DevExpress.XamarinForms.Navigation;
-using DevExpress.XamarinForms.Navigation.Droid;
 using Navigation.XF.Droid.DrawerView;
 using Xamarin.Forms.Platform.Android;
+
+namespace DevExpress.XamarinForms.Navigation.Droid;
 
 class DrawerController : IDisposable
 {
