@@ -17,7 +17,7 @@ class DrawerController : IDisposable
     readonly IDrawerControl drawerControl;
     readonly DrawerDataProvider dataProvider;
 
-    Transition convert(DevExpress.XamarinForms.Navigation.DrawerBehavior mode)
+    Transition ConvertBehaviorToTransition(DevExpress.XamarinForms.Navigation.DrawerBehavior mode)
     {
         switch (mode)
         {
@@ -33,7 +33,7 @@ class DrawerController : IDisposable
         }
     }
 
-    Com.Devexpress.Navigation.Common.Position convert(DevExpress.XamarinForms.Navigation.Position position)
+    Com.Devexpress.Navigation.Common.Position ConvertToNativePosition(DevExpress.XamarinForms.Navigation.Position position)
     {
         switch (position)
         {
@@ -116,10 +116,10 @@ class DrawerController : IDisposable
                 this.nativeDrawerView.IsOpened = drawerControl.IsDrawerOpened;
                 return true;
             case nameof(IDrawerControl.DrawerBehavior):
-                this.nativeDrawerView.DrawerTransition = this.convert(drawerControl.DrawerBehavior);
+                this.nativeDrawerView.DrawerTransition = this.ConvertBehaviorToTransition(drawerControl.DrawerBehavior);
                 return true;
             case nameof(IDrawerControl.DrawerPosition):
-                this.nativeDrawerView.DrawerPosition = this.convert(drawerControl.DrawerPosition);
+                this.nativeDrawerView.DrawerPosition = this.ConvertToNativePosition(drawerControl.DrawerPosition);
                 return true;
             case "DrawerBackgroundColor":
                 this.nativeDrawerView.DrawerBackgroundColor = (int)drawerControl.ActualStyle.DrawerBackgroundColor.ToAndroid();

@@ -18,8 +18,8 @@ namespace DevExpress.XamarinForms.Navigation.Droid {
         public static Padding ConvertThicknessToPadding(Thickness thickness) {
             return new Padding { Left = (float)thickness.Left, Top = (float)thickness.Top, Right = (float)thickness.Right, Bottom = (float)thickness.Bottom };
         }
-        static internal TabSize ConvertGridLengthToTabSize(TabItemLength gridLength, double MinValue = 0, double MaxValue = 0) {
-            return new TabSize((float)gridLength.Value, MinValue.ToFloat(), MaxValue.ToFloat(), gridLength.IsStar, gridLength.IsAuto);
+        static internal TabSize ConvertGridLengthToTabSize(TabItemLength gridLength, double minValue = 0, double maxValue = 0) {
+            return new TabSize((float)gridLength.Value, minValue.ToFloat(), maxValue.ToFloat(), gridLength.IsStar, gridLength.IsAuto);
         }
         public TabController(TabControl nativeTabControl, ITabControl tabControl, TabViewDataProvider dataProvider) {
             this.nativeTabControl = nativeTabControl;
@@ -31,7 +31,7 @@ namespace DevExpress.XamarinForms.Navigation.Droid {
             nativeTabControl.TabItemTapped += NativeTabControlTabItemTapped;
             nativeTabControl.Adapter = dataProvider;
         }
-        public void UpdateControll(string propertyName) {
+        public void UpdateControl(string propertyName) {
             ApplySettings(tabControl, propertyName);
         }
         void NativeTabControlTabItemSelected(object sender, TabControl.TabItemSelectedEventArgs e) {
@@ -170,10 +170,10 @@ namespace DevExpress.XamarinForms.Navigation.Droid {
         bool ApplyItemHeaderProperties(ITabControl tabControl, string property) {
             switch(property) {
                 case nameof(tabControl.ItemHeaderVisibleElements):
-                    nativeTabControl.HeaderSettings.ItemHeaderVisibleElements = TabItemController.convert(tabControl.ItemHeaderVisibleElements);
+                    nativeTabControl.HeaderSettings.ItemHeaderVisibleElements = TabItemController.ConvertToNativeHeaderElements(tabControl.ItemHeaderVisibleElements);
                     return true;
                 case nameof(tabControl.ItemHeaderIconPosition):
-                    nativeTabControl.HeaderSettings.ItemHeaderIconPosition = TabItemController.convert(tabControl.ItemHeaderIconPosition);
+                    nativeTabControl.HeaderSettings.ItemHeaderIconPosition = TabItemController.ConvertToNativePosition(tabControl.ItemHeaderIconPosition);
                     return true;
                 case nameof(tabControl.ItemHeaderPlacementOnSelection):
                     nativeTabControl.IndicatorScrollAlignment = (int)tabControl.ItemHeaderPlacementOnSelection;
@@ -202,7 +202,7 @@ namespace DevExpress.XamarinForms.Navigation.Droid {
         bool ApplyHeaderPanelProperties(ITabControl tabControl, string property) {
             switch(property) {
                 case nameof(tabControl.HeaderPanelPosition):
-                    nativeTabControl.HeaderPanelPosition = TabItemController.convert(tabControl.HeaderPanelPosition);
+                    nativeTabControl.HeaderPanelPosition = TabItemController.ConvertToNativePosition(tabControl.HeaderPanelPosition);
                     return true;
                 case nameof(tabControl.HeaderPanelContentAlignment):
                     nativeTabControl.HeaderPanelContentAlignment = (int)tabControl.HeaderPanelContentAlignment;

@@ -93,10 +93,10 @@ namespace DevExpress.XamarinForms.Navigation.Droid
             switch (propertyName)
             {
                 case nameof(TabItem.HeaderVisibleElements):
-                    CachedNativeHeader.HeaderVisibleElements = convert(tabItem.HeaderVisibleElements);
+                    CachedNativeHeader.HeaderVisibleElements = ConvertToNativeHeaderElements(tabItem.HeaderVisibleElements);
                     return true;
                 case nameof(TabItem.HeaderIconPosition):
-                    CachedNativeHeader.HeaderIconPosition = convert(tabItem.HeaderIconPosition);
+                    CachedNativeHeader.HeaderIconPosition = ConvertToNativePosition(tabItem.HeaderIconPosition);
                     return true;
                 case nameof(TabItem.HeaderIconSpacing):
                     if (double.IsNaN(tabItem.HeaderIconSpacing))
@@ -127,9 +127,9 @@ namespace DevExpress.XamarinForms.Navigation.Droid
             return false;
         }
 
-        public static Com.Devexpress.Navigation.Common.Position convert(DevExpress.XamarinForms.Navigation.Position headerIconPosition)
+        public static Com.Devexpress.Navigation.Common.Position ConvertToNativePosition(DevExpress.XamarinForms.Navigation.Position position)
         {
-            switch (headerIconPosition)
+            switch (position)
             {
                 case DevExpress.XamarinForms.Navigation.Position.Top:
                     return Com.Devexpress.Navigation.Common.Position.Top;
@@ -143,7 +143,7 @@ namespace DevExpress.XamarinForms.Navigation.Droid
             return Com.Devexpress.Navigation.Common.Position.Default;
         }
 
-        public static Com.Devexpress.Navigation.Common.HeaderElements convert(DevExpress.XamarinForms.Navigation.HeaderElements headerVisibleElements)
+        public static Com.Devexpress.Navigation.Common.HeaderElements ConvertToNativeHeaderElements(DevExpress.XamarinForms.Navigation.HeaderElements headerVisibleElements)
         {
             switch (headerVisibleElements)
             {

@@ -30,7 +30,7 @@ namespace DevExpress.XamarinForms.Navigation.Droid
         protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             base.OnElementPropertyChanged(sender, e);
-            tabController?.UpdateControll(e.PropertyName);
+            tabController?.UpdateControl(e.PropertyName);
         }
 
         protected override void Dispose(bool disposing)

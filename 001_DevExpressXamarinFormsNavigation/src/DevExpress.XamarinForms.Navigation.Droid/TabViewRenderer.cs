@@ -51,7 +51,7 @@ namespace DevExpress.XamarinForms.Navigation.Droid
             var tabView = sender as TabView;
             if (tabView != null)
             {
-                tabController?.UpdateControll(e.PropertyName);
+                tabController?.UpdateControl(e.PropertyName);
             }
         }
 

@@ -12,9 +12,9 @@ namespace Navigation.XF.Droid {
 	class TabPageDataProviderAndroid : TabsDataProviderAndroid<Page> {
 		public TabPageDataProviderAndroid(TabPage tabPage, Context nativeContext) : base(tabPage, tabPage, nativeContext) { }
 		protected override HeaderItemModel GetHeaderFromItemsSourceWithoutTemplate(int index) {
-			var tabView = TabControl as TabPage;
-			var headerText = tabView.Items[index].HeaderText;
-			var headerIcon = tabView.Items[index].HeaderIcon;
+			var tabPage = TabControl as TabPage;
+			var headerText = tabPage.Items[index].HeaderText;
+			var headerIcon = tabPage.Items[index].HeaderIcon;
 			return GetItemHeaderModel(headerText, headerIcon);
 		}
 	}

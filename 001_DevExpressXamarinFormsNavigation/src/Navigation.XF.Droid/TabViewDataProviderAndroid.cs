@@ -17,11 +17,11 @@ namespace Navigation.XF.Droid {
 		public TabViewDataProviderAndroid(TabView tabView, Context nativeContext) : base(tabView, tabView, nativeContext) { }
 		protected override void TabControlChanged(object sender, PropertyChangedEventArgs e) {
 			base.TabControlChanged(sender, e);
-			var superTabControl = (TabView)sender;
+			var tabView = (TabView)sender;
 			switch(e.PropertyName) {
 				case nameof(TabView.ItemHeaderTextDataMember):
 				case nameof(TabView.ItemHeaderIconDataMember):
-					UpdateItemHeader(superTabControl.ItemHeaderTextDataMember, superTabControl.ItemHeaderIconDataMember);
+					UpdateItemHeader(tabView.ItemHeaderTextDataMember, tabView.ItemHeaderIconDataMember);
 					break;
 			}
 		}
