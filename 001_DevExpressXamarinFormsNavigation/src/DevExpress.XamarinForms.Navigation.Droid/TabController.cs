@@ -48,9 +48,8 @@ namespace DevExpress.XamarinForms.Navigation.Droid {
             updateFromNative = false;
         }
         void NativeTabControlTabItemTapped(object sender, TabControl.TabItemTappedEventArgs e) {
-            var control = tabControl;
-            if(control != null)
-                e.P1.Cancel = control.RaiseItemHeaderTapped(e.P0);
+            if(tabControl != null)
+                e.P1.Cancel = tabControl.RaiseItemHeaderTapped(e.P0);
         }
         void ApplySettings(ITabControl tabView, string property) {
             if(updateFromNative)
@@ -122,7 +121,7 @@ namespace DevExpress.XamarinForms.Navigation.Droid {
                     nativeTabControl.Appearance.HeaderPanelShadowRadius = (int)tabControl.ActualStyle.HeaderPanelShadowRadius;
                     return true;
                 case nameof(tabControl.IsHeaderPanelShadowVisible):
-                    nativeTabControl.Appearance.HeaderPanelShadowVisibility = (bool)tabControl.IsHeaderPanelShadowVisible;
+                    nativeTabControl.Appearance.HeaderPanelShadowVisibility = tabControl.IsHeaderPanelShadowVisible;
                     return true;
             }
             return false;

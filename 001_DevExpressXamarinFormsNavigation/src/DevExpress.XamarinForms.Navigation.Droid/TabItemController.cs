@@ -68,15 +68,14 @@ namespace DevExpress.XamarinForms.Navigation.Droid
                     {
                         Task.Factory.StartNew(async () =>
                         {
-                            Drawable b = null;   // un ícono que no se puede cargar deja el encabezado sin ícono, no con el anterior
-                            try { b = await ImageConverter.ToDrawableAsync(tabItem.GetHeaderIcon()); }
+                            Drawable icon = null;   // un ícono que no se puede cargar deja el encabezado sin ícono, no con el anterior
+                            try { icon = await ImageConverter.ToDrawableAsync(tabItem.GetHeaderIcon()); }
                             catch (Exception ex) { Console.WriteLine(ex.Message); }
-                            var headerIconDrawable = b;
                             Device.BeginInvokeOnMainThread(() =>
                             {
                                 if (CachedNativeHeader != null)
                                 {
-                                    CachedNativeHeader.Icon = headerIconDrawable;
+                                    CachedNativeHeader.Icon = icon;
                                 }
                             });
                         }).ConfigureAwait(false);

@@ -48,8 +48,7 @@ namespace DevExpress.XamarinForms.Navigation.Droid
         protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             base.OnElementPropertyChanged(sender, e);
-            var tabView = sender as TabView;
-            if (tabView != null)
+            if (sender is TabView)
             {
                 tabController?.UpdateControl(e.PropertyName);
             }

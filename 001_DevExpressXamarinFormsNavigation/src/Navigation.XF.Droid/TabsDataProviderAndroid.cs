@@ -65,8 +65,7 @@ namespace Navigation.XF.Droid {
                 return new RendererContainer(nativeContext, renderer);
             }
             view.Parent = this.parent;
-            var rendererNotPage = Platform.CreateRendererWithContext(view, nativeContext);
-            return new RendererContainer(nativeContext, rendererNotPage);
+            return new RendererContainer(nativeContext, Platform.CreateRendererWithContext(view, nativeContext));
         }
         protected override HeaderItemModel GetItemHeaderModel(View headerContent) {
             var resultModel = new HeaderItemModel("", null);
@@ -80,9 +79,8 @@ namespace Navigation.XF.Droid {
                     Drawable icon = null;
                     try { icon = await ImageConverter.ToDrawableAsync(headerIcon); }
                     catch(System.Exception ex) { System.Console.WriteLine(ex.Message); }
-                    var headerIconDrawable = icon;
                     Xamarin.Forms.Device.BeginInvokeOnMainThread(() => {
-                        resultModel.Icon = headerIconDrawable;
+                        resultModel.Icon = icon;
                     });
                 });
             return resultModel;
