@@ -51,20 +51,20 @@ namespace DevExpress.XamarinForms.Navigation.Droid {
             if(tabControl != null)
                 e.P1.Cancel = tabControl.RaiseItemHeaderTapped(e.P0);
         }
-        void ApplySettings(ITabControl tabView, string property) {
+        void ApplySettings(ITabControl tabControl, string property) {
             if(updateFromNative)
                 return;
-            if(ApplySizeProperties(tabView, property))
+            if(ApplySizeProperties(tabControl, property))
                 return;
-            if(ApplyShadowAppearanceProperties(tabView, property))
+            if(ApplyShadowAppearanceProperties(tabControl, property))
                 return;
-            if(ApplySelectedItemProperties(tabView, property))
+            if(ApplySelectedItemProperties(tabControl, property))
                 return;
-            if(ApplyItemHeaderProperties(tabView, property))
+            if(ApplyItemHeaderProperties(tabControl, property))
                 return;
-            if(ApplyHeaderPanelProperties(tabView, property))
+            if(ApplyHeaderPanelProperties(tabControl, property))
                 return;
-            if(ApplyTabControlProperties(tabView, property))
+            if(ApplyTabControlProperties(tabControl, property))
                 return;
         }
         bool ApplySizeProperties(ITabControl tabControl, string property) {
