@@ -18,8 +18,8 @@ namespace DevExpress.XamarinForms.Navigation.Droid {
         public static Padding ConvertThicknessToPadding(Thickness thickness) {
             return new Padding { Left = (float)thickness.Left, Top = (float)thickness.Top, Right = (float)thickness.Right, Bottom = (float)thickness.Bottom };
         }
-        static internal TabSize ConvertGridLengthToTabSize(TabItemLength gridLength, double MinValue = 0, double MaxValue = 0) {
-            return new TabSize((float)gridLength.Value, MinValue.ToFloat(), MaxValue.ToFloat(), gridLength.IsStar, gridLength.IsAuto);
+        static internal TabSize ConvertGridLengthToTabSize(TabItemLength gridLength, double minValue = 0, double maxValue = 0) {
+            return new TabSize((float)gridLength.Value, minValue.ToFloat(), maxValue.ToFloat(), gridLength.IsStar, gridLength.IsAuto);
         }
         public TabController(TabControl nativeTabControl, ITabControl tabControl, TabViewDataProvider dataProvider) {
             this.nativeTabControl = nativeTabControl;
@@ -31,7 +31,7 @@ namespace DevExpress.XamarinForms.Navigation.Droid {
             nativeTabControl.TabItemTapped += NativeTabControlTabItemTapped;
             nativeTabControl.Adapter = dataProvider;
         }
-        public void UpdateControll(string propertyName) {
+        public void UpdateControl(string propertyName) {
             ApplySettings(tabControl, propertyName);
         }
         void NativeTabControlTabItemSelected(object sender, TabControl.TabItemSelectedEventArgs e) {
@@ -48,24 +48,23 @@ namespace DevExpress.XamarinForms.Navigation.Droid {
             updateFromNative = false;
         }
         void NativeTabControlTabItemTapped(object sender, TabControl.TabItemTappedEventArgs e) {
-            var control = tabControl;
-            if(control != null)
-                e.P1.Cancel = control.RaiseItemHeaderTapped(e.P0);
+            if(tabControl != null)
+                e.P1.Cancel = tabControl.RaiseItemHeaderTapped(e.P0);
         }
-        void ApplySettings(ITabControl tabView, string property) {
+        void ApplySettings(ITabControl tabControl, string property) {
             if(updateFromNative)
                 return;
-            if(ApplySizeProperties(tabView, property))
+            if(ApplySizeProperties(tabControl, property))
                 return;
-            if(ApplyShadowAppearanceProperties(tabView, property))
+            if(ApplyShadowAppearanceProperties(tabControl, property))
                 return;
-            if(ApplySelectedItemProperties(tabView, property))
+            if(ApplySelectedItemProperties(tabControl, property))
                 return;
-            if(ApplyItemHeaderProperties(tabView, property))
+            if(ApplyItemHeaderProperties(tabControl, property))
                 return;
-            if(ApplyHeaderPanelProperties(tabView, property))
+            if(ApplyHeaderPanelProperties(tabControl, property))
                 return;
-            if(ApplyTabControlProperties(tabView, property))
+            if(ApplyTabControlProperties(tabControl, property))
                 return;
         }
         bool ApplySizeProperties(ITabControl tabControl, string property) {
@@ -122,7 +121,7 @@ namespace DevExpress.XamarinForms.Navigation.Droid {
                     nativeTabControl.Appearance.HeaderPanelShadowRadius = (int)tabControl.ActualStyle.HeaderPanelShadowRadius;
                     return true;
                 case nameof(tabControl.IsHeaderPanelShadowVisible):
-                    nativeTabControl.Appearance.HeaderPanelShadowVisibility = (bool)tabControl.IsHeaderPanelShadowVisible;
+                    nativeTabControl.Appearance.HeaderPanelShadowVisibility = tabControl.IsHeaderPanelShadowVisible;
                     return true;
             }
             return false;
@@ -170,10 +169,10 @@ namespace DevExpress.XamarinForms.Navigation.Droid {
         bool ApplyItemHeaderProperties(ITabControl tabControl, string property) {
             switch(property) {
                 case nameof(tabControl.ItemHeaderVisibleElements):
-                    nativeTabControl.HeaderSettings.ItemHeaderVisibleElements = TabItemController.convert(tabControl.ItemHeaderVisibleElements);
+                    nativeTabControl.HeaderSettings.ItemHeaderVisibleElements = TabItemController.ConvertToNativeHeaderElements(tabControl.ItemHeaderVisibleElements);
                     return true;
                 case nameof(tabControl.ItemHeaderIconPosition):
-                    nativeTabControl.HeaderSettings.ItemHeaderIconPosition = TabItemController.convert(tabControl.ItemHeaderIconPosition);
+                    nativeTabControl.HeaderSettings.ItemHeaderIconPosition = TabItemController.ConvertToNativePosition(tabControl.ItemHeaderIconPosition);
                     return true;
                 case nameof(tabControl.ItemHeaderPlacementOnSelection):
                     nativeTabControl.IndicatorScrollAlignment = (int)tabControl.ItemHeaderPlacementOnSelection;
@@ -202,7 +201,7 @@ namespace DevExpress.XamarinForms.Navigation.Droid {
         bool ApplyHeaderPanelProperties(ITabControl tabControl, string property) {
             switch(property) {
                 case nameof(tabControl.HeaderPanelPosition):
-                    nativeTabControl.HeaderPanelPosition = TabItemController.convert(tabControl.HeaderPanelPosition);
+                    nativeTabControl.HeaderPanelPosition = TabItemController.ConvertToNativePosition(tabControl.HeaderPanelPosition);
                     return true;
                 case nameof(tabControl.HeaderPanelContentAlignment):
                     nativeTabControl.HeaderPanelContentAlignment = (int)tabControl.HeaderPanelContentAlignment;

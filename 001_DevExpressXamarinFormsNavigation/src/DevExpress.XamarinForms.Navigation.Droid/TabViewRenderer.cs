@@ -48,10 +48,9 @@ namespace DevExpress.XamarinForms.Navigation.Droid
         protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             base.OnElementPropertyChanged(sender, e);
-            var tabView = sender as TabView;
-            if (tabView != null)
+            if (sender is TabView)
             {
-                tabController?.UpdateControll(e.PropertyName);
+                tabController?.UpdateControl(e.PropertyName);
             }
         }
 
