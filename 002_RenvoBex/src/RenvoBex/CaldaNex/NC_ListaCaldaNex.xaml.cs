@@ -36,9 +36,9 @@ namespace RenvoBex.CaldaNex
 
         private void Dxbtn_Nuevo_Clicked(object sender, EventArgs e)
         {
-            NC_DatoInicial _Nav = new NC_DatoInicial();
-            _Nav._objRPF = _objRPF;
-            Navigation.PushAsync(_Nav);
+            NC_DatoInicial _pDatoInicial = new NC_DatoInicial();
+            _pDatoInicial._objRPF = _objRPF;
+            Navigation.PushAsync(_pDatoInicial);
         }
 
         private void Dxbtn_Encalados_Clicked(object sender, EventArgs e)

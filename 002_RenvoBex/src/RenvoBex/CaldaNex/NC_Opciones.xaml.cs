@@ -50,9 +50,9 @@ namespace RenvoBex.CaldaNex
                     Cls_ROG_HGE objHGE = new Cls_ROG_HGE(App.BD.DatabasePath);
                     List<Obj_vw_NC_DiagnosticoResultado> ListaResu = objHGE.NC_DiagnosticoResultado(Lista[i].i_Pk_NC_Diagnostico);
                     decimal dSum = 0; 
-                    for (int a = 0; a < ListaResu.Count; a++)
+                    for (int j = 0; j < ListaResu.Count; j++)
                     {
-                        dSum = dSum + ListaResu[a].iNota;
+                        dSum = dSum + ListaResu[j].iNota;
                     }
                     Lista[i].dNota = Math.Round(dSum,2);
                 }
