@@ -76,8 +76,8 @@ namespace RenvoBex.MRV
             try
             {
                 Cls_NG_ComposicionHato cls_NG = new Cls_NG_ComposicionHato(App.BD.DatabasePath);
-                List<Obj_NG_ComposicionHato> lstHate = cls_NG.NG_ComposicionHatoSelNG(_obj_NG.i_Pk_DatosInicial);
-                Dxgv_Animales.ItemsSource = lstHate;
+                List<Obj_NG_ComposicionHato> lstHatos = cls_NG.NG_ComposicionHatoSelNG(_obj_NG.i_Pk_DatosInicial);
+                Dxgv_Animales.ItemsSource = lstHatos;
             }
             catch(Exception)
             { }
@@ -399,12 +399,12 @@ namespace RenvoBex.MRV
             }
         }
 
-        void GuardarEF(int iFk_EE)
+        void GuardarEF(int iFk_DatosInicial)
         {
             try
             {
                 Cls_NG_EstimacionEmision cls_NG_EE = new Cls_NG_EstimacionEmision(App.BD.DatabasePath);
-                cls_NG_EE.NG_EstimacionFetilizanteDel(iFk_EE);
+                cls_NG_EE.NG_EstimacionFetilizanteDel(iFk_DatosInicial);
                 Obj_NG_EstimacionFetilizante obj_NG_EE;
                 for (int iRecorrer=0; iRecorrer<3; iRecorrer++)
                 {
@@ -415,7 +415,7 @@ namespace RenvoBex.MRV
                         obj_NG_EE.i_Cantidad = (int)Dxne_NF_Cantidad1.Value.Value;
                         Obj_Cat_NG_Fertilizante objFert = (Obj_Cat_NG_Fertilizante)Dxcmb_NF_FertComp.SelectedItem;
                         obj_NG_EE.i_Fk_Fertilizante = objFert.i_Pk_Fertilizante;
-                        obj_NG_EE.i_Fk_DatosInicial = iFk_EE;
+                        obj_NG_EE.i_Fk_DatosInicial = iFk_DatosInicial;
                         cls_NG_EE.NG_EstimacionFetilizanteIns(obj_NG_EE);
                     }
                     if (iRecorrer == 1)
@@ -425,7 +425,7 @@ namespace RenvoBex.MRV
                         obj_NG_EE.i_Cantidad = (int)Dxne_NF_Cantidad2.Value.Value;
                         Obj_Cat_NG_Fertilizante objFert = (Obj_Cat_NG_Fertilizante)Dxcmb_NF_FertOtro1.SelectedItem;
                         obj_NG_EE.i_Fk_Fertilizante = objFert.i_Pk_Fertilizante;
-                        obj_NG_EE.i_Fk_DatosInicial = iFk_EE;
+                        obj_NG_EE.i_Fk_DatosInicial = iFk_DatosInicial;
                         cls_NG_EE.NG_EstimacionFetilizanteIns(obj_NG_EE);
                     }
                     if (iRecorrer == 2)
@@ -435,7 +435,7 @@ namespace RenvoBex.MRV
                         obj_NG_EE.i_Cantidad = (int)Dxne_NF_Cantidad3.Value.Value;
                         Obj_Cat_NG_Fertilizante objFert = (Obj_Cat_NG_Fertilizante)Dxcmb_NF_FertOtro2.SelectedItem;
                         obj_NG_EE.i_Fk_Fertilizante = objFert.i_Pk_Fertilizante;
-                        obj_NG_EE.i_Fk_DatosInicial = iFk_EE;
+                        obj_NG_EE.i_Fk_DatosInicial = iFk_DatosInicial;
                         cls_NG_EE.NG_EstimacionFetilizanteIns(obj_NG_EE);
                     }
 

@@ -67,9 +67,9 @@ namespace RenvoBex.MRV
                 _Frm_NGInicial.objRPF = objRPF;
                 Navigation.PushAsync(_Frm_NGInicial);
             }
-            catch (Exception t)
+            catch (Exception ex)
             {
-                DisplayAlert("Error", t.Message, "ok");
+                DisplayAlert("Error", ex.Message, "ok");
             }
         }
 
@@ -174,9 +174,9 @@ namespace RenvoBex.MRV
 
                 
             }
-            catch (Exception r)
+            catch (Exception ex)
             {
-                await DisplayAlert("Error", "Error al Enviar " + r.Message, "OK");
+                await DisplayAlert("Error", "Error al Enviar " + ex.Message, "OK");
             }
         }
 
@@ -186,8 +186,8 @@ namespace RenvoBex.MRV
             {
                 if ((Obj_NG_DatosInicial)Dxgv_PlanFincas.SelectedItem != null)
                 {
-                    MRemociones frmr = new MRemociones((Obj_NG_DatosInicial)Dxgv_PlanFincas.SelectedItem);
-                    Navigation.PushAsync(frmr);
+                    MRemociones frmRemociones = new MRemociones((Obj_NG_DatosInicial)Dxgv_PlanFincas.SelectedItem);
+                    Navigation.PushAsync(frmRemociones);
                 }
                 else
                     DisplayAlert("Remociones", "Debe tener inicializado o seleccionado el MRV", "Aceptar");
@@ -206,8 +206,8 @@ namespace RenvoBex.MRV
 
                 if ((Obj_NG_DatosInicial)Dxgv_PlanFincas.SelectedItem != null)
                 {
-                    MEmisiones frmr = new MEmisiones((Obj_NG_DatosInicial)Dxgv_PlanFincas.SelectedItem);
-                    Navigation.PushAsync(frmr);
+                    MEmisiones frmEmisiones = new MEmisiones((Obj_NG_DatosInicial)Dxgv_PlanFincas.SelectedItem);
+                    Navigation.PushAsync(frmEmisiones);
                 }
                 else
                     DisplayAlert("Emisiones", "Debe tener inicializado o seleccionado el MRV", "Aceptar");

@@ -253,31 +253,31 @@ namespace RenvoBex.MRV
             try
             {
                 Cls_NG_Cat cls = new Cls_NG_Cat(App.BD.DatabasePath);
-                List<Obj_NG_Cat_TipoArbol> lista = cls.NG_Cat_TipoArbolSel();
-                List<Obj_NG_Cat_TipoPoda> lista1 = cls.NG_Cat_TipoPodaSel();
-                List<Obj_NG_Cat_TipoFuncion> lista2 = cls.NG_Cat_TipoFuncionSel();
-                List<Obj_NG_Cat_TipoPropagacion> lista3 = cls.NG_Cat_TipoPropagacionSel();
-                Dxcmb_EspecieArboles.ItemsSource = lista;
+                List<Obj_NG_Cat_TipoArbol> listaTipoArbol = cls.NG_Cat_TipoArbolSel();
+                List<Obj_NG_Cat_TipoPoda> listaPoda = cls.NG_Cat_TipoPodaSel();
+                List<Obj_NG_Cat_TipoFuncion> listaFuncion = cls.NG_Cat_TipoFuncionSel();
+                List<Obj_NG_Cat_TipoPropagacion> listaPropagacion = cls.NG_Cat_TipoPropagacionSel();
+                Dxcmb_EspecieArboles.ItemsSource = listaTipoArbol;
                 Dxcmb_EspecieArboles.ValueMember = "i_Pk_TipoArbol";
                 Dxcmb_EspecieArboles.DisplayMember = "vc_TipoArbol";
-                Dxcmb_Funcion.ItemsSource = lista2;
+                Dxcmb_Funcion.ItemsSource = listaFuncion;
                 Dxcmb_Funcion.ValueMember = "i_Pk_TipoFuncion";
                 Dxcmb_Funcion.DisplayMember = "vc_TipoFuncion";
-                Dxcmb_Poda.ItemsSource = lista1;
+                Dxcmb_Poda.ItemsSource = listaPoda;
                 Dxcmb_Poda.ValueMember = "i_Pk_TipoPoda";
                 Dxcmb_Poda.DisplayMember = "vc_TipoPoda";
-                Dxcmb_Propagacion.ItemsSource = lista3;
+                Dxcmb_Propagacion.ItemsSource = listaPropagacion;
                 Dxcmb_Propagacion.ValueMember = "i_Pk_TipoPropagacion";
                 Dxcmb_Propagacion.DisplayMember = "vc_TipoPropagacion";
-                List<Obj_NG_Cat_Estractos> lista4 = new List<Obj_NG_Cat_Estractos>();
-                lista4.Add(new Obj_NG_Cat_Estractos(1, "Uno"));
-                lista4.Add(new Obj_NG_Cat_Estractos(2, "Dos"));
-                lista4.Add(new Obj_NG_Cat_Estractos(3, "Tres"));
-                lista4.Add(new Obj_NG_Cat_Estractos(4, "Cuatro"));
-                Dxcmb_Especies.ItemsSource = lista4;
+                List<Obj_NG_Cat_Estractos> listaEstractos = new List<Obj_NG_Cat_Estractos>();
+                listaEstractos.Add(new Obj_NG_Cat_Estractos(1, "Uno"));
+                listaEstractos.Add(new Obj_NG_Cat_Estractos(2, "Dos"));
+                listaEstractos.Add(new Obj_NG_Cat_Estractos(3, "Tres"));
+                listaEstractos.Add(new Obj_NG_Cat_Estractos(4, "Cuatro"));
+                Dxcmb_Especies.ItemsSource = listaEstractos;
                 Dxcmb_Especies.ValueMember ="iPk_Estractos";
                 Dxcmb_Especies.DisplayMember = "vc_Estractos";
-                Dxcmb_Estratos.ItemsSource = lista4;
+                Dxcmb_Estratos.ItemsSource = listaEstractos;
                 Dxcmb_Estratos.ValueMember = "iPk_Estractos";
                 Dxcmb_Estratos.DisplayMember = "vc_Estractos";
             }
