@@ -13,7 +13,7 @@ namespace RenvoBex.TuModelo
         #region Variables Locales
         public int _iPkDatoInicial;
         public string _strAccion;
-        public Obj_PS_TM_Diagnostico _obj_NC;
+        public Obj_PS_TM_Diagnostico _obj_TM;
         public Obj_RPF_FincasProductores _objRPF;
         #endregion
 
@@ -120,7 +120,7 @@ namespace RenvoBex.TuModelo
             try
             {
                 Cls_Agencia objAgencia = new Cls_Agencia(App.BD.DatabasePath);
-                Obj_Agencia objAge = objAgencia.ObtenerAgenciaID(_obj_NC.i_Fk_Agencia);
+                Obj_Agencia objAge = objAgencia.ObtenerAgenciaID(_obj_TM.i_Fk_Agencia);
                 int j = 0;
 
                 List<Obj_DireccionRegional> objItems = new List<Obj_DireccionRegional>();
@@ -146,7 +146,7 @@ namespace RenvoBex.TuModelo
                     }
                 }
                 j = 0;
-                Dxde_FechaInicio.Date = _obj_NC.dt_FechaRegistro;
+                Dxde_FechaInicio.Date = _obj_TM.dt_FechaRegistro;
                 CargarRespuestas();
             }
             catch (Exception ex)
@@ -363,7 +363,7 @@ namespace RenvoBex.TuModelo
         {
             try
             {
-                Cls_PS_TM_Diagnostico objRes = new Cls_PS_TM_Diagnostico(App.BD.DatabasePath);
+                Cls_PS_TM_Diagnostico objBDD = new Cls_PS_TM_Diagnostico(App.BD.DatabasePath);
                 Obj_PS_TM_Diagnostico objSelec = new Obj_PS_TM_Diagnostico();
                 objSelec.dt_FechaRegistro =(DateTime)Dxde_FechaInicio.Date;
                 Obj_Agencia ObjAgencia = (Obj_Agencia)Dxcmb_Agencia.SelectedItem;
@@ -372,7 +372,7 @@ namespace RenvoBex.TuModelo
                 obj_NivelFuncionario obj_Funcionario =(obj_NivelFuncionario)Dxcmb_Funcionario.SelectedItem;
                 objSelec.i_Fk_Funcionario = obj_Funcionario.i_Fk_Funcionario;
 
-                objSelec.i_Pk_PS_Diagnostico = objRes.PS_TM_DiagnosticoIns(objSelec);
+                objSelec.i_Pk_PS_Diagnostico = objBDD.PS_TM_DiagnosticoIns(objSelec);
                 if (objSelec.i_Pk_PS_Diagnostico > 0)
                 {
                     _iPkDatoInicial = objSelec.i_Pk_PS_Diagnostico;
@@ -397,7 +397,7 @@ namespace RenvoBex.TuModelo
         {
             try
             {
-                Cls_PS_TM_Diagnostico objRes = new Cls_PS_TM_Diagnostico(App.BD.DatabasePath);
+                Cls_PS_TM_Diagnostico objBDD = new Cls_PS_TM_Diagnostico(App.BD.DatabasePath);
                 Obj_PS_TM_Diagnostico objSelec = new Obj_PS_TM_Diagnostico();
                 objSelec.dt_FechaRegistro = (DateTime)Dxde_FechaInicio.Date;
                 Obj_Agencia ObjAgencia = (Obj_Agencia)Dxcmb_Agencia.SelectedItem;
@@ -407,7 +407,7 @@ namespace RenvoBex.TuModelo
                 objSelec.i_Fk_Funcionario = obj_Funcionario.i_Fk_Funcionario;
 
                 objSelec.i_Pk_PS_Diagnostico = _iPkDatoInicial;
-                if (objRes.PS_TM_DiagnosticoUpd(objSelec) == true)
+                if (objBDD.PS_TM_DiagnosticoUpd(objSelec) == true)
                 {
                     DisplayAlert("Actualizar TuMoDeLo", "Registro Actualizado Correctamente", "OK");
                 }

@@ -48,9 +48,9 @@ namespace RenvoBex.TuModelo
             try
             {
                 Cls_PS_TM_Diagnostico objBDD = new Cls_PS_TM_Diagnostico(App.BD.DatabasePath);
-                List<Obj_PS_TM_Diagnostico> objLstMRV = objBDD.PS_TM_DiagnosticoSelFinca(_objRPF.iPk_Fincas);
+                List<Obj_PS_TM_Diagnostico> objLstDiagnostico = objBDD.PS_TM_DiagnosticoSelFinca(_objRPF.iPk_Fincas);
 
-                Dxgv_Diagnostico.ItemsSource = objLstMRV;
+                Dxgv_Diagnostico.ItemsSource = objLstDiagnostico;
             }
             catch (Exception)
             {
@@ -60,9 +60,9 @@ namespace RenvoBex.TuModelo
 
         private void Dxbtn_Diagnostico_Clicked(object sender, EventArgs e)
         {
-            TM_DiagnosticoPreguntas confFinal = new TM_DiagnosticoPreguntas();
-            confFinal._objRPF = _objRPF;
-            Navigation.PushAsync(confFinal);
+            TM_DiagnosticoPreguntas NavPage = new TM_DiagnosticoPreguntas();
+            NavPage._objRPF = _objRPF;
+            Navigation.PushAsync(NavPage);
         }
 
         private void Dxbtn_DiagnosticoModificar_Clicked(object sender, EventArgs e)
@@ -70,12 +70,12 @@ namespace RenvoBex.TuModelo
             try
             {
                 Obj_PS_TM_Diagnostico obj = (Obj_PS_TM_Diagnostico)Dxgv_Diagnostico.SelectedItem;
-                TM_DiagnosticoPreguntas confFinal = new TM_DiagnosticoPreguntas();
-                confFinal._objRPF = _objRPF;
-                confFinal._iPkDatoInicial = obj.i_Pk_PS_Diagnostico;
-                confFinal._obj_NC = obj;
-                confFinal._strAccion = "Modificar";
-                Navigation.PushAsync(confFinal);
+                TM_DiagnosticoPreguntas NavPage = new TM_DiagnosticoPreguntas();
+                NavPage._objRPF = _objRPF;
+                NavPage._iPkDatoInicial = obj.i_Pk_PS_Diagnostico;
+                NavPage._obj_TM = obj;
+                NavPage._strAccion = "Modificar";
+                Navigation.PushAsync(NavPage);
             }
             catch (Exception)
             {
@@ -179,30 +179,30 @@ namespace RenvoBex.TuModelo
             }
         }
 
-        private void EnviarPSTMSisQUARITEC(Obj_PS_TM_Diagnostico objNC)
+        private void EnviarPSTMSisQUARITEC(Obj_PS_TM_Diagnostico objTM)
         {
             try
             {
 
                 Cls_PS_TM_DiagnosticoQUARITEC objBDD = new Cls_PS_TM_DiagnosticoQUARITEC();
 
-                objNC.i_Pk_PS_DiagnosticoQUARITEC = objBDD.PS_TM_DatosInicialIns(objNC);
+                objTM.i_Pk_PS_DiagnosticoQUARITEC = objBDD.PS_TM_DatosInicialIns(objTM);
 
-                if (objNC.i_Pk_PS_DiagnosticoQUARITEC > 0)
+                if (objTM.i_Pk_PS_DiagnosticoQUARITEC > 0)
                 {
                     Cls_ROG_HGE objBDDNc = new Cls_ROG_HGE(App.BD.DatabasePath);
-                    List<Obj_ROG_HGE_Respuestas> objRes = objBDDNc.PS_TM_RespuestasSelNC(objNC.i_Pk_PS_Diagnostico);
+                    List<Obj_ROG_HGE_Respuestas> objRes = objBDDNc.PS_TM_RespuestasSelNC(objTM.i_Pk_PS_Diagnostico);
 
                     for (int i = 0; i < objRes.Count; i++)
                     {
-                        objBDD.PS_TM_RespuestasIns(objRes[i], objNC.i_Pk_PS_DiagnosticoQUARITEC);
+                        objBDD.PS_TM_RespuestasIns(objRes[i], objTM.i_Pk_PS_DiagnosticoQUARITEC);
                     }
 
                     Cls_PS_TM_Diagnostico objBDDEnviado = new Cls_PS_TM_Diagnostico(App.BD.DatabasePath);
-                    objBDDEnviado.PS_TM_DiagnosticoUpdEnviado(objNC.i_Pk_PS_Diagnostico, objNC.i_Pk_PS_DiagnosticoQUARITEC);
+                    objBDDEnviado.PS_TM_DiagnosticoUpdEnviado(objTM.i_Pk_PS_Diagnostico, objTM.i_Pk_PS_DiagnosticoQUARITEC);
 
                     CargarDiagnostico();
-                    DisplayAlert("Enviar Datos Diagnostico Tu-MoDeLo", "Datos Enviados Correctamente ID Diagnostico Tu-MoDeLo = " + objNC.i_Pk_PS_Diagnostico.ToString(), "Aceptar");
+                    DisplayAlert("Enviar Datos Diagnostico Tu-MoDeLo", "Datos Enviados Correctamente ID Diagnostico Tu-MoDeLo = " + objTM.i_Pk_PS_Diagnostico.ToString(), "Aceptar");
 
                 }
                 else
