@@ -122,9 +122,7 @@ namespace RenvoBex.CaldaNex
         {
             try
             {
-                bool isconnect = CrossConnectivity.Current.IsConnected;
-
-                return isconnect;
+                return CrossConnectivity.Current.IsConnected;
             }
             catch (Exception ex)
             {

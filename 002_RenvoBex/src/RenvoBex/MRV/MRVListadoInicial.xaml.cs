@@ -138,8 +138,7 @@ namespace RenvoBex.MRV
                     await DisplayAlert("Enviar Datos SisQUARITEC", "Debe tener inicializado o seleccionado el MRV", "Aceptar");
                     return;
                 }
-                bool _Resultado1 = await DisplayAlert("Enviar Datos SisQUARITEC", "¿Desea Enviar los Datos del MRV # " + _ObJ_NG.i_Pk_DatosInicial.ToString() + " Al Sistema Información de la QUARITEC?", "Aceptar", "Cancelar");
-                if (_Resultado1)
+                if (await DisplayAlert("Enviar Datos SisQUARITEC", "¿Desea Enviar los Datos del MRV # " + _ObJ_NG.i_Pk_DatosInicial.ToString() + " Al Sistema Información de la QUARITEC?", "Aceptar", "Cancelar"))
                 {
                     PopupLogin pLogin = new PopupLogin();
                     await PopupNavigation.Instance.PushAsync(pLogin, true); //Abrimos la pantalla PopupLogin
@@ -184,7 +183,7 @@ namespace RenvoBex.MRV
         {
             try
             {
-                if ((Obj_NG_DatosInicial)Dxgv_PlanFincas.SelectedItem != null)
+                if (Dxgv_PlanFincas.SelectedItem != null)
                 {
                     MRemociones frmRemociones = new MRemociones((Obj_NG_DatosInicial)Dxgv_PlanFincas.SelectedItem);
                     Navigation.PushAsync(frmRemociones);
@@ -204,7 +203,7 @@ namespace RenvoBex.MRV
             try
             {
 
-                if ((Obj_NG_DatosInicial)Dxgv_PlanFincas.SelectedItem != null)
+                if (Dxgv_PlanFincas.SelectedItem != null)
                 {
                     MEmisiones frmEmisiones = new MEmisiones((Obj_NG_DatosInicial)Dxgv_PlanFincas.SelectedItem);
                     Navigation.PushAsync(frmEmisiones);
