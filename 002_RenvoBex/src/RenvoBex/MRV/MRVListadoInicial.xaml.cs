@@ -67,9 +67,9 @@ namespace RenvoBex.MRV
                 _Frm_NGInicial.objRPF = objRPF;
                 Navigation.PushAsync(_Frm_NGInicial);
             }
-            catch (Exception t)
+            catch (Exception ex)
             {
-                DisplayAlert("Error", t.Message, "ok");
+                DisplayAlert("Error", ex.Message, "ok");
             }
         }
 
@@ -138,8 +138,7 @@ namespace RenvoBex.MRV
                     await DisplayAlert("Enviar Datos SisQUARITEC", "Debe tener inicializado o seleccionado el MRV", "Aceptar");
                     return;
                 }
-                bool _Resultado1 = await DisplayAlert("Enviar Datos SisQUARITEC", "¿Desea Enviar los Datos del MRV # " + _ObJ_NG.i_Pk_DatosInicial.ToString() + " Al Sistema Información de la QUARITEC?", "Aceptar", "Cancelar");
-                if (_Resultado1)
+                if (await DisplayAlert("Enviar Datos SisQUARITEC", "¿Desea Enviar los Datos del MRV # " + _ObJ_NG.i_Pk_DatosInicial.ToString() + " Al Sistema Información de la QUARITEC?", "Aceptar", "Cancelar"))
                 {
                     PopupLogin pLogin = new PopupLogin();
                     await PopupNavigation.Instance.PushAsync(pLogin, true); //Abrimos la pantalla PopupLogin
@@ -174,9 +173,9 @@ namespace RenvoBex.MRV
 
                 
             }
-            catch (Exception r)
+            catch (Exception ex)
             {
-                await DisplayAlert("Error", "Error al Enviar " + r.Message, "OK");
+                await DisplayAlert("Error", "Error al Enviar " + ex.Message, "OK");
             }
         }
 
@@ -184,10 +183,10 @@ namespace RenvoBex.MRV
         {
             try
             {
-                if ((Obj_NG_DatosInicial)Dxgv_PlanFincas.SelectedItem != null)
+                if (Dxgv_PlanFincas.SelectedItem != null)
                 {
-                    MRemociones frmr = new MRemociones((Obj_NG_DatosInicial)Dxgv_PlanFincas.SelectedItem);
-                    Navigation.PushAsync(frmr);
+                    MRemociones frmRemociones = new MRemociones((Obj_NG_DatosInicial)Dxgv_PlanFincas.SelectedItem);
+                    Navigation.PushAsync(frmRemociones);
                 }
                 else
                     DisplayAlert("Remociones", "Debe tener inicializado o seleccionado el MRV", "Aceptar");
@@ -204,10 +203,10 @@ namespace RenvoBex.MRV
             try
             {
 
-                if ((Obj_NG_DatosInicial)Dxgv_PlanFincas.SelectedItem != null)
+                if (Dxgv_PlanFincas.SelectedItem != null)
                 {
-                    MEmisiones frmr = new MEmisiones((Obj_NG_DatosInicial)Dxgv_PlanFincas.SelectedItem);
-                    Navigation.PushAsync(frmr);
+                    MEmisiones frmEmisiones = new MEmisiones((Obj_NG_DatosInicial)Dxgv_PlanFincas.SelectedItem);
+                    Navigation.PushAsync(frmEmisiones);
                 }
                 else
                     DisplayAlert("Emisiones", "Debe tener inicializado o seleccionado el MRV", "Aceptar");
