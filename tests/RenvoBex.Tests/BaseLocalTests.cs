@@ -15,7 +15,7 @@ namespace RenvoBex.Tests
             Telefono.Arrancar();
             string bd = App.BD.DatabasePath;
             var se = new Cls_SE_Cat(bd); var rub = new Cls_Rubros(bd); var ng = new Cls_NG_Cat(bd); var ubi = new Cls_Ubicaciones(bd);
-            var fin = new Cls_VariosFInca(bd); var hog = new Cls_VariosHogar(bd); var act = new Cls_VariosAct(bd);
+            var fin = new Cls_VariosFinca(bd); var hog = new Cls_VariosHogar(bd); var act = new Cls_VariosAct(bd);
             var sa = new Cls_VariosServicioApoyo(bd); var preg = new Cls_vw_ROG_HGE_Pregunta(bd);
             IList[] listas =
             {

@@ -5,9 +5,9 @@ using System.Linq;
 
 namespace RenvoBex.CapaDatos
 {
-    public class Cls_VariosFInca : SQLiteConnection
+    public class Cls_VariosFinca : SQLiteConnection
     {
-        public Cls_VariosFInca(string path) : base(path, true)
+        public Cls_VariosFinca(string path) : base(path, true)
         {
             CrearTablas();
         }

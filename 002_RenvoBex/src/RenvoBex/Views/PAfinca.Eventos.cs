@@ -13,7 +13,7 @@ namespace RenvoBex.Views
         #region Cargar Ventas,Gastos y Año de producir        
         private void CargarProducir()
         {
-            Cls_VariosFInca objVentas = new Cls_VariosFInca(App.BD.DatabasePath);
+            Cls_VariosFinca objVentas = new Cls_VariosFinca(App.BD.DatabasePath);
             chk_Contratan.IsChecked = obj_F.b_Contratan;
             txt_HombreP.Text = obj_F.i_HombreP.ToString();
             txt_MujerP.Text = obj_F.i_MujerP.ToString();
@@ -64,7 +64,7 @@ namespace RenvoBex.Views
         {
             try
             {
-                Cls_VariosFInca objVariosF = new Cls_VariosFInca(App.BD.DatabasePath);
+                Cls_VariosFinca objVariosF = new Cls_VariosFinca(App.BD.DatabasePath);
                 Obj_MensualVenta objVent = (Obj_MensualVenta)cmb_ValorVentas.SelectedItem;
                 Obj_MensualGasto objGast = (Obj_MensualGasto)cmb_ValorGastos.SelectedItem;
                 Obj_YearProducir objYear = (Obj_YearProducir)cmb_YearProduccir.SelectedItem;
@@ -89,7 +89,7 @@ namespace RenvoBex.Views
         {
             try
             {
-                Cls_VariosFInca objVariosF = new Cls_VariosFInca(App.BD.DatabasePath);
+                Cls_VariosFinca objVariosF = new Cls_VariosFinca(App.BD.DatabasePath);
                 var listaV = objVariosF.ObtenerMensualVenta();
                 var listaG = objVariosF.ObtenerMensualGasto();
                 var listaY = objVariosF.ObtenerYearProducir();
@@ -126,7 +126,7 @@ namespace RenvoBex.Views
         #region Cargar Información Finca
         private void CargarTenencia()
         {
-            Cls_VariosFInca objVF = new Cls_VariosFInca(App.BD.DatabasePath);
+            Cls_VariosFinca objVF = new Cls_VariosFinca(App.BD.DatabasePath);
             cmb_Tenencia.ItemsSource = objVF.ObtenerTenencia();
             cmb_Tenencia.ItemDisplayBinding = new Binding("vc_Tenencia");
         }

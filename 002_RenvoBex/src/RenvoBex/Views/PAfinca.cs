@@ -173,7 +173,7 @@ namespace RenvoBex.Views
         {
             try
             {
-                Cls_VariosFInca aam = new Cls_VariosFInca(App.BD.DatabasePath);
+                Cls_VariosFinca aam = new Cls_VariosFinca(App.BD.DatabasePath);
                 Obj_Tenencia objTenencia = aam.ObtenerTenencia(obj_F.i_Fk_Tenencua);
                 int pos = 0;
                 while (pos < cmb_Tenencia.Items.Count)
