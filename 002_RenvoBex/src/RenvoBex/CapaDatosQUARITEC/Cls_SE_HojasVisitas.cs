@@ -14,7 +14,7 @@ namespace RenvoBex.CapaDatosQUARITEC
             clsDB = new Cls_Conexion();
         }
 
-        public int SE_HojaVistaFincaInsFirma(Obj_SE_HojaVisita obj_HV)
+        public int SE_HojaVisitaFincaInsFirma(Obj_SE_HojaVisita obj_HV)
         {
             try
             {

@@ -262,7 +262,7 @@ namespace RenvoBex.RPF
                             __lstSE_HojaVisita[0].vc_Recomendaciones = " ";
                         }
 
-                        Int32 iIdHojaVisitas = objHojaVisitasCapaDatos.SE_HojaVistaFincaInsFirma(__lstSE_HojaVisita[0]);
+                        Int32 iIdHojaVisitas = objHojaVisitasCapaDatos.SE_HojaVisitaFincaInsFirma(__lstSE_HojaVisita[0]);
                         if (iIdHojaVisitas > 0)
                         {
                             __lstSE_HojaVisita[0].iPk_HojaVisitaQuaritec = iIdHojaVisitas;
