@@ -182,7 +182,7 @@ namespace RenvoBex.CaldaNex
             try
             {
                 Cls_NC_DiagnosticoQUARITEC objSIDA_QUARITEC = new Cls_NC_DiagnosticoQUARITEC();
-                obj_NC.i_Pk_NC_DiagnosticoQUARITEC = objSIDA_QUARITEC.NG_DatosInicialIns(obj_NC);
+                obj_NC.i_Pk_NC_DiagnosticoQUARITEC = objSIDA_QUARITEC.NC_DatosInicialIns(obj_NC);
 
                 if (obj_NC.i_Pk_NC_DiagnosticoQUARITEC > 0)
                 {

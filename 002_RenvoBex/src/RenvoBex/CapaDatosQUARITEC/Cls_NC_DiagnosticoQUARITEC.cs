@@ -14,7 +14,7 @@ namespace RenvoBex.CapaDatosQUARITEC
             clsDB = new Cls_Conexion();
         }
 
-        public int NG_DatosInicialIns(Obj_NC_Diagnostico obj_NC)
+        public int NC_DatosInicialIns(Obj_NC_Diagnostico obj_NC)
         {
             try
             {
