@@ -66,7 +66,7 @@ public class HojasYPlanesTests
         Assert.Same(r, Application.CurrentPage);
         Tocar(r, "Btn_Cancelar");
         Assert.Empty(Filas<Obj_SE_HojaVisitaFinca>(lista, "Dxgv_PlanFincas"));
-        Assert.Empty(new Cls_SE_HojaVisita(App.BD.DatabasePath).SE_SE_HojaVisitaSel());
+        Assert.Empty(new Cls_SE_HojaVisita(App.BD.DatabasePath).SE_HojaVisitaSel());
 
         NuevaHoja(lista, 0, "Suelo ácido");
         Assert.Equal("Registro Ingresado Correctamente", Ultima);
@@ -163,7 +163,7 @@ public class HojasYPlanesTests
         Tocar(lista, "Dxbtn_Limpiar");
         Assert.Equal("Información Local Limpiada Correctamente", Ultima);
         Assert.Empty(Filas<Obj_SE_HojaVisitaFinca>(lista, "Dxgv_PlanFincas"));
-        Assert.Empty(new Cls_SE_HojaVisita(App.BD.DatabasePath).SE_SE_HojaVisitaSel());
+        Assert.Empty(new Cls_SE_HojaVisita(App.BD.DatabasePath).SE_HojaVisitaSel());
     }
 
     [Fact]
@@ -192,7 +192,7 @@ public class HojasYPlanesTests
         r.Control<NumericEdit>("dxne_Area").Value = 25000m;
         r.Control<ComboBoxEdit>("Dxcmb_UnidadMedida").SelectedIndex = 1;   // Metros
         Tocar(r, "Dxbtn_Registrar");
-        var hoja = Assert.Single(new Cls_SE_HojaVisita(App.BD.DatabasePath).SE_SE_HojaVisitaSel());
+        var hoja = Assert.Single(new Cls_SE_HojaVisita(App.BD.DatabasePath).SE_HojaVisitaSel());
         Assert.Equal((11, 2.5m), (hoja.i_Fk_ListaActividad, hoja.d_Area));
 
         var lista = VolverALista(t);

@@ -18,7 +18,7 @@ namespace RenvoBex.CapaDatos
             CreateTable<Obj_SE_HojaVisita>();
         }
 
-        public List<Obj_SE_HojaVisita> SE_SE_HojaVisitaSel()
+        public List<Obj_SE_HojaVisita> SE_HojaVisitaSel()
         {
             List<Obj_SE_HojaVisita> lItemInicio = Table<Obj_SE_HojaVisita>().ToList();
 
