@@ -58,12 +58,12 @@ namespace RenvoBex.CapaDatos
             }
         }
 
-        public int PA_AP_CultivosDel(int i_Fk_DatosFinca)
+        public int PA_AP_CultivosDel(int i_Pk_AP_Cultivos)
         {
             try
             {
                 return Execute("delete from PA_AP_Cultivos where i_Pk_AP_Cultivos = ? ",
-                                                 new object[] { i_Fk_DatosFinca });
+                                                 new object[] { i_Pk_AP_Cultivos });
 
             }
             catch (Exception ex)

@@ -69,16 +69,16 @@ namespace RenvoBex.CapaDatos
             }
         }
 
-        public bool PS_TM_DiagnosticoDel(int i_Pk_NC_Diagnostico)
+        public bool PS_TM_DiagnosticoDel(int i_Pk_PS_Diagnostico)
         {
             try
             {
                 string strDel = "";
                 strDel = "DELETE FROM ROG_HGE_Respuestas where (i_Fk_PS_Diagnostico = ?) ";
-                Execute(strDel, new object[] { i_Pk_NC_Diagnostico });                
+                Execute(strDel, new object[] { i_Pk_PS_Diagnostico });                
 
                 strDel = "DELETE FROM PS_TM_Diagnostico where (i_Pk_PS_Diagnostico = ?) ";
-                Execute(strDel, new object[] { i_Pk_NC_Diagnostico });
+                Execute(strDel, new object[] { i_Pk_PS_Diagnostico });
 
                 return true;
             }
