@@ -21,8 +21,7 @@ namespace RenvoBex.CapaDatos
         {
             try
             {
-                List<Obj_Cat_ActividadUnidadPecuaria> List = Table<Obj_Cat_ActividadUnidadPecuaria>().ToList();
-                return List;
+                return Table<Obj_Cat_ActividadUnidadPecuaria>().ToList();
             }
             catch (Exception)
             {
@@ -33,8 +32,7 @@ namespace RenvoBex.CapaDatos
         {
             try
             {
-                List<Obj_Cat_ActividadUnidadPecuaria> List = Table<Obj_Cat_ActividadUnidadPecuaria>().Where(t => t.iFk_TipoUnidadPecuaria == iPk_Tipo).ToList();
-                return List;
+                return Table<Obj_Cat_ActividadUnidadPecuaria>().Where(t => t.iFk_TipoUnidadPecuaria == iPk_Tipo).ToList();
             }
             catch (Exception)
             {

@@ -53,11 +53,9 @@ namespace RenvoBex.CapaDatos
 
         public int PA_HogarDel(int iPk_Hogar)
         {
-            int iRes = Execute
+            return Execute
                 ("delete from PA_HOGAR where i_Pk_Hogar = ?",
                 iPk_Hogar);
-
-            return iRes;
         }
     }
 }

@@ -87,7 +87,6 @@ namespace RenvoBex.CapaDatos
             {
                 string strDel;
 
-                strDel = "";
                 strDel = "DELETE FROM ROG_HGE_Respuestas where (i_Fk_NC_PerfilProductor = ?) ";
                 Execute(strDel, i_Pk_NC_Diagnostico);
 

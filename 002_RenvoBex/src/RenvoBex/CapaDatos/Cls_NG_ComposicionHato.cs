@@ -76,8 +76,7 @@ namespace RenvoBex.CapaDatos
         {
             try
             { 
-                int iRes = Execute("delete from NG_ComposicionHato where i_Pk_ComposicionHato = ? ", new object[] { i_Pk_ComposicionHato });
-                return iRes;
+                return Execute("delete from NG_ComposicionHato where i_Pk_ComposicionHato = ? ", new object[] { i_Pk_ComposicionHato });
             }
             catch (Exception iErr)
             {

@@ -86,9 +86,7 @@ namespace RenvoBex.CapaDatos
         {
             try
             {
-                var r = new List<Obj_NG_DatosInicial>(Table<Obj_NG_DatosInicial>().Where(t => t.i_Pk_DatosInicial == i_Pk_DatosInicial));
-
-                return r;
+                return new List<Obj_NG_DatosInicial>(Table<Obj_NG_DatosInicial>().Where(t => t.i_Pk_DatosInicial == i_Pk_DatosInicial));
             }
             catch (Exception)
             {
@@ -100,9 +98,7 @@ namespace RenvoBex.CapaDatos
         {
             try
             {
-                var r = new List<Obj_NG_DatosInicial>(Table<Obj_NG_DatosInicial>().Where(t => t.i_Fk_Finca == i_Fk_Finca));
-
-                return r;
+                return new List<Obj_NG_DatosInicial>(Table<Obj_NG_DatosInicial>().Where(t => t.i_Fk_Finca == i_Fk_Finca));
             }
             catch (Exception)
             {

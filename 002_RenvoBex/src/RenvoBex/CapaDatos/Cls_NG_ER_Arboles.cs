@@ -22,9 +22,7 @@ namespace RenvoBex.CapaDatos
         {
             try
             {
-                var r = new List<Obj_NG_ER_Arboles>(Table<Obj_NG_ER_Arboles>().Where(t => t.i_Fk_EstimacionRemocion == iPk_DatoInicial));
-
-                return r;
+                return new List<Obj_NG_ER_Arboles>(Table<Obj_NG_ER_Arboles>().Where(t => t.i_Fk_EstimacionRemocion == iPk_DatoInicial));
             }
             catch (Exception)
             {

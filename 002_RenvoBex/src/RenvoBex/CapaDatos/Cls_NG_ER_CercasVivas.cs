@@ -22,9 +22,7 @@ namespace RenvoBex.CapaDatos
         {
             try
             {
-                var r = new List<Obj_NG_ER_CercasVivas>(Table<Obj_NG_ER_CercasVivas>().Where(t => t.i_Fk_DatosInicial == iPk_DatoInicial));
-
-                return r;
+                return new List<Obj_NG_ER_CercasVivas>(Table<Obj_NG_ER_CercasVivas>().Where(t => t.i_Fk_DatosInicial == iPk_DatoInicial));
             }
             catch (Exception)
             {

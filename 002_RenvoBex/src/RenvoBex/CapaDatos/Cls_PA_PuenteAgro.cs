@@ -155,7 +155,7 @@ namespace RenvoBex.CapaDatos
             {
                 if (strversion == "8.0")
                 {
-                   var result = CreateCommand(
+                   CreateCommand(
                       "ALTER TABLE [PA_PuenteAgro] ALTER COLUMN vc_Identificacion varchar(50)").ExecuteNonQuery();
                 }
                 

@@ -73,8 +73,7 @@ namespace RenvoBex.CapaDatos
         {
             try
             {
-                string strDel = "";
-                strDel = "DELETE FROM ROG_HGE_Respuestas where (i_Fk_PS_Diagnostico = ?) ";
+                string strDel = "DELETE FROM ROG_HGE_Respuestas where (i_Fk_PS_Diagnostico = ?) ";
                 Execute(strDel, new object[] { i_Pk_PS_Diagnostico });                
 
                 strDel = "DELETE FROM PS_TM_Diagnostico where (i_Pk_PS_Diagnostico = ?) ";

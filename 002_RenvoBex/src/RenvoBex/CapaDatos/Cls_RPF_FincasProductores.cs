@@ -49,12 +49,11 @@ namespace RenvoBex.CapaDatos
                     strSQLInsert += "vc_DescripcionDistrito, vc_DescripcionCanton, vc_DescripcionProvincia, vc_Caserio, vc_NombreAgencia, vc_NombreDireccion, ";
                     strSQLInsert += "i_Celular, vc_Email, iPK_Agencia, iPk_FincaProductor) ";
                     strSQLInsert += " VALUES(?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)";
-                    int iResIns = Execute(strSQLInsert, obj_SE.iPk_Fincas, obj_SE.iFk_Productores, obj_SE.vc_Identificacion, obj_SE.vc_NombreProductor,
+                    return Execute(strSQLInsert, obj_SE.iPk_Fincas, obj_SE.iFk_Productores, obj_SE.vc_Identificacion, obj_SE.vc_NombreProductor,
                         obj_SE.d_Latitud, obj_SE.d_Longitud, obj_SE.d_AreaTotal, obj_SE.vc_DirFinca, obj_SE.vc_DescripcionDistrito,
                         obj_SE.vc_DescripcionCanton, obj_SE.vc_DescripcionProvincia, obj_SE.vc_Caserio, obj_SE.vc_NombreAgencia, obj_SE.vc_NombreDireccion,
                         obj_SE.i_Celular, obj_SE.vc_Email, obj_SE.iPK_Agencia, obj_SE.iPk_FincaProductor
                         );
-                    return iResIns;
             }
             catch (Exception ex)
             {

@@ -21,9 +21,7 @@ namespace RenvoBex.CapaDatosQUARITEC
             try
             {
                 Cls_RPF_FincasProductores cls_Productores = new Cls_RPF_FincasProductores(App.BD.DatabasePath);
-                List<Obj_RPF_FincasProductores> lst_ValidarProductores = new List<Obj_RPF_FincasProductores>();
-
-                lst_ValidarProductores = cls_Productores.RPF_FincasProductoresSel(obj_NG.i_Fk_Finca);
+                List<Obj_RPF_FincasProductores> lst_ValidarProductores = cls_Productores.RPF_FincasProductoresSel(obj_NG.i_Fk_Finca);
 
                 using (SqlConnection conn = new SqlConnection(clsDB.str_Cadena))
                 {
@@ -90,7 +88,7 @@ namespace RenvoBex.CapaDatosQUARITEC
                         cmd.Parameters.Add("@i_AR_Trabajan", SqlDbType.Int).Value = obj_EE.i_AR_Trabajan;
 
                         conn.Open();
-                        int iFilas = cmd.ExecuteNonQuery();
+                        cmd.ExecuteNonQuery();
                         conn.Close();
                         return true;
                     }
@@ -136,7 +134,7 @@ namespace RenvoBex.CapaDatosQUARITEC
                         cmd.Parameters.Add("@d_RSP_Nitrogeno", SqlDbType.Decimal).Value = 0;
 
                         conn.Open();
-                        int iFilas = cmd.ExecuteNonQuery();
+                        cmd.ExecuteNonQuery();
                         conn.Close();
                         return true;
                     }

@@ -37,8 +37,7 @@ namespace RenvoBex.Services
         {
             try
             {
-                string base64 = Convert.ToBase64String(GetImageStreamAsBytes(image));
-                return base64;
+                return Convert.ToBase64String(GetImageStreamAsBytes(image));
             }
             catch (Exception)
             {
