@@ -239,7 +239,7 @@ namespace RenvoBex.CapaDatosQUARITEC
                         if (obj_CV.d_Diametro != 0)
                         {
                             obj_CV.d_Diametro = obj_CV.d_Diametro / 100;
-                            obj_CV.d_Diametro = Math.Round((decimal)obj_CV.d_Diametro, 2);
+                            obj_CV.d_Diametro = Math.Round(obj_CV.d_Diametro, 2);
                         }
 
                         cmd.Parameters.Add("@d_Diametro", SqlDbType.Decimal).Value = obj_CV.d_Diametro;
