@@ -173,7 +173,7 @@ namespace RenvoBex.Views
         {
             try
             {
-                Cls_VariosFInca objVF = new Cls_VariosFInca(App.BD.DatabasePath);
+                Cls_VariosFinca objVF = new Cls_VariosFinca(App.BD.DatabasePath);
                 Obj_Tenencia objTenencia = objVF.ObtenerTenencia(obj_F.i_Fk_Tenencua);
                 int pos = 0;
                 while (pos < cmb_Tenencia.Items.Count)
