@@ -97,8 +97,6 @@ namespace DevExpress.XamarinForms.Editors
             }
         }
 
-        /// <summary>Stub-only: the text shown for each item (DisplayMember, else ToString()).</summary>
-
         static object Member(object item, string member)
             => item == null || string.IsNullOrEmpty(member) ? item : item.GetType().GetProperty(member)?.GetValue(item) ?? item.GetType().GetField(member)?.GetValue(item);
 
