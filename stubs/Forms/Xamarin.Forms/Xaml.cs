@@ -347,7 +347,7 @@ namespace Xamarin.Forms.Xaml
                     var d = member.LastIndexOf('.');
                     var owner = TypeNamed(member.Substring(0, d), el);
                     var mn = member.Substring(d + 1);
-                    return (object)owner.GetField(mn)?.GetValue(null) ?? owner.GetProperty(mn)?.GetValue(null);
+                    return owner.GetField(mn)?.GetValue(null) ?? owner.GetProperty(mn)?.GetValue(null);
                 default:
                     throw Fail(el, $"unsupported markup extension {{{name}}}");
             }
