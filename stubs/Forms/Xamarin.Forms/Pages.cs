@@ -98,16 +98,9 @@ namespace Xamarin.Forms
         IReadOnlyList<Page> NavigationStack { get; }
         IReadOnlyList<Page> ModalStack { get; }
         Task PushAsync(Page page);
-        Task PushAsync(Page page, bool animated);
         Task<Page> PopAsync();
-        Task<Page> PopAsync(bool animated);
-        Task PopToRootAsync();
-        Task PopToRootAsync(bool animated);
         Task PushModalAsync(Page page);
-        Task PushModalAsync(Page page, bool animated);
         Task<Page> PopModalAsync();
-        Task<Page> PopModalAsync(bool animated);
-        void RemovePage(Page page);
     }
 
     sealed class PageNavigation : INavigation
@@ -130,16 +123,9 @@ namespace Xamarin.Forms
         public IReadOnlyList<Page> NavigationStack => (IReadOnlyList<Page>)Nav?.Stack ?? new Page[0];
         public IReadOnlyList<Page> ModalStack => Application.Modals.ToList();
         public Task PushAsync(Page page) => Need("PushAsync").Push(page);
-        public Task PushAsync(Page page, bool animated) => PushAsync(page);
         public Task<Page> PopAsync() => Need("PopAsync").Pop();
-        public Task<Page> PopAsync(bool animated) => PopAsync();
-        public Task PopToRootAsync() => Need("PopToRootAsync").PopToRoot();
-        public Task PopToRootAsync(bool animated) => PopToRootAsync();
         public Task PushModalAsync(Page page) => App.PushModal(page);
-        public Task PushModalAsync(Page page, bool animated) => PushModalAsync(page);
         public Task<Page> PopModalAsync() => App.PopModal();
-        public Task<Page> PopModalAsync(bool animated) => PopModalAsync();
-        public void RemovePage(Page page) => Need("RemovePage").Remove(page);
     }
 
     public sealed class AlertRecord
@@ -255,11 +241,7 @@ namespace Xamarin.Forms
         public override IEnumerable<Element> LogicalChildren => Stack.ToList();
         internal override IEnumerable<Page> Shown() => CurrentPage == null ? Enumerable.Empty<Page>() : new[] { CurrentPage };
 
-        public Task PushAsync(Page page) => Push(page);
-        public Task PushAsync(Page page, bool animated) => Push(page);
         public Task<Page> PopAsync() => Pop();
-        public Task<Page> PopAsync(bool animated) => Pop();
-        public Task PopToRootAsync() => PopToRoot();
 
         internal Task Push(Page page)
         {
@@ -277,21 +259,6 @@ namespace Xamarin.Forms
             Stack.RemoveAt(Stack.Count - 1);
             if (HasAppeared) { top.SendDisappearing(); CurrentPage.SendAppearing(); }
             return Task.FromResult(top);
-        }
-
-        internal Task PopToRoot()
-        {
-            if (Stack.Count <= 1) return Task.CompletedTask;
-            var top = CurrentPage;
-            Stack.RemoveRange(1, Stack.Count - 1);
-            if (HasAppeared) { top.SendDisappearing(); CurrentPage.SendAppearing(); }
-            return Task.CompletedTask;
-        }
-
-        internal void Remove(Page page)
-        {
-            if (page == CurrentPage) { Pop(); return; }
-            Stack.Remove(page);
         }
     }
 
