@@ -114,7 +114,6 @@ namespace Xamarin.Forms
         internal Dictionary<string, object> Attached;
 
         public event PropertyChangedEventHandler PropertyChanged;
-        public event EventHandler BindingContextChanged;
 
         public object BindingContext
         {
@@ -131,11 +130,8 @@ namespace Xamarin.Forms
             _context = value;
             Watch();
             if (_slots != null) foreach (var s in _slots.ToArray()) Push(s);
-            OnBindingContextChanged();
             foreach (var c in ContextChildren.ToList()) c?.InheritContext(value);
         }
-
-        protected virtual void OnBindingContextChanged() => BindingContextChanged?.Invoke(this, EventArgs.Empty);
 
         protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {

@@ -172,8 +172,6 @@ namespace Xamarin.Forms
         public bool IsBusy { get; set; }
         public INavigation Navigation => _navigation ?? (_navigation = new PageNavigation(this));
 
-        public event EventHandler Appearing;
-        public event EventHandler Disappearing;
         protected virtual void OnAppearing() { }
         protected virtual void OnDisappearing() { }
 
@@ -183,7 +181,6 @@ namespace Xamarin.Forms
             if (HasAppeared) return;
             HasAppeared = true;
             OnAppearing();
-            Appearing?.Invoke(this, EventArgs.Empty);
             foreach (var p in Shown()) p.SendAppearing();
         }
 
@@ -193,7 +190,6 @@ namespace Xamarin.Forms
             HasAppeared = false;
             foreach (var p in Shown()) p.SendDisappearing();
             OnDisappearing();
-            Disappearing?.Invoke(this, EventArgs.Empty);
         }
 
         internal virtual IEnumerable<Page> Shown() => Enumerable.Empty<Page>();
@@ -282,8 +278,7 @@ namespace Xamarin.Forms
             }
         }
 
-        public bool IsPresented { get => _presented; set { if (Change(ref _presented, value)) IsPresentedChanged?.Invoke(this, EventArgs.Empty); } }
-        public event EventHandler IsPresentedChanged;
+        public bool IsPresented { get => _presented; set => Change(ref _presented, value); }
         public override IEnumerable<Element> LogicalChildren => new[] { Master, Detail }.Where(p => p != null);
         internal override IEnumerable<Page> Shown() => LogicalChildren.Cast<Page>();
     }
