@@ -55,15 +55,8 @@ namespace DevExpress.XamarinForms.DataGrid
             {
                 var old = _selected;
                 if (!Change(ref _selected, value)) return;
-                OnPropertyChanged(nameof(SelectedRowHandle));
                 SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(old, value));
             }
-        }
-
-        public int SelectedRowHandle
-        {
-            get => _selected == null ? -1 : Rows.IndexOf(_selected);
-            set => SelectedItem = GetRowItem(value);
         }
     }
 }

@@ -11,7 +11,6 @@ namespace DevExpress.XamarinForms.Editors
     {
         public string LabelText { get; set; }
         public string PlaceholderText { get; set; }
-        public bool IsReadOnly { get; set; }
         public Color TextColor { get; set; }
     }
 

@@ -233,7 +233,6 @@ namespace Xamarin.Forms
         public Color BarBackgroundColor { get; set; }
         public Color BarTextColor { get; set; }
         public Page CurrentPage => Stack.LastOrDefault();
-        public Page RootPage => Stack.FirstOrDefault();
         public override IEnumerable<Element> LogicalChildren => Stack.ToList();
         internal override IEnumerable<Page> Shown() => CurrentPage == null ? Enumerable.Empty<Page>() : new[] { CurrentPage };
 

@@ -109,13 +109,9 @@ namespace Xamarin.Forms
         readonly string _name;
         Keyboard(string name) { _name = name; }
         public static Keyboard Default { get; } = new Keyboard("Default");
-        public static Keyboard Plain { get; } = new Keyboard("Plain");
         public static Keyboard Text { get; } = new Keyboard("Text");
         public static Keyboard Numeric { get; } = new Keyboard("Numeric");
         public static Keyboard Email { get; } = new Keyboard("Email");
-        public static Keyboard Telephone { get; } = new Keyboard("Telephone");
-        public static Keyboard Url { get; } = new Keyboard("Url");
-        public static Keyboard Chat { get; } = new Keyboard("Chat");
         public override string ToString() => _name;
     }
 
@@ -145,7 +141,6 @@ namespace Xamarin.Forms
         public static readonly Easing Linear = new Easing("Linear");
         public static readonly Easing SinIn = new Easing("SinIn");
         public static readonly Easing SinOut = new Easing("SinOut");
-        public static readonly Easing SinInOut = new Easing("SinInOut");
         public override string ToString() => _name;
     }
 

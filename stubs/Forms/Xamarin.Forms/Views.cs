@@ -83,8 +83,6 @@ namespace Xamarin.Forms
         public double FontSize { get; set; } = 14;
         public FontAttributes FontAttributes { get; set; }
         public int CornerRadius { get; set; } = -1;
-        public Color BorderColor { get; set; }
-        public ImageSource ImageSource { get; set; }
         public ICommand Command { get; set; }
         public object CommandParameter { get; set; }
         public event EventHandler Clicked;
@@ -109,7 +107,6 @@ namespace Xamarin.Forms
         public string Placeholder { get; set; }
         public Color TextColor { get; set; }
         public double FontSize { get; set; } = 14;
-        public bool IsReadOnly { get; set; }
         public event EventHandler<TextChangedEventArgs> TextChanged;
         internal override bool TwoWayByDefault(string property) => property == "Text" || base.TwoWayByDefault(property);
     }
@@ -366,7 +363,6 @@ namespace Xamarin.Forms
         public DataTemplate ItemTemplate { get; set; }
         public SelectionMode SelectionMode { get; set; }
         public ScrollBarVisibility VerticalScrollBarVisibility { get; set; }
-        public ScrollBarVisibility HorizontalScrollBarVisibility { get; set; }
         public event EventHandler<SelectionChangedEventArgs> SelectionChanged;
 
         public object SelectedItem
@@ -452,7 +448,6 @@ namespace Xamarin.Forms
     {
         public bool HasShadow { get; set; } = true;
         public float CornerRadius { get; set; } = -1;
-        public Color BorderColor { get; set; }
     }
 
     [ContentProperty("Content")]
@@ -462,7 +457,6 @@ namespace Xamarin.Forms
         public View Content { get => _content; set { if (_content != null) _content.Parent = null; _content = value; if (value != null) value.Parent = this; } }
         public ScrollOrientation Orientation { get; set; }
         public ScrollBarVisibility VerticalScrollBarVisibility { get; set; }
-        public ScrollBarVisibility HorizontalScrollBarVisibility { get; set; }
         public override IEnumerable<Element> LogicalChildren => One(Content);
     }
 }
