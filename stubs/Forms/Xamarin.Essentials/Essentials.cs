@@ -8,16 +8,12 @@ namespace Xamarin.Essentials
 
     public class GeolocationRequest
     {
-        public GeolocationRequest() { }
         public GeolocationRequest(GeolocationAccuracy accuracy) { DesiredAccuracy = accuracy; }
-        public GeolocationRequest(GeolocationAccuracy accuracy, TimeSpan timeout) { DesiredAccuracy = accuracy; Timeout = timeout; }
         public GeolocationAccuracy DesiredAccuracy { get; set; }
-        public TimeSpan Timeout { get; set; }
     }
 
     public class Location
     {
-        public Location() { }
         public Location(double latitude, double longitude) { Latitude = latitude; Longitude = longitude; }
         public Location(double latitude, double longitude, double altitude) : this(latitude, longitude) { Altitude = altitude; }
         public double Latitude { get; set; }
@@ -31,7 +27,6 @@ namespace Xamarin.Essentials
         /// <summary>Stub-only: the position the GPS reports (null = no fix).</summary>
         public static Location SimulatedLocation { get; set; }
         public static Task<Location> GetLastKnownLocationAsync() => Task.FromResult(SimulatedLocation);
-        public static Task<Location> GetLocationAsync() => Task.FromResult(SimulatedLocation);
         public static Task<Location> GetLocationAsync(GeolocationRequest request) => Task.FromResult(SimulatedLocation);
     }
 
@@ -40,20 +35,9 @@ namespace Xamarin.Essentials
         public static string CurrentVersion => "1.0";
     }
 
-    public class FeatureNotSupportedException : NotSupportedException
-    {
-        public FeatureNotSupportedException() { }
-        public FeatureNotSupportedException(string message) : base(message) { }
-    }
+    public class FeatureNotSupportedException : NotSupportedException { }
 
-    public class FeatureNotEnabledException : InvalidOperationException
-    {
-        public FeatureNotEnabledException() { }
-        public FeatureNotEnabledException(string message) : base(message) { }
-    }
+    public class FeatureNotEnabledException : InvalidOperationException { }
 
-    public class PermissionException : UnauthorizedAccessException
-    {
-        public PermissionException(string message) : base(message) { }
-    }
+    public class PermissionException : UnauthorizedAccessException { }
 }

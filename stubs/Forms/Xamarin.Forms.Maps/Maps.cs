@@ -36,8 +36,6 @@ namespace Xamarin.Forms.Maps
 
     public class Map : View
     {
-        public Map() { }
-        public Map(MapSpan region) { VisibleRegion = region; }
         public MapType MapType { get; set; }
         public bool IsShowingUser { get; set; }
         public bool HasScrollEnabled { get; set; } = true;

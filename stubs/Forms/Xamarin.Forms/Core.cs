@@ -45,7 +45,6 @@ namespace Xamarin.Forms
 
     public sealed class Binding : BindingBase
     {
-        public Binding() { }
         public Binding(string path, BindingMode mode = BindingMode.Default, IValueConverter converter = null, object converterParameter = null, string stringFormat = null, object source = null)
         { Path = path; Mode = mode; Converter = converter; ConverterParameter = converterParameter; StringFormat = stringFormat; Source = source; }
         public string Path { get; set; }
@@ -274,8 +273,6 @@ namespace Xamarin.Forms
     [ContentProperty("Setters")]
     public sealed class Style
     {
-        public Style() { }
-        public Style(Type targetType) { TargetType = targetType; }
         public Type TargetType { get; set; }
         public IList<Setter> Setters { get; } = new List<Setter>();
 
@@ -298,8 +295,6 @@ namespace Xamarin.Forms
     public sealed class DataTemplate
     {
         readonly Func<object> _factory;
-        public DataTemplate() { }
-        public DataTemplate(Type type) { _factory = () => Activator.CreateInstance(type); }
         public DataTemplate(Func<object> loadTemplate) { _factory = loadTemplate; }
         /// <summary>Builds a fresh copy of the template's content (XAML templates are built from their kept XML).</summary>
         public object CreateContent() => _factory?.Invoke();

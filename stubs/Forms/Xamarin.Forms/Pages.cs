@@ -227,7 +227,6 @@ namespace Xamarin.Forms
     {
         internal readonly List<Page> Stack = new List<Page>();
 
-        public NavigationPage() { }
         public NavigationPage(Page root) { Push(root); }
 
         public Color BarBackgroundColor { get; set; }

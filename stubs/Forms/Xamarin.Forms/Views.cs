@@ -310,8 +310,6 @@ namespace Xamarin.Forms
     public class ListView : View
     {
         object _selected;
-        public ListView() { }
-        public ListView(ListViewCachingStrategy cachingStrategy) { CachingStrategy = cachingStrategy; }
         public IEnumerable ItemsSource { get; set; }
         public DataTemplate ItemTemplate { get; set; }
         public bool HasUnevenRows { get; set; }

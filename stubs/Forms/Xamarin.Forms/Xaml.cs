@@ -22,7 +22,6 @@ namespace Xamarin.Forms.Xaml
     public class XamlParseException : Exception
     {
         public XamlParseException(string message) : base(message) { }
-        public XamlParseException(string message, Exception inner) : base(message, inner) { }
     }
 
     public static class Extensions
