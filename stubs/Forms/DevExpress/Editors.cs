@@ -11,7 +11,6 @@ namespace DevExpress.XamarinForms.Editors
     {
         public string LabelText { get; set; }
         public string PlaceholderText { get; set; }
-        public bool IsReadOnly { get; set; }
         public Color TextColor { get; set; }
     }
 
@@ -96,8 +95,6 @@ namespace DevExpress.XamarinForms.Editors
                 SelectedIndex = value == null ? -1 : items.FindIndex(i => Same(Member(i, ValueMember), value));
             }
         }
-
-        /// <summary>Stub-only: the text shown for each item (DisplayMember, else ToString()).</summary>
 
         static object Member(object item, string member)
             => item == null || string.IsNullOrEmpty(member) ? item : item.GetType().GetProperty(member)?.GetValue(item) ?? item.GetType().GetField(member)?.GetValue(item);

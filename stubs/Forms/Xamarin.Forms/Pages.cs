@@ -98,16 +98,9 @@ namespace Xamarin.Forms
         IReadOnlyList<Page> NavigationStack { get; }
         IReadOnlyList<Page> ModalStack { get; }
         Task PushAsync(Page page);
-        Task PushAsync(Page page, bool animated);
         Task<Page> PopAsync();
-        Task<Page> PopAsync(bool animated);
-        Task PopToRootAsync();
-        Task PopToRootAsync(bool animated);
         Task PushModalAsync(Page page);
-        Task PushModalAsync(Page page, bool animated);
         Task<Page> PopModalAsync();
-        Task<Page> PopModalAsync(bool animated);
-        void RemovePage(Page page);
     }
 
     sealed class PageNavigation : INavigation
@@ -130,16 +123,9 @@ namespace Xamarin.Forms
         public IReadOnlyList<Page> NavigationStack => (IReadOnlyList<Page>)Nav?.Stack ?? new Page[0];
         public IReadOnlyList<Page> ModalStack => Application.Modals.ToList();
         public Task PushAsync(Page page) => Need("PushAsync").Push(page);
-        public Task PushAsync(Page page, bool animated) => PushAsync(page);
         public Task<Page> PopAsync() => Need("PopAsync").Pop();
-        public Task<Page> PopAsync(bool animated) => PopAsync();
-        public Task PopToRootAsync() => Need("PopToRootAsync").PopToRoot();
-        public Task PopToRootAsync(bool animated) => PopToRootAsync();
         public Task PushModalAsync(Page page) => App.PushModal(page);
-        public Task PushModalAsync(Page page, bool animated) => PushModalAsync(page);
         public Task<Page> PopModalAsync() => App.PopModal();
-        public Task<Page> PopModalAsync(bool animated) => PopModalAsync();
-        public void RemovePage(Page page) => Need("RemovePage").Remove(page);
     }
 
     public sealed class AlertRecord
@@ -186,8 +172,6 @@ namespace Xamarin.Forms
         public bool IsBusy { get; set; }
         public INavigation Navigation => _navigation ?? (_navigation = new PageNavigation(this));
 
-        public event EventHandler Appearing;
-        public event EventHandler Disappearing;
         protected virtual void OnAppearing() { }
         protected virtual void OnDisappearing() { }
 
@@ -197,7 +181,6 @@ namespace Xamarin.Forms
             if (HasAppeared) return;
             HasAppeared = true;
             OnAppearing();
-            Appearing?.Invoke(this, EventArgs.Empty);
             foreach (var p in Shown()) p.SendAppearing();
         }
 
@@ -207,7 +190,6 @@ namespace Xamarin.Forms
             HasAppeared = false;
             foreach (var p in Shown()) p.SendDisappearing();
             OnDisappearing();
-            Disappearing?.Invoke(this, EventArgs.Empty);
         }
 
         internal virtual IEnumerable<Page> Shown() => Enumerable.Empty<Page>();
@@ -245,21 +227,15 @@ namespace Xamarin.Forms
     {
         internal readonly List<Page> Stack = new List<Page>();
 
-        public NavigationPage() { }
         public NavigationPage(Page root) { Push(root); }
 
         public Color BarBackgroundColor { get; set; }
         public Color BarTextColor { get; set; }
         public Page CurrentPage => Stack.LastOrDefault();
-        public Page RootPage => Stack.FirstOrDefault();
         public override IEnumerable<Element> LogicalChildren => Stack.ToList();
         internal override IEnumerable<Page> Shown() => CurrentPage == null ? Enumerable.Empty<Page>() : new[] { CurrentPage };
 
-        public Task PushAsync(Page page) => Push(page);
-        public Task PushAsync(Page page, bool animated) => Push(page);
         public Task<Page> PopAsync() => Pop();
-        public Task<Page> PopAsync(bool animated) => Pop();
-        public Task PopToRootAsync() => PopToRoot();
 
         internal Task Push(Page page)
         {
@@ -277,21 +253,6 @@ namespace Xamarin.Forms
             Stack.RemoveAt(Stack.Count - 1);
             if (HasAppeared) { top.SendDisappearing(); CurrentPage.SendAppearing(); }
             return Task.FromResult(top);
-        }
-
-        internal Task PopToRoot()
-        {
-            if (Stack.Count <= 1) return Task.CompletedTask;
-            var top = CurrentPage;
-            Stack.RemoveRange(1, Stack.Count - 1);
-            if (HasAppeared) { top.SendDisappearing(); CurrentPage.SendAppearing(); }
-            return Task.CompletedTask;
-        }
-
-        internal void Remove(Page page)
-        {
-            if (page == CurrentPage) { Pop(); return; }
-            Stack.Remove(page);
         }
     }
 
@@ -315,8 +276,7 @@ namespace Xamarin.Forms
             }
         }
 
-        public bool IsPresented { get => _presented; set { if (Change(ref _presented, value)) IsPresentedChanged?.Invoke(this, EventArgs.Empty); } }
-        public event EventHandler IsPresentedChanged;
+        public bool IsPresented { get => _presented; set => Change(ref _presented, value); }
         public override IEnumerable<Element> LogicalChildren => new[] { Master, Detail }.Where(p => p != null);
         internal override IEnumerable<Page> Shown() => LogicalChildren.Cast<Page>();
     }
